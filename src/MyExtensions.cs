@@ -1,0 +1,49 @@
+using UnityEngine;
+
+static class MyExtensions
+{
+    public static void ShowHellow(this GameObject gameobj)
+    {
+        Debug.Log("Hellow ");
+    }
+
+    public static void ShowHellow(this GameObject gameobj, string message)
+    {
+        Debug.Log(message);
+    }
+
+    /// <summary>
+    /// Returns the first MonoBehaviour on obj that is T, which also finds interface types. Returns
+    /// null if none match.
+    /// </summary>
+    public static T GetComponent2<T>(this GameObject obj) where T : class
+    {
+        MonoBehaviour[] _componets = obj.GetComponents<MonoBehaviour>();
+        T _type = null;
+        foreach (MonoBehaviour m in _componets)
+            if (m is T)
+            {
+                _type =  m as T;
+                break;
+            }
+        return _type;
+    }
+
+    /// <summary>
+    /// Walks up to the root of the hierarchy. It returns tr itself when tr has no parent.
+    /// </summary>
+    public static Transform GetPerent(Transform tr)
+    {
+        if (tr.parent == null)
+            return tr;
+
+        return GetPerent(tr.parent);
+    }
+
+    public static T GetComponent2<T>(this MonoBehaviour behaviour) where T : class
+    {
+
+        return GetComponent2<T>(behaviour.gameObject);
+    }
+
+}

@@ -1,0 +1,11 @@
+using UnityEngine.UI;
+
+[System.Serializable]
+public class TransoprtNames
+{
+    public Text[] slotName;
+
+    public TransoprtNames()
+    {
+    }
+}
