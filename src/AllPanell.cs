@@ -2,7 +2,6 @@ using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System;
 using UnityEngine;
-using UnityEngine.UI.Extensions;
 
 [Serializable]
 public class AllPanell

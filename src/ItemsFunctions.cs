@@ -1,6 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityStandardAssets.Vehicles.Car;
+using UnityStandardAssets.Vehicles.Aeroplane;
 
 public class ItemsFunctions : Photon.MonoBehaviour
 {

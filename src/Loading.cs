@@ -42,7 +42,7 @@ public class Loading : MonoBehaviour
         Debug.Log("Game");
     }
 
-    public static void LoadSingle(LoadingScene nextScene,bool single)
+    public static void LoadSingle(LoadingScene nextScene,bool single = false)
     {
         _nextScene = nextScene;
         _single = single;

@@ -6,20 +6,6 @@ using ExitGames.Client.Photon;
 using AppodealAds.Unity.Api;
 using AppodealAds.Unity.Common;
 
-[System.Serializable]
-public class Cars {
-	public GameObject Item;
-	public string Name;
-	public int Price;
-};
-
-[System.Serializable]
-public class PlayersSkins {
-	public Texture Texture;
-	public string Name;
-	public int Price;
-};
-
 /// <summary>
 /// Main menu controller: player name, room settings, Photon connection and room list, coin shop,
 /// single-player loading and ad callbacks. Only the last Lobby to wake is kept in Instance.

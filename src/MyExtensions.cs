@@ -32,7 +32,7 @@ static class MyExtensions
     /// <summary>
     /// Walks up to the root of the hierarchy. It returns tr itself when tr has no parent.
     /// </summary>
-    public static Transform GetPerent(Transform tr)
+    public static Transform GetPerent(this Transform tr)
     {
         if (tr.parent == null)
             return tr;

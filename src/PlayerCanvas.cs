@@ -3,13 +3,8 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
-using CodeStage.AntiCheat.Storage;
-using CodeStage.AntiCheat.Constants;
 using UnityStandardAssets.CrossPlatformInput;
 using UnityStandardAssets.ImageEffects;
-using CodeStage.AntiCheat.Encoder;
-using CodeStage.AntiCheat.Detectors;
-using CodeStage.AntiCheat.Common;
 
 #pragma warning disable 0252, 0108
 

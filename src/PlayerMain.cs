@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityStandardAssets.CrossPlatformInput;
+using UnityStandardAssets.Cameras;
+using UnityStandardAssets.Characters.ThirdPerson;
 using AppodealAds.Unity.Api;
 using CodeStage.AntiCheat.ObscuredTypes;
 public class PlayerMain : Photon.MonoBehaviour

@@ -3,6 +3,8 @@ using System.Collections;
 using RootMotion.FinalIK;
 using Photon;
 using UnityEngine.UI;
+using UnityStandardAssets.Cameras;
+using UnityStandardAssets.Characters.ThirdPerson;
 
 
 public class PlayerSetup : Photon.MonoBehaviour
@@ -1213,7 +1215,7 @@ public class PlayerSetup : Photon.MonoBehaviour
 
             spawnPlayerKick.transform.SetParent(s_EscapeMenu.m_TransformKickPlayer.transform);
             spawnPlayerKick.transform.localScale = new Vector3(1, 1, 1);
-            PlayerKick s_PlayerKick = spawnPlayerKick.GetComponent<PlayerKick>();
+            PlayerListFunction s_PlayerKick = spawnPlayerKick.GetComponent<PlayerListFunction>();
 
             s_PlayerKick.pLayerName.text = PhotonNetwork.playerList[i].name;
 

@@ -1,0 +1,4 @@
+public interface IExplodable
+{
+    void Explode();
+}

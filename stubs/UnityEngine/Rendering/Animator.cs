@@ -1,0 +1,137 @@
+// Stand-in for UnityEngine.Animator, AnimationCurve and Keyframe: parameters are kept, clip events declared by the host run when a parameter takes their value, curves are linear.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum AvatarIKGoal { LeftFoot = 0, RightFoot = 1, LeftHand = 2, RightHand = 3 }
+
+    public enum HumanBodyBones
+    {
+        Hips = 0, LeftUpperLeg = 1, RightUpperLeg = 2, LeftLowerLeg = 3, RightLowerLeg = 4, LeftFoot = 5, RightFoot = 6,
+        Spine = 7, Chest = 8, Neck = 9, Head = 10, LeftShoulder = 11, RightShoulder = 12, LeftUpperArm = 13, RightUpperArm = 14,
+        LeftLowerArm = 15, RightLowerArm = 16, LeftHand = 17, RightHand = 18, LeftToes = 19, RightToes = 20,
+        LeftEye = 21, RightEye = 22, Jaw = 23, UpperChest = 54, LastBone = 55
+    }
+
+    // A method sent to the animator's object `delay` seconds after `parameter` takes `value`, as an animation event would.
+    [Serializable]
+    public class ClipEvent
+    {
+        public string parameter;
+        public object value;
+        public string method;
+        public float delay;
+    }
+
+    public class Animator : Behaviour
+    {
+        [Serializable]
+        class Parameter
+        {
+            public string name;
+            public object value;
+        }
+
+        [SerializeField] List<ClipEvent> m_ClipEvents = new List<ClipEvent>();
+        [SerializeField] List<Parameter> m_Parameters = new List<Parameter>();
+        [SerializeField] float m_Speed = 1f;
+
+        [NonSerialized] float m_LookAtWeight;
+        [NonSerialized] Vector3 m_LookAtPosition;
+        [NonSerialized] readonly Dictionary<HumanBodyBones, Quaternion> m_BoneLocalRotations = new Dictionary<HumanBodyBones, Quaternion>();
+
+        public void AddClipEvent(string parameter, object value, string method, float delay)
+        {
+            m_ClipEvents.Add(new ClipEvent { parameter = parameter, value = value, method = method, delay = delay });
+        }
+
+        public IReadOnlyDictionary<string, object> Parameters
+        {
+            get { return m_Parameters.ToDictionary(p => p.name, p => p.value); }
+        }
+
+        public float speed { get { return m_Speed; } set { m_Speed = value; } }
+
+        public void SetTrigger(string name) { Set(name, true, true); }
+        public void ResetTrigger(string name) { Set(name, false, false); }
+        public void SetBool(string name, bool value) { Set(name, value, false); }
+        public void SetInteger(string name, int value) { Set(name, value, false); }
+        public void SetFloat(string name, float value) { Set(name, value, false); }
+
+        public bool GetBool(string name) { object v = Get(name); return v is bool b && b; }
+        public int GetInteger(string name) { object v = Get(name); return v == null || v is bool ? 0 : Convert.ToInt32(v); }
+        public float GetFloat(string name) { object v = Get(name); return v == null || v is bool ? 0f : Convert.ToSingle(v); }
+
+        public void SetLookAtWeight(float weight) { m_LookAtWeight = weight; }
+        public void SetLookAtPosition(Vector3 lookAtPosition) { m_LookAtPosition = lookAtPosition; }
+        public void SetBoneLocalRotation(HumanBodyBones humanBoneId, Quaternion rotation) { m_BoneLocalRotations[humanBoneId] = rotation; }
+
+        object Get(string name)
+        {
+            Parameter p = m_Parameters.Find(x => x.name == name);
+            return p == null ? null : p.value;
+        }
+
+        // A trigger fires its events every time it is set; other parameters only when their value changes.
+        void Set(string name, object value, bool trigger)
+        {
+            Parameter p = m_Parameters.Find(x => x.name == name);
+            if (p == null) { p = new Parameter { name = name }; m_Parameters.Add(p); }
+            bool changed = p.value == null || !Same(p.value, value);
+            p.value = value;
+            if (!trigger && !changed) return;
+            foreach (ClipEvent e in m_ClipEvents)
+            {
+                if (e.parameter != name || !Same(e.value, value)) continue;
+                string method = e.method;
+                Host.Schedule(e.delay, () => { if (isActiveAndEnabled) Host.Send(gameObject, method, null); }, this);
+            }
+        }
+
+        static bool Same(object a, object b)
+        {
+            if (a is bool || b is bool || a == null || b == null) return Equals(a, b);
+            return Convert.ToDouble(a) == Convert.ToDouble(b);
+        }
+
+        public string Describe()
+        {
+            string values = string.Join(", ", m_Parameters.Select(p => p.name + "=" + p.value));
+            return "Animator " + name + (enabled ? "" : " (disabled)") + ": " + (values.Length > 0 ? values : "no parameters");
+        }
+    }
+
+    [Serializable]
+    public struct Keyframe
+    {
+        public float time { get; set; }
+        public float value { get; set; }
+
+        public Keyframe(float time, float value) { this.time = time; this.value = value; }
+    }
+
+    [Serializable]
+    public class AnimationCurve
+    {
+        [SerializeField] Keyframe[] m_Keys = new Keyframe[0];
+
+        public AnimationCurve() { }
+
+        public AnimationCurve(params Keyframe[] keys) { m_Keys = keys.OrderBy(k => k.time).ToArray(); }
+
+        // Linear between keys, held at the first and last key outside them.
+        public float Evaluate(float time)
+        {
+            if (m_Keys.Length == 0) return 0f;
+            if (time <= m_Keys[0].time) return m_Keys[0].value;
+            for (int i = 1; i < m_Keys.Length; i++)
+            {
+                Keyframe a = m_Keys[i - 1], b = m_Keys[i];
+                if (time <= b.time) return Mathf.Lerp(a.value, b.value, (time - a.time) / (b.time - a.time));
+            }
+            return m_Keys[m_Keys.Length - 1].value;
+        }
+    }
+}
