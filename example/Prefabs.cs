@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace Example
 {
     // The Resources prefabs that the scripts load by name.
@@ -7,6 +5,8 @@ namespace Example
     {
         public static void Register()
         {
+            PlayerPrefabs.Register();
+            WorldPrefabs.Register();
         }
     }
 }

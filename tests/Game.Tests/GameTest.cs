@@ -18,7 +18,9 @@ namespace Game.Tests
 
         protected GameTest()
         {
+            Directory.CreateDirectory(m_Folder);
             World.Reset(m_Folder);
+            Directory.SetCurrentDirectory(m_Folder);
             Host.Log = line => Log.Add(line);
         }
 
@@ -26,6 +28,7 @@ namespace Game.Tests
         {
             Host.Reset();
             Host.Log = Console.WriteLine;
+            Directory.SetCurrentDirectory(Path.GetTempPath());
             if (Directory.Exists(m_Folder)) Directory.Delete(m_Folder, true);
         }
 
