@@ -57,9 +57,11 @@ namespace Example
 
         void Type(string objectName, string text)
         {
-            InputField field = Host.Live<InputField>().FirstOrDefault(f => f.name == objectName);
-            if (field == null) { m_Out.WriteLine("no input field " + objectName); return; }
-            field.text = text;
+            Selectable control = Host.Live<Selectable>().FirstOrDefault(f => f.name == objectName && (f is InputField || f is Slider || f is Dropdown));
+            if (control is InputField field) field.text = text;
+            else if (control is Slider slider) slider.value = Float(text);
+            else if (control is Dropdown dropdown) dropdown.value = Int(text);
+            else m_Out.WriteLine("no input field " + objectName);
         }
 
         // A UI event: a public handler of the first active component of that type, with the words as its arguments.
@@ -68,6 +70,9 @@ namespace Example
             int dot = target.LastIndexOf('.');
             string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
             MonoBehaviour component = Host.Live<MonoBehaviour>().FirstOrDefault(b => b.GetType().Name == typeName && b.enabled);
+            // A button's SetActive listener: shows or hides the named object.
+            GameObject named = component == null && methodName == "SetActive" ? (GameObject)Convert(typeName, typeof(GameObject)) : null;
+            if (named != null) { named.SetActive(bool.Parse(args[0])); return; }
             if (component == null) { m_Out.WriteLine("no active " + typeName); return; }
             MethodInfo[] methods = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public)
                                             .Where(m => m.Name == methodName).ToArray();
@@ -87,6 +92,12 @@ namespace Example
             if (type == typeof(int)) return Int(word);
             if (type == typeof(float)) return Float(word);
             if (type == typeof(bool)) return bool.Parse(word);
+            // A touch: "x,y" is the pointer's position and its drag delta.
+            if (type == typeof(UnityEngine.EventSystems.PointerEventData) && word.Contains(","))
+            {
+                Vector2 xy = new Vector2(Float(word.Split(',')[0]), Float(word.Split(',')[1]));
+                return new UnityEngine.EventSystems.PointerEventData(null) { position = xy, delta = xy };
+            }
             if (type.IsEnum) return Enum.Parse(type, word, true);
             GameObject go = Host.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>(true)).Select(t => t.gameObject).FirstOrDefault(g => g.name == word);
             if (type == typeof(GameObject)) return go;

@@ -117,12 +117,15 @@ public class GameManager : Photon.MonoBehaviour
         {
             GameMode = RoomPropertyFunction.GetGameMode();
             GameMap = RoomPropertyFunction.GetGameMap();
+            GameTimeDay = RoomPropertyFunction.GetGameTimeDay();
         }
         else
         {
             //RP mode
             GameMode = 1;
+            GameTimeDay = SavesAllFunctions.TimeDay;
         }
+        ManageTime.SetTimeDay(GameTimeDay);
 
 
         currentPlayerskin = 0;
@@ -264,7 +267,15 @@ public class GameManager : Photon.MonoBehaviour
     {
         if (name == PlayerMain.Instance.photonView.owner.NickName)
         {
+            global::PlayerCanvas.Instance.YouKick.SetActive(true);
+            StartCoroutine(PlayerKicked());
         }
+    }
+
+    IEnumerator PlayerKicked()
+    {
+        yield return new WaitForSeconds(2);
+        PhotonNetwork.Disconnect();
     }
 
     public void UpdatePlayers()
@@ -300,6 +311,8 @@ public class GameManager : Photon.MonoBehaviour
     {
         if (name == PlayerMain.Instance.photonView.owner.NickName)
         {
+            global::PlayerCanvas.Instance.ChatCanvas.gameObject.SetActive(false);
+            global::PlayerCanvas.Instance.ChatButtonCanvas.gameObject.SetActive(false);
         }
     }
 }

@@ -24,6 +24,7 @@ public class HelicopterFunctions : Transport, IExplodable {
 
     public override void OnPhotonSerializeView(PhotonStream stream, PhotonMessageInfo info)
     {
+        base.OnPhotonSerializeView(stream, info);
         if (stream.isWriting)
         {
             stream.SendNext(s_HelicopterController.EngineForce);

@@ -439,9 +439,6 @@ public class PlayerCanvas : MonoBehaviour {
     void OnPhotonPlayerConnected(PhotonPlayer player)
     {
     
-        // Returns in any online room, so join notices appear only offline or outside a room.
-        if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
-            return;
         CheckMessage();
 
         GameObject newMessage = Instantiate(Resources.Load<GameObject>("ChatText"), ChatSpawnPos.transform.position, Quaternion.identity) as GameObject;
@@ -464,9 +461,6 @@ public class PlayerCanvas : MonoBehaviour {
     }
     void OnPhotonPlayerDisconnected(PhotonPlayer player)
     {
-        // Same guard as connections: leave notices are skipped in online rooms.
-        if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
-            return;
         CheckMessage();
 
         GameObject newMessage = Instantiate(Resources.Load<GameObject>("ChatText"), ChatSpawnPos.transform.position, Quaternion.identity) as GameObject;

@@ -43,7 +43,7 @@ public class PlayerListFunction : MonoBehaviour
             {
                 if (a.admin) return;
 
-                a.photonView.RPC("KickPlayer", PhotonPlayer.Find(PlayerID));
+                KickPlayerR();
                 
             }
         }
@@ -53,7 +53,7 @@ public class PlayerListFunction : MonoBehaviour
     public void KickPlayerR()
     {
         Destroy(gameObject);
-        Manager.Instance.photonView.RPC("Kick", PhotonPlayer.Find(PlayerID), pLayerName.text);
+        GameManager.Instance.photonView.RPC("Kick", PhotonPlayer.Find(PlayerID), pLayerName.text);
         PlayerCanvas.Instance.Refresh();
     }
     // 挂载给禁言按钮~
@@ -68,7 +68,7 @@ public class PlayerListFunction : MonoBehaviour
     public void PlayerNBAR()
     {
         Destroy(gameObject);
-        Manager.Instance.photonView.RPC("NBA", PhotonPlayer.Find(PlayerID), pLayerName.text);
+        GameManager.Instance.photonView.RPC("NBA", PhotonPlayer.Find(PlayerID), pLayerName.text);
         PlayerCanvas.Instance.Refresh();
     }
 

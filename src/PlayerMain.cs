@@ -85,6 +85,7 @@ public class PlayerMain : Photon.MonoBehaviour
         m_RigidBody = GetComponent<Rigidbody>();
         m_Capsule = GetComponent<CapsuleCollider>();
         anim = GetComponent<Animator>();
+        SetCurrentSkin();
     }
     //генератор стартовий даних
     private void Start()
@@ -370,7 +371,7 @@ public class PlayerMain : Photon.MonoBehaviour
                     }
                 }
                 //регестрация игрока 
-                if (!Manager.Instance.single)
+                if (!GameManager.Instance.single)
                 {
                     SitDownItem.photonView.RPC("SitDownObjectRPC", PhotonTargets.All, PhotonNetwork.playerName);
                 }

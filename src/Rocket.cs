@@ -85,7 +85,7 @@ public class Rocket : MonoBehaviour
 
                 // On the network, only the owner of the Health view sends the RPC, so each client
                 // applies the damage once.
-                if (targetRigidbody.tag == "Car" || targetRigidbody.tag == "AirCraft" || targetRigidbody.tag == "Helicopter" || targetRigidbody.tag == "Bike" || targetRigidbody.tag == "AirCraft" || targetRigidbody.tag == "Turel")
+                if (targetRigidbody.tag == "Car" || targetRigidbody.tag == "AirCraft" || targetRigidbody.tag == "Helicopter" || targetRigidbody.tag == "Bike" || targetRigidbody.tag == "Tank" || targetRigidbody.tag == "Turel")
                 {
                     Health thisHealth = (Health)targetRigidbody.transform.GetComponent<Health>();
                         // Truncated to a whole number, e.g. a Car 4 units away takes

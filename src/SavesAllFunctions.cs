@@ -12,7 +12,7 @@ public class SavesAllFunctions : MonoBehaviour {
     /// These statics outlive this component and any scene change.
     /// </summary>
     public static bool Local;
-    public static int TimeDay;
+    public static int TimeDay = 1;
 
     public ObscuredInt[] weapons;
     public static ObscuredInt[] CurrentWeaponSkins;

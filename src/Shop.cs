@@ -186,7 +186,7 @@ public class Shop : MonoBehaviour
     {
         ChangeWeaponSkin(WeaponItems[currentWeapon].GetAllSkins(), ref currentWeaponSkin, LR, valuteWeapon);
         WeaponItems[currentWeapon].ChangeWeaponShop(this, currentWeaponSkin, m_priceWeapon);
-        CheckBuyOrAcceptWeapon();
+        CheckBuyOrAcceptWeaponSkin();
     }
     public void ShopChangePlayer(int LR)
     {
@@ -368,7 +368,7 @@ public class Shop : MonoBehaviour
 
         Debug.Log("BUY ITEMID " + itemId);
 
-        m_PlayFabShop.purch = CheckBuyOrAcceptWeapon;
+        m_PlayFabShop.purch = CheckBuyOrAcceptWeaponSkin;
         m_PlayFabShop.PurchaseItem(VirtualCurrency, Price, itemId, CatalogVersion);
     }
 

@@ -108,7 +108,7 @@ public class WeaponFunction : MonoBehaviour
 
 			// Adds a correction along the camera-to-object line; an object 1 unit closer than
 			// m_distObject is pushed out at 3.
-			Llll = Llll * 2f + Mathf.Pow(Llll, 2) * DistanceIN.CompareTo(0f);
+			Llll = Llll * 2f + Mathf.Pow(Llll, 2) * Llll.CompareTo(0f);
 
 			Vector3 VCLENKAMERS = DC * Llll;
 

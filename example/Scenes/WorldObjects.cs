@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 namespace Example
@@ -7,6 +8,24 @@ namespace Example
     {
         public static void Build()
         {
+            WorldPrefabs.Tank().transform.position = new Vector3(20f, 0f, 10f);
+            WorldPrefabs.Door().transform.position = new Vector3(-6f, 0f, 6f);
+
+            // Survival (game mode 3): GameManager switches the spawner on; the master spawns waves at these points.
+            SpawnMobManager mobs = Make.Add<SpawnMobManager>("SpawnMobManager");
+            mobs.enabled = false;
+            mobs.m_mobClass = new[] { "Zombie", "Skeleton", "Zombie", "Skeleton", "MiniBoss" }
+                .Select(n => new MobClass { mobName = n, mobCount = 1 }).ToArray();
+            mobs.WavesMax = 3;
+            mobs.SpawnOneWave = 3;
+            mobs.MaxMonster = 6;
+            mobs.StartTime = 1f;
+            mobs.TimeWave = 1f;
+            mobs.TimeNextWave = 10f;
+            mobs.SpawnPosition = new[] { new Vector3(12f, 0f, 12f), new Vector3(-12f, 0f, 12f) }
+                .Select((p, i) => { Transform t = Make.Go("MobSpawn" + i, mobs.transform).transform; t.position = p; return t; }).ToArray();
+            GameManager game = Object.FindObjectOfType<GameManager>();
+            if (game != null) game.s_SpawnMobManager = mobs;
         }
     }
 }

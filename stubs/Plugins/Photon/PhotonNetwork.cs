@@ -80,17 +80,14 @@ public static class PhotonNetwork
         return true;
     }
 
-    // As PUN: on the master server the client joins the default lobby when autoJoinLobby is set, else reports OnConnectedToMaster.
+    // On the master server the client reports OnConnectedToMaster, then joins the default lobby when autoJoinLobby is set.
     private static void ArriveOnMaster()
     {
+        Host.Broadcast("OnConnectedToMaster");
         if (autoJoinLobby)
         {
             insideLobby = true;
             Host.Broadcast("OnJoinedLobby");
-        }
-        else
-        {
-            Host.Broadcast("OnConnectedToMaster");
         }
     }
 

@@ -211,6 +211,7 @@ namespace UnityEngine
             CallAll("Update");
             Resume(false);
             RunTimers();
+            foreach (Animator a in Host.Live<Animator>().ToArray()) a.IKPass();
             CallAll("LateUpdate");
             Resume(true);
             StepAsyncOps();
@@ -369,7 +370,11 @@ namespace UnityEngine
         {
             foreach (AsyncOperation op in AsyncOps.ToArray())
             {
-                if (op.progress < 0.9f) op.progress = Math.Min(0.9f, op.progress + 0.225f);
+                if (op.progress < 0.9f)
+                {
+                    op.progress = Math.Min(0.9f, op.progress + 0.225f);
+                    Host.Log("Loading " + op.m_Scene + ": " + Math.Round(op.progress * 100f) + "%");
+                }
                 else if (op.allowSceneActivation && s_PendingScene == null) { s_PendingScene = op.m_Scene; s_PendingOp = op; AsyncOps.Remove(op); }
             }
         }
@@ -391,6 +396,7 @@ namespace UnityEngine
             if (index < 0) { Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings"); return; }
             foreach (GameObject g in Objects.Where(g => g.transform.parent == null && !g.m_KeepOnLoad).ToArray()) DestroyNow(g);
             SceneManagement.SceneManager.s_Active = new SceneManagement.Scene(name, index);
+            Host.Log("Scene " + index + " \"" + name + "\" loaded");
             Time.timeSinceLevelLoad = 0f;
             Build<object>(() => { Host.s_Scenes[index].Value(); return null; });
         }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Animator, AnimationCurve and Keyframe: parameters are kept, clip events declared by the host run when a parameter takes their value, curves are linear.
+// Stand-in for UnityEngine.Animator, AnimationCurve and Keyframe: parameters are kept, clip events declared by the host run when a parameter takes their value (entry-state ones when it starts), OnAnimatorIK is sent when the IK pass is on, curves are linear.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +15,7 @@ namespace UnityEngine
         LeftEye = 21, RightEye = 22, Jaw = 23, UpperChest = 54, LastBone = 55
     }
 
-    // A method sent to the animator's object `delay` seconds after `parameter` takes `value`, as an animation event would.
+    // A method sent to the animator's object `delay` seconds after `parameter` takes `value` (with the event's argument), as an animation event would.
     [Serializable]
     public class ClipEvent
     {
@@ -23,6 +23,7 @@ namespace UnityEngine
         public object value;
         public string method;
         public float delay;
+        public object argument;
     }
 
     public class Animator : Behaviour
@@ -37,14 +38,15 @@ namespace UnityEngine
         [SerializeField] List<ClipEvent> m_ClipEvents = new List<ClipEvent>();
         [SerializeField] List<Parameter> m_Parameters = new List<Parameter>();
         [SerializeField] float m_Speed = 1f;
+        [SerializeField] bool m_IKPass;
 
         [NonSerialized] float m_LookAtWeight;
         [NonSerialized] Vector3 m_LookAtPosition;
         [NonSerialized] readonly Dictionary<HumanBodyBones, Quaternion> m_BoneLocalRotations = new Dictionary<HumanBodyBones, Quaternion>();
 
-        public void AddClipEvent(string parameter, object value, string method, float delay)
+        public void AddClipEvent(string parameter, object value, string method, float delay, object argument = null)
         {
-            m_ClipEvents.Add(new ClipEvent { parameter = parameter, value = value, method = method, delay = delay });
+            m_ClipEvents.Add(new ClipEvent { parameter = parameter, value = value, method = method, delay = delay, argument = argument });
         }
 
         public IReadOnlyDictionary<string, object> Parameters
@@ -68,6 +70,26 @@ namespace UnityEngine
         public void SetLookAtPosition(Vector3 lookAtPosition) { m_LookAtPosition = lookAtPosition; }
         public void SetBoneLocalRotation(HumanBodyBones humanBoneId, Quaternion rotation) { m_BoneLocalRotations[humanBoneId] = rotation; }
 
+        // The entry state's clip events (declared with no parameter) run once the animator starts playing.
+        void OnEnable()
+        {
+            foreach (ClipEvent e in m_ClipEvents) if (e.parameter == null) Schedule(e);
+        }
+
+        // With the IK pass on (as set on the controller's layer), OnAnimatorIK goes each frame to the started scripts beside it.
+        internal void IKPass()
+        {
+            if (!m_IKPass || !isActiveAndEnabled) return;
+            foreach (MonoBehaviour b in GetComponents<MonoBehaviour>())
+                if (b.m_Started && b.isActiveAndEnabled) Runtime.Call(b, "OnAnimatorIK", 0);
+        }
+
+        void Schedule(ClipEvent e)
+        {
+            string method = e.method;
+            Host.Schedule(e.delay, () => { if (isActiveAndEnabled) Host.Send(gameObject, method, null); }, this);
+        }
+
         object Get(string name)
         {
             Parameter p = m_Parameters.Find(x => x.name == name);
@@ -86,7 +108,8 @@ namespace UnityEngine
             {
                 if (e.parameter != name || !Same(e.value, value)) continue;
                 string method = e.method;
-                Host.Schedule(e.delay, () => { if (isActiveAndEnabled) Host.Send(gameObject, method, null); }, this);
+                object argument = e.argument;
+                Host.Schedule(e.delay, () => { if (isActiveAndEnabled) Host.Send(gameObject, method, argument); }, this);
             }
         }
 
@@ -99,7 +122,8 @@ namespace UnityEngine
         public string Describe()
         {
             string values = string.Join(", ", m_Parameters.Select(p => p.name + "=" + p.value));
-            return "Animator " + name + (enabled ? "" : " (disabled)") + ": " + (values.Length > 0 ? values : "no parameters");
+            return "Animator " + name + (enabled ? "" : " (disabled)") + ": " + (values.Length > 0 ? values : "no parameters")
+                   + (m_LookAtWeight > 0f ? ", looking at " + m_LookAtPosition : "");
         }
     }
 

@@ -124,11 +124,19 @@ namespace UnityEngine.UI
     public class InputField : Selectable
     {
         [SerializeField] private string m_Text = "";
+        [SerializeField] private Text m_TextComponent;
 
+        // The typed text shows in textComponent too.
         public string text
         {
             get { return m_Text; }
-            set { m_Text = value ?? ""; }
+            set { m_Text = value ?? ""; if (m_TextComponent != null) m_TextComponent.text = m_Text; }
+        }
+
+        public Text textComponent
+        {
+            get { return m_TextComponent; }
+            set { m_TextComponent = value; }
         }
 
         public string Describe()

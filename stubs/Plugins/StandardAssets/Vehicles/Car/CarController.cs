@@ -7,6 +7,7 @@ namespace UnityStandardAssets.Vehicles.Car
     {
         // Wheels 0 and 1 steer (front), 2 and 3 take the handbrake (rear).
         [SerializeField] public WheelCollider[] m_WheelColliders = new WheelCollider[4];
+        [SerializeField] public GameObject[] m_WheelMeshes = new GameObject[4];  // placed on their wheel's pose each move
         [SerializeField] private float m_MaximumSteerAngle = 25f;
         [SerializeField] private float m_FullTorqueOverAllWheels = 2500f;
         [SerializeField] private float m_ReverseTorque = 500f;
@@ -54,6 +55,18 @@ namespace UnityStandardAssets.Vehicles.Car
                 float brake = reversing ? 0f : footbrake * m_BrakeTorque;
                 if (i >= 2 && handbrake > 0f) brake = Mathf.Max(brake, handbrake * m_MaxHandbrakeTorque);
                 wheel.brakeTorque = brake;
+                Vector3 position;
+                Quaternion quat;
+                wheel.GetWorldPose(out position, out quat);
+                if (i < m_WheelMeshes.Length && m_WheelMeshes[i] != null)
+                {
+                    m_WheelMeshes[i].transform.position = position;
+                    m_WheelMeshes[i].transform.rotation = quat;
+                }
+                // A wheel skids while its handbrake locks it on a rolling car; its WheelEffects leaves a skid trail.
+                WheelEffects effects = wheel.GetComponent<WheelEffects>();
+                if (effects != null && brake > 0f && i >= 2 && handbrake > 0f && Mathf.Abs(forwardSpeed) > 1f) effects.EmitTyreSmoke();
+                else if (effects != null) effects.EndSkidTrail();
             }
 
             if (m_Rigidbody == null || m_Rigidbody.isKinematic) return;
