@@ -82,18 +82,19 @@ namespace Example
             Transform shopMenu = Go("MainShopMenu", shop.transform).transform;
             Transform items = Go("PanelsItems", shop.transform).transform;
             GameObject Button(string name, Transform parent, string label) { GameObject b = Go(name, parent); Label(label, b.transform); return b; }
-            ShopParamItems[] Items(string panel, Catalog catalog, params (string name, int price, Currency currency)[] specs)
+            ShopParamItems Item(Transform parent, bool active, Catalog catalog, (string name, int price, Currency currency) spec)
+            {
+                ShopParamItems item = Add<ShopParamItems>(spec.name, parent, active);
+                item.catalogVersion = catalog;
+                item.Price = spec.price;
+                item.virtualCurrency = spec.currency;
+                item.objectName = spec.name;
+                return item;
+            }
+            ShopParamItems[] Items(string panel, Catalog catalog, params (string, int, Currency)[] specs)
             {
                 Transform parent = Go(panel, items).transform;
-                return specs.Select((s, i) =>
-                {
-                    ShopParamItems item = Add<ShopParamItems>(s.name, parent, i == 0);
-                    item.catalogVersion = catalog;
-                    item.Price = s.price;
-                    item.virtualCurrency = s.currency;
-                    item.objectName = s.name;
-                    return item;
-                }).ToArray();
+                return specs.Select((s, i) => Item(parent, i == 0, catalog, s)).ToArray();
             }
             shop.CarItems = Items("Cars", Catalog.Car, ("Car01", 3000, Currency.GM), ("Car02", 5, Currency.CR));
             shop.HelicopterItems = Items("Helicopters", Catalog.Helicopters, ("AirCraft01", 3500, Currency.GM), ("AirCraft02", 10, Currency.CR));
@@ -101,20 +102,10 @@ namespace Example
             shop.MotoItems[1].inCase = true;
             shop.PlayerItems = Items("Players", Catalog.Players, ("Playerskin1", 0, Currency.GM), ("Playerskin2", 1500, Currency.GM), ("Player43", 20, Currency.CR));
             shop.WeaponItems = Items("Weapons", Catalog.Weapons, ("Rifle", 0, Currency.GM), ("Pistol", 0, Currency.GM));
+            // Skin 0 is the weapon's own look (its name is the owned weapon's key); the others are bought.
             foreach (ShopParamItems weapon in shop.WeaponItems)
-            {
-                // Skin 0 is the weapon's own look (its name is the owned weapon's key); the others are bought.
-                var skins = new[] { (weapon.name, 0, Currency.GM), (weapon.name + "Gold", 2500, Currency.GM), (weapon.name + "Camo", 5, Currency.CR) };
-                weapon.WeaponSkins = skins.Select((s, i) =>
-                {
-                    ShopParamItems skin = Add<ShopParamItems>(s.Item1, weapon.transform, i == 0);
-                    skin.catalogVersion = Catalog.Weapons;
-                    skin.Price = s.Item2;
-                    skin.virtualCurrency = s.Item3;
-                    skin.objectName = s.Item1;
-                    return new WeaponShopSkin { Weaponskin = skin };
-                }).ToArray();
-            }
+                weapon.WeaponSkins = new[] { (weapon.name, 0, Currency.GM), (weapon.name + "Gold", 2500, Currency.GM), (weapon.name + "Camo", 5, Currency.CR) }
+                    .Select((s, i) => new WeaponShopSkin { Weaponskin = Item(weapon.transform, i == 0, Catalog.Weapons, s) }).ToArray();
             shop.SCVirtualValute = new Sprite("GM");
             shop.CRVirtualValute = new Sprite("CR");
             shop.GMValuteColor = new Color(1f, 0.8f, 0f, 1f);
@@ -127,7 +118,9 @@ namespace Example
                 valute.color = shop.GMValuteColor;
                 typeof(Shop).GetField("valute" + kind).SetValue(shop, valute);
                 typeof(Shop).GetField("m_price" + kind).SetValue(shop, Make.Text("m_price" + kind, parent));
-                typeof(Shop).GetField("inCase" + kind).SetValue(shop, Go("inCase" + kind, parent, false));
+                GameObject inCase = Make.Text("inCase" + kind, parent, "In case").gameObject;
+                inCase.SetActive(false);
+                typeof(Shop).GetField("inCase" + kind).SetValue(shop, inCase);
                 typeof(Shop).GetField("ButonBuy" + kind).SetValue(shop, Button("ButonBuy" + kind, parent, "BuyText"));
             }
             Transform players = items.Find("Players"), weapons = items.Find("Weapons");

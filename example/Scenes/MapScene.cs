@@ -40,7 +40,7 @@ namespace Example
             manager.gameObject.AddComponent<SaveAndLoad>().objsSave = new List<Transform>();
             manager.m_PlayerMaterial = Make.Many<Material>("PlayerSkin", null, 44);
             manager.RPVechiles = new GameObject[0];
-            manager.SpawnPosition = new[] { SpawnPoint("SpawnPoint0", 0f, 0f), SpawnPoint("SpawnPoint1", 20f, 20f) };
+            manager.SpawnPosition = new[] { SpawnPoint("SpawnPoint0", 0f, -30f), SpawnPoint("SpawnPoint1", 20f, -30f) };
             manager.PlayerCanvas = Hud();
             manager.ManageTime = time;
             manager.connectedPlayers = new List<GameObject>();

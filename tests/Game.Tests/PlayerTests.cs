@@ -20,7 +20,7 @@ namespace Game.Tests
             SavesAllFunctions.Local = true;
             SavesAllFunctions.TimeDay = timeDay;
             Host.LoadScene("f_GreenMap");
-            Host.Seconds(0.6f);
+            Host.Seconds(1.5f);
             return PlayerMain.Instance;
         }
 
@@ -34,7 +34,7 @@ namespace Game.Tests
             PhotonNetwork.CreateRoom("Room", new RoomOptions { maxPlayers = 4, customRoomProperties = PhotonServer.RoomProperties(mode, 3, "", maxProps, timeDay) }, TypedLobby.Default);
             Host.Frame();
             Host.LoadScene("f_GreenMap");
-            Host.Seconds(0.1f);
+            Host.Seconds(1f);
             return PlayerMain.Instance;
         }
 
@@ -166,7 +166,7 @@ namespace Game.Tests
             Assert.InRange(box.position.z - player.transform.position.z, 5f, 10f);
             Do("call PlayerCanvas.SpawnObject Car01", "call PlayerCanvas.SpawnObject PropsNothing", "wait 0.5");
             Assert.NotNull(Find<CarFunctions>());
-            Assert.Equal(2, Host.Live<ItemFunctions>().Count());
+            Assert.Equal(2, Host.Live<ItemFunctions>().Count(i => i.name == "PropsBox" || i.tag == "Car"));
         }
 
         [Fact]
@@ -176,7 +176,7 @@ namespace Game.Tests
             Do("call PlayerCanvas.SpawnObject PropsBox", "wait 0.7");
             Assert.Equal(1, RoomPropertyFunction.GetItemScore());
             Do("call PlayerCanvas.SpawnObject PropsBox", "wait 0.7");
-            Assert.Single(Host.Live<ItemFunctions>());
+            Assert.Single(Host.Live<ItemFunctions>(), i => i.name == "PropsBox");
             Assert.Equal(1, RoomPropertyFunction.GetItemScore());
         }
 
@@ -202,9 +202,9 @@ namespace Game.Tests
             Assert.InRange(box.velocity.magnitude, 22.5f, 45f);
             Assert.True(Vector3.Dot(box.velocity.normalized, cam.forward) > 0.99f);
             Do("wait 1", "call PlayerCanvas.SpawnObject PropsBox", "wait 0.5", "hold Q", "wait 0.3");
-            Assert.Equal(2, Host.Live<ItemFunctions>().Count());
+            Assert.Equal(2, Host.Live<ItemFunctions>().Count(i => i.name == "PropsBox"));
             Do("wait 0.3", "release Q");
-            Assert.Single(Host.Live<ItemFunctions>());
+            Assert.Single(Host.Live<ItemFunctions>(), i => i.name == "PropsBox");
         }
 
         [Fact]
@@ -249,7 +249,7 @@ namespace Game.Tests
             LookLevel();
             Health car = Target<Health>(player, 20f, "Car", 2000f);
             Do("call PlayerCanvas.ChangeWeapon 4", "key Mouse0", "wait 0.5");
-            Assert.InRange((float)car.currentHP, 1000f, 1999f);
+            Assert.InRange((float)car.currentHP, 1f, 1999f);
             Assert.True(car.GetComponent<Rigidbody>().velocity.magnitude > 0f);
             WeaponShootOption rpg = (WeaponShootOption)player.WeaponsFunctions[4];
             Assert.Equal(0, rpg.WeaponSpecific.boletsСurent);

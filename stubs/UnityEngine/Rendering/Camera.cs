@@ -7,9 +7,11 @@ namespace UnityEngine
     {
         [SerializeField] float m_FieldOfView = 60f;
 
+        // The newest enabled one tagged MainCamera, as Unity's tag lookup finds the latest first (a spawned player's camera
+        // before the scene camera it replaces, which goes only at the end of the frame).
         public static Camera main
         {
-            get { return Host.Live<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.CompareTag("MainCamera")); }
+            get { return Host.Live<Camera>().LastOrDefault(c => c.enabled && c.gameObject.CompareTag("MainCamera")); }
         }
 
         public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
