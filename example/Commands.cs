@@ -36,6 +36,7 @@ namespace Example
                 case "hold": Host.Hold(Key(words[1])); break;
                 case "release": Host.Release(Key(words[1])); break;
                 case "button": Host.Button(rest); break;
+                case "scroll": Host.Scroll(Float(words[1])); break;
                 case "axis": Host.Axis(string.Join(" ", words.Skip(1).Take(words.Length - 2)), Float(words[words.Length - 1])); break;
                 case "type": Type(words[1], string.Join(" ", words.Skip(2))); break;
                 case "room":

@@ -21,9 +21,11 @@ namespace Example
             Host.RegisterPrefab("Car01", Car);
             Host.RegisterPrefab("Heli01", Helicopter);
             Host.RegisterPrefab("Bike01", Bike);
-            Host.RegisterPrefab("Zombie", () => Mob("Zombie", MobAIController.MobType.Zombie, 100f, 10f, 2.5f));
-            Host.RegisterPrefab("Skeleton", () => Mob("Skeleton", MobAIController.MobType.SkeletonMelle, 60f, 8f, 3f));
-            Host.RegisterPrefab("MiniBoss", () => Mob("MiniBoss", MobAIController.MobType.MiniBoos, 400f, 25f, 2f));
+            Host.RegisterPrefab("CarTank01", Tank);
+            Host.RegisterPrefab("PropsDoor", Door);
+            Host.RegisterPrefab("Zombie", () => Mob("Zombie", MobAIController.MobType.Zombie, 100f, 10f, 3f));
+            Host.RegisterPrefab("Skeleton", () => Mob("Skeleton", MobAIController.MobType.SkeletonMelle, 60f, 8f, 3.5f));
+            Host.RegisterPrefab("MiniBoss", () => Mob("MiniBoss", MobAIController.MobType.MiniBoos, 400f, 25f, 2.5f));
             Commands.ShowSections.Add(Show);
         }
 
@@ -65,9 +67,9 @@ namespace Example
         }
 
         // A door: OpenDoor drives its Animator; the open clip hides the closed door's blocker (child 0), the close clip shows it.
-        public static GameObject Door()
+        static GameObject Door()
         {
-            ItemFunctions item = Prop("Door", new Vector3(1f, 2.2f, 0.2f));
+            ItemFunctions item = Prop("PropsDoor", new Vector3(1f, 2.2f, 0.2f));
             item.m_ObjectIsKinematic = true;
             item.m_Rigidibody.isKinematic = true;
             GameObject blocker = Make.Go("Blocker", item.transform);
@@ -93,7 +95,7 @@ namespace Example
             transport.m_TransportTextName = new TransoprtNames { slotName = Enumerable.Range(0, seats).Select(i => Make.Text("Seat" + i, names)).ToArray() };
             transport.MaxHP = hp;
             transport.explosionRadius = 10f;
-            transport.maxDamage = 300f;
+            transport.maxDamage = 100f;
             transport.ExploerMask = LayerMask.GetMask("Item", "Vechiles", "Players");
             transport.CrashEffect = Host.Prefab("CrashEffect");
             return transport;
@@ -115,7 +117,9 @@ namespace Example
             car.CameraTransformPivot = new Vector3(0f, 2.5f, -7f);
             CarController controller = car.gameObject.AddComponent<CarController>();
             car.gameObject.AddComponent<CarUserControl>().enabled = false;
-            car.gameObject.AddComponent<CarAudio>().enabled = false;
+            CarAudio audio = car.gameObject.AddComponent<CarAudio>();
+            audio.engineClip = new AudioClip("CarEngine");
+            audio.enabled = false;
             controller.enabled = false;
             string[] names = { "FrontLeft", "FrontRight", "RearLeft", "RearRight" };
             Vector3[] places = { new Vector3(-0.9f, 0.4f, 1.4f), new Vector3(0.9f, 0.4f, 1.4f), new Vector3(-0.9f, 0.4f, -1.4f), new Vector3(0.9f, 0.4f, -1.4f) };
@@ -125,8 +129,15 @@ namespace Example
                 controller.m_WheelColliders[i] = Wheel("Wheel" + names[i], car.transform, places[i], 0.4f);
                 meshes[i] = Make.Go("WheelMesh" + names[i], car.transform);
                 meshes[i].transform.localPosition = places[i];
-                Make.Add<Suspension>("Suspension" + names[i], car.transform).wheel = meshes[i];
-                if (i < 2) Make.Add<Mudguard>("Mudguard" + names[i], meshes[i].transform).carController = controller;
+                Suspension arm = Make.Add<Suspension>("Suspension" + names[i], car.transform);
+                arm.transform.localPosition = places[i];
+                arm.wheel = meshes[i];
+                if (i < 2)
+                {
+                    Mudguard mudguard = Make.Add<Mudguard>("Mudguard" + names[i], car.transform);
+                    mudguard.transform.localPosition = places[i];
+                    mudguard.carController = controller;
+                }
                 else controller.m_WheelColliders[i].gameObject.AddComponent<WheelEffects>().SkidTrailPrefab = Host.Prefab("SkidTrail").transform;
             }
             controller.m_WheelMeshes = meshes;
@@ -172,7 +183,9 @@ namespace Example
             controller.MinEngineRPM = 1000f;
             controller.GearRatio = new[] { 10f, 7f, 5f, 4f, 3.3f, 2.8f };
             controller.enabled = false;
-            bike.gameObject.AddComponent<BikeSound>().enabled = false;
+            BikeSound sound = bike.gameObject.AddComponent<BikeSound>();
+            sound.engineClip = new AudioClip("BikeEngine");
+            sound.enabled = false;
             Biker_Mecanim rider = Make.Add<Biker_Mecanim>("Biker", bike.transform, false);
             rider.myAnimator = rider.gameObject.AddComponent<Animator>();
             rider.bikeController = controller;
@@ -190,11 +203,11 @@ namespace Example
             return trail;
         }
 
-        // A tank for two (placed in the map: the spawn menu has no tanks): RTCTankController, the turret's RTCTankGunController
-        // (firing rockets) and RTCTankAudio's engine sources, all off until a driver sits; the player's RTCCamera follows it.
-        public static GameObject Tank()
+        // A tank for two (spawned under the menu's "Car" prefix): RTCTankController, the turret's RTCTankGunController (firing
+        // rockets) and RTCTankAudio's engine sources, all off until a driver sits; the player's RTCCamera follows it.
+        static GameObject Tank()
         {
-            TankFunctions tank = Vehicle<TankFunctions>("Tank", "Tank", new Vector3(3.4f, 2f, 6.5f), 20000f, 2, 3000f);
+            TankFunctions tank = Vehicle<TankFunctions>("CarTank01", "Tank", new Vector3(3.4f, 2f, 6.5f), 20000f, 2, 3000f);
             tank.CameraTransformPivot = new Vector3(0f, 4f, -10f);
             tank.gameObject.AddComponent<RTCTankController>().enabled = false;
             RTCTankAudio audio = tank.gameObject.AddComponent<RTCTankAudio>();
@@ -251,7 +264,7 @@ namespace Example
             ai.m_damage = damage;
             ai.radius = 40f;
             ai.radius_Attack = 2.5f;
-            ai.timerWithAttack = 1f;
+            ai.timerWithAttack = 1.5f;
             ai.m_ObjNavMeshObstacke = new List<GameObject>();
             ai.m_AudioSource = Make.Add<AudioSource>("MobAudio", go.transform);
             ai.m_AudioClip = new[] { new AudioClip(name + "Attack"), new AudioClip(name + "Dead") };
@@ -271,7 +284,10 @@ namespace Example
             foreach (Transport t in Host.Live<Transport>())
                 lines.Add("  vehicle " + t.name + " at " + t.transform.position + ": HP " + (float)t.currentHP + (t.isDead ? " dead" : "")
                           + ", seats " + Seats(t.playerInCar) + (t.b_PlayerInCar ? ", driven" : "")
-                          + ", on: " + string.Join(" ", t.GetComponentsInChildren<Behaviour>().Where(b => b.enabled && IsDriverScript(b)).Select(b => b.GetType().Name)));
+                          + ", on: " + string.Join(" ", t.GetComponentsInChildren<Behaviour>().Where(b => b.enabled && IsDriverScript(b)).Select(b => b.GetType().Name))
+                          + (t.GetComponent<BikeController>() is BikeController b && b.enabled ? "; gear " + b.CurrentGear + ", rear torque " + b.coll_rearWheel.motorTorque
+                             + ", front brake " + b.coll_frontWheel.brakeTorque + ", steer " + b.coll_frontWheel.steerAngle.ToString("0.0") : "")
+                          + (t.GetComponent<HelicopterController>() is HelicopterController h && h.enabled ? "; engine " + h.EngineForce.ToString("0.0") : ""));
             foreach (SitDownItem s in Host.Live<SitDownItem>())
                 lines.Add("  chair " + s.name + ": seats " + Seats(s.m_playerSitDownNow) + (s.playerOwner != null ? ", " + s.playerOwner.name + " sits at " + s.myPlace : ""));
             foreach (OpenDoor d in Host.Live<OpenDoor>())

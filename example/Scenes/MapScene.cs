@@ -17,9 +17,9 @@ namespace Example
             floor.size = new Vector3(400f, 1f, 400f);
 
             // The scene's camera until the player's own takes over.
-            Camera view = Make.Add<Camera>("Main Camera");
-            view.tag = "MainCamera";
+            GameObject view = Make.Go("Main Camera");
             view.transform.position = new Vector3(0f, 10f, -20f);
+            PlayerPrefabs.MainCamera(view);
 
             // The map's edge: a player touching it respawns, an item or vehicle is removed.
             for (int i = 0; i < 4; i++)
@@ -83,16 +83,17 @@ namespace Example
             foreach (WeaponImage image in hud.weaponImage.Skip(1)) image.WeaponImageUi.enabled = false;
             hud.disableCanvasObj = new[] { Make.Go("PropsButton", controls).transform, Make.Go("GravityGunButtons", controls).transform };
             hud.PropsMenu = Make.Go("PropsMenu", controls, false);
-            Make.Go("PropsBox", hud.PropsMenu.transform);
+            Make.Text("PropsBox", hud.PropsMenu.transform, "PropsBox");
             hud.PropsMenu.AddComponent<CheckForHave>().m_CheckItemCar = new[] { "Car01", "Bike01", "Heli01", "AirCraft01" }
-                .Select(n => new CheckItem { nameObject = n, m_object = Make.Go(n, hud.PropsMenu.transform) }).ToArray();
+                .Select(n => new CheckItem { nameObject = n, m_object = Make.Text(n, hud.PropsMenu.transform, n).gameObject }).ToArray();
+            hud.ChatButtonCanvas = Make.Text("ChatButton", controls, "CHAT").transform;
 
             // In a vehicle: each kind's controls; the car's look pad swaps AutoCam and FreeLookCam.
-            hud.CarControlerCanvas = Make.Go("CarControlerCanvas", root, false).transform;
+            hud.CarControlerCanvas = Panel("CarControlerCanvas", root, "CAR CONTROLS");
             Make.Add<TouchPad>("CarTouchPad", hud.CarControlerCanvas).inCar = true;
-            hud.HeliControlCanvas = Make.Go("HeliControlCanvas", root, false).transform;
-            hud.BikeControlCanvas = Make.Go("BikeControlCanvas", root, false).transform;
-            hud.TankControlCanvas = Make.Go("TankControlCanvas", root, false).transform;
+            hud.HeliControlCanvas = Panel("HeliControlCanvas", root, "HELICOPTER CONTROLS");
+            hud.BikeControlCanvas = Panel("BikeControlCanvas", root, "BIKE CONTROLS");
+            hud.TankControlCanvas = Panel("TankControlCanvas", root, "TANK CONTROLS");
 
             // Chat: the full panel (closed) with its input, the overlay with the last lines.
             hud.ChatCanvas = Make.Go("ChatCanvas", root, false).transform;
@@ -103,7 +104,7 @@ namespace Example
             hud.ChatSpawnPosLocal = Make.Go("ChatSpawnPosLocal", hud.ChatLocalCanvas).transform;
 
             // The escape menu and its panels: graphics, the room's player list, save.
-            hud.OptionMenuCanvas = Make.Go("OptionMenuCanvas", root, false).transform;
+            hud.OptionMenuCanvas = Panel("OptionMenuCanvas", root, "OPTIONS");
             hud.GraphicsMenuCanvas = Make.Go("GraphicsMenuCanvas", root, false).transform;
             hud.ToggleDepth = Toggle("ToggleDepth", hud.GraphicsMenuCanvas);
             hud.ToggleSSAO = Toggle("ToggleSSAO", hud.GraphicsMenuCanvas);
@@ -116,12 +117,14 @@ namespace Example
 
             hud.m_ImageBloodEffect = Make.Add<Image>("BloodEffect", root);
             hud.m_ImageBloodEffect.color = new Color(1f, 1f, 1f, 0f);
-            hud.CanvasRestart = Make.Go("CanvasRestart", root, false);
-            hud.YouKick = Make.Go("YouKick", root, false);
-            hud.pricelAWP = Make.Go("pricelAWP", root, false);
+            hud.CanvasRestart = Panel("CanvasRestart", root, "RESPAWN").gameObject;
+            hud.YouKick = Panel("YouKick", root, "YOU HAVE BEEN KICKED").gameObject;
+            hud.YouDontHaveCarText = Panel("YouDontHaveCarText", root, "YOU DON'T HAVE THIS VEHICLE");
+            hud.PlayerKickText = Panel("PlayerKickText", root, "PLAYER KICKED");
+            hud.pricel = Icon("pricel", root, "Crosshair").gameObject;
+            hud.pricelAWP = Icon("pricelAWP", root, "SniperScope").gameObject;
+            hud.pricelAWP.SetActive(false);
             Make.Wire(hud, "m_TouchPad", "m_Joystick");
-            hud.YouDontHaveCarText.gameObject.SetActive(false);
-            hud.PlayerKickText.gameObject.SetActive(false);
             return hud.gameObject;
         }
 
@@ -130,6 +133,14 @@ namespace Example
             Image image = Make.Add<Image>(name, parent);
             image.sprite = new Sprite(sprite);
             return image;
+        }
+
+        // A hidden panel, labelled so that `show` names it when it opens.
+        static Transform Panel(string name, Transform parent, string label)
+        {
+            Text text = Make.Text(name, parent, label);
+            text.gameObject.SetActive(false);
+            return text.transform;
         }
 
         static Toggle Toggle(string name, Transform parent)

@@ -3,14 +3,11 @@ using UnityEngine;
 
 namespace Example
 {
-    // The world objects that a map scene holds from the start (placed vehicles, chairs, doors, the mob spawner).
+    // The world objects that a map scene holds from the start (the survival mob spawner; vehicles, chairs and doors come from the spawn menu).
     public static class WorldObjects
     {
         public static void Build()
         {
-            WorldPrefabs.Tank().transform.position = new Vector3(20f, 0f, 10f);
-            WorldPrefabs.Door().transform.position = new Vector3(-6f, 0f, 6f);
-
             // Survival (game mode 3): GameManager switches the spawner on; the master spawns waves at these points.
             SpawnMobManager mobs = Make.Add<SpawnMobManager>("SpawnMobManager");
             mobs.enabled = false;
@@ -19,10 +16,10 @@ namespace Example
             mobs.WavesMax = 3;
             mobs.SpawnOneWave = 3;
             mobs.MaxMonster = 6;
-            mobs.StartTime = 1f;
+            mobs.StartTime = 0.5f;
             mobs.TimeWave = 1f;
             mobs.TimeNextWave = 10f;
-            mobs.SpawnPosition = new[] { new Vector3(12f, 0f, 12f), new Vector3(-12f, 0f, 12f) }
+            mobs.SpawnPosition = new[] { new Vector3(0f, 0f, -24f), new Vector3(20f, 0f, -24f) }
                 .Select((p, i) => { Transform t = Make.Go("MobSpawn" + i, mobs.transform).transform; t.position = p; return t; }).ToArray();
             GameManager game = Object.FindObjectOfType<GameManager>();
             if (game != null) game.s_SpawnMobManager = mobs;

@@ -92,7 +92,9 @@ namespace Game.Tests
         {
             ObscuredPrefs.SetInt("CurrentPlayer", 2);
             ObscuredPrefs.SetInt("ADMIN1", 1);
+            ObscuredPrefs.SetBool("Depth", false);
             PlayerMain player = Online(timeDay: 4);
+            Assert.False(Camera.main.GetComponent<DepthOfFieldDeprecated>().enabled);
             Assert.Equal(new object[] { 2, true, false }, player.photonView.instantiationData);
             Assert.True((bool)player.admin);
             Assert.StartsWith("PlayerSkin2", player.PlayerSkinnedrMeshRenderer.material.name);
@@ -164,9 +166,10 @@ namespace Game.Tests
             Physics.Raycast(player.m_MainCamera.position, player.m_MainCamera.forward, out hit, 40f);
             Assert.Same(box, hit.transform);
             Assert.InRange(box.position.z - player.transform.position.z, 5f, 10f);
-            Do("call PlayerCanvas.SpawnObject Car01", "call PlayerCanvas.SpawnObject PropsNothing", "wait 0.5");
-            Assert.NotNull(Find<CarFunctions>());
-            Assert.Equal(2, Host.Live<ItemFunctions>().Count(i => i.name == "PropsBox" || i.tag == "Car"));
+            Do("call PlayerCanvas.SpawnObject Car01", "call PlayerCanvas.SpawnObject Bike01", "call PlayerCanvas.SpawnObject Heli01",
+               "call PlayerCanvas.SpawnObject AirCraft01", "call PlayerCanvas.SpawnObject PropsNothing", "wait 0.5");
+            Assert.True(Find<CarFunctions>() && Find<BikeFunction>() && Find<HelicopterFunctions>());
+            Assert.Equal(4, Host.Live<ItemFunctions>().Count(i => i.transform.position.z > player.transform.position.z + 5f));
         }
 
         [Fact]
@@ -191,11 +194,14 @@ namespace Game.Tests
             Transform cam = player.m_MainCamera;
             Assert.Contains("holding PropsBox", Commands.Show());
             float held = Vector3.Distance(cam.position, box.transform.parent.position);
-            Do("call PlayerCanvas.ScrollObectPlusDown", "wait 0.5", "call PlayerCanvas.ScrollObjectPlusUp", "wait 1");
-            Assert.Equal(held + 5f, Vector3.Distance(cam.position, box.transform.parent.position), 0);
+            Do("call PlayerCanvas.ScrollObectMinusDown", "wait 0.5", "call PlayerCanvas.ScrollObjectMinusUp", "wait 1");
+            float nearer = Vector3.Distance(cam.position, box.transform.parent.position);
+            Assert.InRange(held - nearer, 5f, 5.4f);
             Do("call PlayerCanvas.RotateObject");
             Assert.Equal(0f, player.s_FreeLookCamPlayer.m_TurnSpeed);
-            Do("call PlayerCanvas.RotateObject", "call PlayerCanvas.KinematickObject");
+            Do("scroll 2", "wait 1");
+            Assert.Equal(nearer + 2f, Vector3.Distance(cam.position, box.transform.parent.position), 1);
+            Do("call PlayerCanvas.RotateObject", "key F");
             Assert.Equal(2f, player.s_FreeLookCamPlayer.m_TurnSpeed);
             Assert.True(box.isKinematic && box.transform.parent == null);
             Do("call PlayerCanvas.GetObject", "call PlayerCanvas.GetButtonDownFire", "wait 0.3", "call PlayerCanvas.GetButtonUpFire");
@@ -273,6 +279,243 @@ namespace Game.Tests
             Single();
             Do("call PlayerCanvas.ChangeWeapon 2", "key Mouse0");
             Assert.NotNull(Named("HitImpact(Clone)"));
+        }
+
+        // --- job 7: health ---
+
+        [Fact]
+        public void DamageBloodsTheScreenRegeneratesAndDeathOffersRestartAndAnAd()
+        {
+            PlayerMain player = Single();
+            PlayerHealthFirst health = player.s_PlayerHealth;
+            Do("call PlayerHealthFirst.TakeDamage 45 0");
+            Assert.Equal(55f, (float)health.currentHP);
+            Assert.Equal(1f - 110f / 255f, Hud.m_ImageBloodEffect.color.a, 3);
+            Do("wait 6.5");
+            Assert.Equal(55f, (float)health.currentHP);
+            Do("wait 1");
+            Assert.InRange((float)health.currentHP, 58f, 62f);
+            Do("call PlayerHealthFirst.TakeDamage 100 0", "wait 2.9");
+            Assert.True(health.isDead && !Hud.PlayerControlerCanvas.gameObject.activeSelf && !Hud.CanvasRestart.activeSelf);
+            Do("wait 0.4");
+            Assert.True(Hud.CanvasRestart.activeSelf && Logged("REKLAMA"));
+            player.WeaponsFunctions[1].GetComponent<WeaponShootOption>().WeaponSpecific.boletsСurent = 3;
+            Do("call PlayerCanvas.PlayerRespawn", "wait 1");
+            Assert.Equal(100f, (float)health.currentHP);
+            Assert.False(health.isDead || Hud.CanvasRestart.activeSelf);
+            Assert.Equal(30, ((WeaponShootOption)player.WeaponsFunctions[1]).WeaponSpecific.boletsСurent);
+            Assert.InRange(player.transform.position.z, -35f, -25f);
+            Log.Clear();
+            ObscuredPrefs.SetInt("AdsBlock", 1);
+            Do("call PlayerHealthFirst.TakeDamage 100 0", "wait 3.3");
+            Assert.True(Hud.CanvasRestart.activeSelf && !Logged("REKLAMA"));
+        }
+
+        [Fact]
+        public void TheBorderRespawnsAPlayerAndRemovesAProp()
+        {
+            PlayerMain player = Single();
+            Do("call PlayerCanvas.SpawnObject PropsBox", "wait 0.2");
+            Find<ItemFunctions>("PropsBox").transform.position = new Vector3(99.5f, 1f, 0f);
+            player.transform.position = new Vector3(0f, 0f, 99.5f);
+            Do("wait 0.1");
+            Assert.Null(Find<ItemFunctions>("PropsBox"));
+            Assert.InRange(player.transform.position.z, -35f, -25f);
+        }
+
+        // --- job 8: chat ---
+
+        [Fact]
+        public void ChatMessagesShowTwiceWithTheirTagsAndLeaveAfter10And90Seconds()
+        {
+            Online();
+            Do("call PlayerCanvas.ChatOpen");
+            Assert.True(Hud.ChatCanvas.gameObject.activeSelf && !Hud.ChatLocalCanvas.gameObject.activeSelf);
+            Do("call PlayerCanvas.EnterMessage hello there", "call PlayerCanvas.ChatOpen", "player Bob join", "wait 0.1");
+            Assert.Equal(new[] { "<color=#FF0000>Tester</color> : hello there", "Bob Connected" },
+                Hud.ChatSpawnPosLocal.Cast<Transform>().Select(t => t.GetComponent<Text>().text));
+            Assert.Equal(2, Hud.ChatSpawnPos.childCount);
+            Do("player Bob leave", "wait 9.9");
+            Assert.Equal("Bob Disconnect", Hud.ChatSpawnPosLocal.GetChild(0).GetComponent<Text>().text);
+            Assert.Equal(3, Hud.ChatSpawnPos.childCount);
+            Do("wait 0.2");
+            Assert.Equal(0, Hud.ChatSpawnPosLocal.childCount);
+            Assert.Equal(3, Hud.ChatSpawnPos.childCount);
+        }
+
+        [Fact]
+        public void EveryMinuteALoggedInPlayerGetsGM300WithAMoneyLine()
+        {
+            PlayFab.PlayFabClientAPI.LoginWithCustomID(new PlayFab.ClientModels.LoginWithCustomIDRequest { CustomId = "me", CreateAccount = true }, r => { }, e => { });
+            Online();
+            Do("wait 59");
+            Assert.Equal(0, PlayFab.PlayFabServer.Balance("GM"));
+            Do("wait 1.1");
+            Assert.Equal(300, PlayFab.PlayFabServer.Balance("GM"));
+            Assert.Equal("<color=#FFEB04>[GameMoney]Money</color>  GM + 300", Hud.ChatSpawnPosLocal.GetChild(0).GetComponent<Text>().text);
+        }
+
+        // --- job 9: player list, kick and mute ---
+
+        [Fact]
+        public void ThePlayerListKicksTheNamedPlayerOutOfTheRoom()
+        {
+            Online();
+            Do("player Bob join", "call RoomMenuCanvas.SetActive true", "call PlayerCanvas.Refresh");
+            PlayerListFunction[] rows = Hud.SpawnTranformPlayerInRoom.GetComponentsInChildren<PlayerListFunction>();
+            Assert.Equal(new[] { "Tester", "Bob" }, rows.Select(r => r.pLayerName.text));
+            Assert.All(rows, r => Assert.StartsWith("PlayerKick(", r.name));
+            Do("call PlayerListFunction.KickPlayer", "wait 1");
+            Assert.False(Hud.YouKick.activeSelf);
+            Do("call PlayerListFunction.KickPlayerR", "wait 1.9");
+            Assert.True(Hud.YouKick.activeSelf && PhotonNetwork.inRoom);
+            Do("wait 0.2");
+            Assert.False(PhotonNetwork.inRoom);
+            Assert.Equal("Lobby", Host.ActiveScene);
+        }
+
+        [Fact]
+        public void AnAdminGetsAdminRowsMutesAndChatsWithTheAdminTag()
+        {
+            ObscuredPrefs.SetInt("ADMIN1", 1);
+            Online();
+            Do("call RoomMenuCanvas.SetActive true", "call PlayerCanvas.Refresh", "call PlayerCanvas.EnterMessage hi");
+            Assert.StartsWith("PlayerKickAdmin(", Find<PlayerListFunction>().name);
+            Assert.Contains("[ADMIN]Tester</color> : hi", Hud.ChatSpawnPosLocal.GetChild(0).GetComponent<Text>().text);
+            Do("call PlayerCanvas.ChatOpen", "call PlayerListFunction.PlayerNBA");
+            Assert.False(Hud.ChatCanvas.gameObject.activeSelf || Hud.ChatButtonCanvas.gameObject.activeSelf);
+        }
+
+        // --- job 10: save the map ---
+
+        [Fact]
+        public void SaveMapWritesTheItemsWithTheirWeldedPartsAndTheMenusSavedMapsLoadThemBack()
+        {
+            Single();
+            Do("call PlayerCanvas.SpawnObject PropsBox", "wait 0.7", "call PlayerCanvas.SpawnObject PropsBox", "wait 0.2");
+            ItemFunctions[] boxes = Host.Live<ItemFunctions>().Where(i => i.name == "PropsBox").ToArray();
+            boxes[1].transform.SetParent(boxes[0].transform);
+            boxes[1].tag = "WeldObject";
+            Vector3 at = boxes[0].transform.position;
+            Do("call PlayerCanvas.OpenOrCloseWeaponPanel SaveMenuCanvas", "type SaveName mymap", "call PlayerCanvas.SaveMap");
+            Assert.Contains("<PropsBox Px=", File.ReadAllText("Assets/SavePc/mymap.xml"));
+            Assert.Equal("", Hud.SaveNameText.text);
+            Do("call PlayerCanvas.PlayerDisconnect", "wait 0.1");
+            Assert.Equal("f_GreenMap", Named("mymap").GetComponent<LoadInfo>().mapName.text);
+            Do("call LoadInfo.LoadMap", "wait 0.1");
+            Assert.Equal("f_GreenMap", Host.ActiveScene);
+            ItemFunctions loaded = Host.Live<ItemFunctions>().Single(i => i.name == "PropsBox" && i.transform.parent == null);
+            Assert.InRange(Vector3.Distance(at, loaded.transform.position), 0f, 0.01f);
+            Assert.Equal("PropsBox", loaded.transform.GetChild(0).name);
+        }
+
+        // --- job 11: in-game settings ---
+
+        [Fact]
+        public void SettingsChangeQualityEffectsAndSensitivityAndAreSaved()
+        {
+            PlayerMain player = Single();
+            Do("call PlayerCanvas.setQuality 3", "call PlayerCanvas.SetSSAO false", "call PlayerCanvas.ChangeSensivity 4.56");
+            Assert.Equal(3, QualitySettings.GetQualityLevel());
+            Assert.Equal(3, ObscuredPrefs.GetInt("QualitySetting"));
+            Assert.False(ObscuredPrefs.GetBool("SSAO") || Hud.ToggleSSAO.isOn);
+            Assert.All(GameObject.FindGameObjectsWithTag("MainCamera"), c => Assert.False(c.GetComponent<ScreenSpaceAmbientOcclusion>().enabled));
+            Assert.Equal(4.5f, player.currentSensivity, 3);
+            Assert.Equal(4.56f, ObscuredPrefs.GetFloat("Sensivity"), 3);
+        }
+
+        // --- job 12: escape menu and leave ---
+
+        [Fact]
+        public void EscapeTogglesTheMenuAndLeavingSinglePlayerReturnsToTheLobby()
+        {
+            Single();
+            SavesAllFunctions saves = SavesAllFunctions.Instance;
+            Do("key Escape");
+            Assert.True(Hud.OptionMenuCanvas.gameObject.activeSelf);
+            Do("button Escaper");
+            Assert.False(Hud.OptionMenuCanvas.gameObject.activeSelf);
+            Do("call PlayerCanvas.PlayerDisconnect", "wait 0.1");
+            Assert.Equal("Lobby", Host.ActiveScene);
+            Assert.True(saves == null);
+        }
+
+        [Fact]
+        public void LeavingARoomDisconnectsAndReturnsToTheLobby()
+        {
+            Online();
+            Do("call PlayerCanvas.PlayerDisconnect", "wait 0.1");
+            Assert.False(PhotonNetwork.connected);
+            Assert.Equal("Lobby", Host.ActiveScene);
+        }
+
+        // --- the map's and the player's scene components (issue 6) ---
+
+        [Fact]
+        public void TheMapsEventSystemCheckerAddsTheOneEventSystem()
+        {
+            Single();
+            Assert.Single(Host.Live<EventSystem>());
+        }
+
+        [Fact]
+        public void CheckForHaveHidesTheSpawnButtonsOfVehiclesNotOwned()
+        {
+            ObscuredPrefs.SetInt("Car01", 1);
+            ObscuredPrefs.SetInt("Bike01", 0);
+            Single();
+            Do("call PlayerCanvas.OpenOrCloseWeaponPanel PropsMenu");
+            Assert.True(Named("Car01").activeSelf && Named("PropsBox").activeSelf);
+            Assert.False(Named("Bike01").activeSelf || Named("Heli01").activeSelf || Named("AirCraft01").activeSelf);
+            Assert.Null(Find<CheckForHave>());
+        }
+
+        [Fact]
+        public void TheJoystickMovesAndTheTouchPadsLookAndSwapTheCarCameras()
+        {
+            PlayerMain player = Single();
+            Vector3 start = player.transform.position;
+            Do("call Joystick.OnPointerDown 0,0", "call Joystick.OnDrag 0,100", "wait 1", "call Joystick.OnPointerUp 0,0");
+            Assert.InRange(player.transform.position.z - start.z, 4f, 6f);
+            Do("call TouchPad.OnDrag 50,0", "wait 0.2");
+            Assert.Equal(20f, player.s_FreeLookCamPlayer.m_LookAngle, 1);
+            Hud.CarControlerCanvas.gameObject.SetActive(true);
+            player.s_FreeLookCamCar.gameObject.SetActive(true);
+            TouchPad carPad = Find<TouchPad>("CarTouchPad");
+            carPad.OnPointerDown(new PointerEventData(null));
+            Assert.True(player.s_FreeLookCamCar.enabled && !player.s_AutoCamCar.enabled);
+            carPad.OnPointerUp(new PointerEventData(null));
+            Assert.True(!player.s_FreeLookCamCar.enabled && player.s_AutoCamCar.enabled);
+        }
+
+        [Fact]
+        public void LodPlayerTakesTheVisibleLevelsAnimatorUntilTheBodyIsHidden()
+        {
+            PlayerMain player = Single();
+            Assert.True(Logged("LOAdGroup)") && !Logged("LOAdGroup1)") && !Logged("LOAdGroup2)"));
+            player.m_InCar = true;
+            Do("wait 0.3");
+            Log.Clear();
+            Do("wait 0.3");
+            Assert.False(player.m_Player.activeSelf || Logged("LOAdGroup"));
+        }
+
+        [Fact]
+        public void IKControllerAimsTheLookAtTheAimTarget()
+        {
+            PlayerMain player = Single();
+            Vector3 target = player.transform.Find("AimTarget").position;
+            Assert.Contains("looking at " + target, player.anim.Describe());
+        }
+
+        [Fact]
+        public void AChatLineRemovesItselfAtTheEndOfItsClip()
+        {
+            GameObject line = Host.Build(() => Object.Instantiate(Resources.Load<GameObject>("ChatText")));
+            Host.Seconds(89.9f);
+            Assert.True(line != null);
+            Host.Seconds(0.2f);
+            Assert.True(line == null);
         }
     }
 }
