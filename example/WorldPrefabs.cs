@@ -3,7 +3,6 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.AI;
-using UnityEngine.UI;
 using UnityStandardAssets.Vehicles.Car;
 
 namespace Example
@@ -73,7 +72,9 @@ namespace Example
             item.m_ObjectIsKinematic = true;
             item.m_Rigidibody.isKinematic = true;
             GameObject blocker = Make.Go("Blocker", item.transform);
-            blocker.AddComponent<BoxCollider>().size = new Vector3(1f, 2.2f, 0.2f);
+            BoxCollider block = blocker.AddComponent<BoxCollider>();
+            block.size = new Vector3(1f, 2.2f, 0.2f);
+            block.center = new Vector3(0f, 1.1f, 0f);
             Animator anim = item.gameObject.AddComponent<Animator>();
             anim.AddClipEvent("DoorOpenOrClose_int", 1, "ActiveOrDisableObj", 0.5f, 0);
             anim.AddClipEvent("DoorOpenOrClose_int", 2, "ActiveOrDisableObj", 0f, 1);
@@ -282,18 +283,26 @@ namespace Example
         {
             var lines = new List<string>();
             foreach (Transport t in Host.Live<Transport>())
-                lines.Add("  vehicle " + t.name + " at " + t.transform.position + ": HP " + (float)t.currentHP + (t.isDead ? " dead" : "")
+                lines.Add("  vehicle " + t.name + " at " + t.transform.position + " facing " + t.transform.eulerAngles.y.ToString("0") + ": HP " + (float)t.currentHP + (t.isDead ? " dead" : "")
                           + ", seats " + Seats(t.playerInCar) + (t.b_PlayerInCar ? ", driven" : "")
                           + ", on: " + string.Join(" ", t.GetComponentsInChildren<Behaviour>().Where(b => b.enabled && IsDriverScript(b)).Select(b => b.GetType().Name))
                           + (t.GetComponent<BikeController>() is BikeController b && b.enabled ? "; gear " + b.CurrentGear + ", rear torque " + b.coll_rearWheel.motorTorque
                              + ", front brake " + b.coll_frontWheel.brakeTorque + ", steer " + b.coll_frontWheel.steerAngle.ToString("0.0") : "")
-                          + (t.GetComponent<HelicopterController>() is HelicopterController h && h.enabled ? "; engine " + h.EngineForce.ToString("0.0") : ""));
+                          + (t.GetComponent<HelicopterController>() is HelicopterController h && h.enabled ? "; engine " + h.EngineForce.ToString("0.0") : "")
+                          + (t.GetComponentInChildren<Mudguard>() is Mudguard m ? "; mudguard " + Mathf.DeltaAngle(0f, m.transform.localEulerAngles.y).ToString("0")
+                             + ", suspension " + t.GetComponentInChildren<Suspension>().transform.localPosition.y.ToString("0.00") : ""));
+            foreach (SkidTrail m in Host.Live<SkidTrail>())
+                lines.Add("  skid mark at " + m.transform.position + " under " + m.transform.parent.name);
             foreach (SitDownItem s in Host.Live<SitDownItem>())
                 lines.Add("  chair " + s.name + ": seats " + Seats(s.m_playerSitDownNow) + (s.playerOwner != null ? ", " + s.playerOwner.name + " sits at " + s.myPlace : ""));
             foreach (OpenDoor d in Host.Live<OpenDoor>())
                 lines.Add("  door " + d.name + ": " + d.OpenOrCloseDoor_int + (d.transform.GetChild(0).gameObject.activeSelf ? ", closed blocker" : ", open"));
             foreach (ItemFunctions i in Host.Live<ItemFunctions>().Where(i => i.tag == "Item" && i.s_SitDownItem == null && i.s_OpenDoor == null))
                 lines.Add("  prop " + i.name + " at " + i.transform.position + (i.m_Take ? ", held" : "") + (i.m_ObjectIsKinematic ? ", frozen" : ""));
+            foreach (ParticleSystem p in Host.Live<ParticleSystem>().Where(p => p.name == "CrashEffect(Clone)"))
+                lines.Add("  crash effect at " + p.transform.position);
+            foreach (Rocket r in Host.Live<Rocket>())
+                lines.Add("  rocket " + r.name + " at " + r.transform.position);
             foreach (PlayerHealth m in Host.Live<PlayerHealth>())
                 lines.Add("  mob " + m.name + " at " + m.transform.position + ": HP " + m.m_currentHP + (m.m_Dead ? " dead" : ""));
             return lines.Count == 0 ? null : "world:\n" + string.Join("\n", lines);

@@ -12,7 +12,7 @@ namespace Example
             SpawnMobManager mobs = Make.Add<SpawnMobManager>("SpawnMobManager");
             mobs.enabled = false;
             mobs.m_mobClass = new[] { "Zombie", "Skeleton", "Zombie", "Skeleton", "MiniBoss" }
-                .Select(n => new MobClass { mobName = n, mobCount = 1 }).ToArray();
+                .Select(n => new MobClass { mobName = n }).ToArray();
             mobs.WavesMax = 3;
             mobs.SpawnOneWave = 3;
             mobs.MaxMonster = 6;
@@ -21,8 +21,7 @@ namespace Example
             mobs.TimeNextWave = 10f;
             mobs.SpawnPosition = new[] { new Vector3(0f, 0f, -24f), new Vector3(20f, 0f, -24f) }
                 .Select((p, i) => { Transform t = Make.Go("MobSpawn" + i, mobs.transform).transform; t.position = p; return t; }).ToArray();
-            GameManager game = Object.FindObjectOfType<GameManager>();
-            if (game != null) game.s_SpawnMobManager = mobs;
+            Object.FindObjectOfType<GameManager>().s_SpawnMobManager = mobs;
         }
     }
 }

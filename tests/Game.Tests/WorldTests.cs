@@ -148,9 +148,9 @@ namespace Game.Tests
             Do("button SitDown", "wait 0.5", "hold Space", "wait 2.5", "release Space", "axis Vertical 1", "wait 0.5", "axis Vertical 0");
             Assert.True(heli.transform.position.y > 1f);
             Assert.True(heli.GetComponent<Rigidbody>().velocity.z > 1f);
-            Do("button SitDown", "wait 3");
-            TankFunctions tank = Spawn<TankFunctions>("CarTank01");
-            Do("button SitDown", "wait 0.5", "wait 3", "call PlayerCanvas.TankButtonFireDown", "call PlayerCanvas.TankButtonFireUp");
+            Do("button SitDown", "wait 2");
+            Spawn<TankFunctions>("CarTank01");
+            Do("button SitDown", "wait 0.5", "call PlayerCanvas.TankButtonFireDown", "call PlayerCanvas.TankButtonFireUp");
             Assert.NotNull(Host.Live<Rocket>().FirstOrDefault());
         }
 
