@@ -21,6 +21,7 @@ namespace Example
             Host.RegisterPrefab("Heli01", Helicopter);
             Host.RegisterPrefab("Bike01", Bike);
             Host.RegisterPrefab("CarTank01", Tank);
+            Host.RegisterPrefab("AirCraft01", Plane);
             Host.RegisterPrefab("PropsDoor", Door);
             Host.RegisterPrefab("Zombie", () => Mob("Zombie", MobAIController.MobType.Zombie, 100f, 10f, 3f));
             Host.RegisterPrefab("Skeleton", () => Mob("Skeleton", MobAIController.MobType.SkeletonMelle, 60f, 8f, 3.5f));
@@ -143,6 +144,16 @@ namespace Example
             }
             controller.m_WheelMeshes = meshes;
             return car.gameObject;
+        }
+
+        // A plane of the "Air" spawn buttons: an "AirCraft" item whose aeroplane controls stay off (no script seats a pilot).
+        static GameObject Plane()
+        {
+            GameObject go = Body("AirCraft01", "AirCraft", "Vechiles", new Vector3(9f, 2f, 8f), 1200f);
+            go.AddComponent<ItemFunctions>().m_Rigidibody = go.GetComponent<Rigidbody>();
+            go.AddComponent<UnityStandardAssets.Vehicles.Aeroplane.AeroplaneController>().enabled = false;
+            go.AddComponent<UnityStandardAssets.Vehicles.Aeroplane.AeroplaneUserControl2Axis>().enabled = false;
+            return go;
         }
 
         // A helicopter for four; HelicopterController (off until a pilot sits) lifts the Rigidbody and plays the rotor sound.
@@ -297,7 +308,7 @@ namespace Example
                 lines.Add("  chair " + s.name + ": seats " + Seats(s.m_playerSitDownNow) + (s.playerOwner != null ? ", " + s.playerOwner.name + " sits at " + s.myPlace : ""));
             foreach (OpenDoor d in Host.Live<OpenDoor>())
                 lines.Add("  door " + d.name + ": " + d.OpenOrCloseDoor_int + (d.transform.GetChild(0).gameObject.activeSelf ? ", closed blocker" : ", open"));
-            foreach (ItemFunctions i in Host.Live<ItemFunctions>().Where(i => i.tag == "Item" && i.s_SitDownItem == null && i.s_OpenDoor == null))
+            foreach (ItemFunctions i in Host.Live<ItemFunctions>().Where(i => i.GetComponent<Transport>() == null && i.s_SitDownItem == null && i.s_OpenDoor == null))
                 lines.Add("  prop " + i.name + " at " + i.transform.position + (i.m_Take ? ", held" : "") + (i.m_ObjectIsKinematic ? ", frozen" : ""));
             foreach (ParticleSystem p in Host.Live<ParticleSystem>().Where(p => p.name == "CrashEffect(Clone)"))
                 lines.Add("  crash effect at " + p.transform.position);

@@ -169,7 +169,7 @@ namespace Game.Tests
             Do("call PlayerCanvas.SpawnObject Car01", "call PlayerCanvas.SpawnObject Bike01", "call PlayerCanvas.SpawnObject Heli01",
                "call PlayerCanvas.SpawnObject AirCraft01", "call PlayerCanvas.SpawnObject PropsNothing", "wait 0.5");
             Assert.True(Find<CarFunctions>() && Find<BikeFunction>() && Find<HelicopterFunctions>());
-            Assert.Equal(4, Host.Live<ItemFunctions>().Count(i => i.transform.position.z > player.transform.position.z + 5f));
+            Assert.Equal(5, Host.Live<ItemFunctions>().Count(i => i.transform.position.z > player.transform.position.z + 5f));
         }
 
         [Fact]
