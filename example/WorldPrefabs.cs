@@ -146,13 +146,11 @@ namespace Example
             return car.gameObject;
         }
 
-        // A plane of the "Air" spawn buttons: an "AirCraft" item whose aeroplane controls stay off (no script seats a pilot).
+        // A plane of the "Air" spawn buttons: an "AirCraft" item (no script of the map seats a pilot in it).
         static GameObject Plane()
         {
             GameObject go = Body("AirCraft01", "AirCraft", "Vechiles", new Vector3(9f, 2f, 8f), 1200f);
             go.AddComponent<ItemFunctions>().m_Rigidibody = go.GetComponent<Rigidbody>();
-            go.AddComponent<UnityStandardAssets.Vehicles.Aeroplane.AeroplaneController>().enabled = false;
-            go.AddComponent<UnityStandardAssets.Vehicles.Aeroplane.AeroplaneUserControl2Axis>().enabled = false;
             return go;
         }
 
