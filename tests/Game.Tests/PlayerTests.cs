@@ -91,12 +91,11 @@ namespace Game.Tests
         public void InARoomThePlayerIsNetworkInstantiatedWithSkinAndAdminAndTheRoomsTimeOfDay()
         {
             ObscuredPrefs.SetInt("CurrentPlayer", 2);
-            ObscuredPrefs.SetInt("ADMIN1", 1);
             ObscuredPrefs.SetBool("Depth", false);
             PlayerMain player = Online(timeDay: 4);
             Assert.False(Camera.main.GetComponent<DepthOfFieldDeprecated>().enabled);
-            Assert.Equal(new object[] { 2, true, false }, player.photonView.instantiationData);
-            Assert.True((bool)player.admin);
+            Assert.Equal(new object[] { 2, false, false }, player.photonView.instantiationData);
+            Assert.False((bool)player.admin);
             Assert.StartsWith("PlayerSkin2", player.PlayerSkinnedrMeshRenderer.material.name);
             Assert.True(Find<ManagerTime>().NightPrefab.activeSelf);
         }
@@ -375,14 +374,16 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnAdminGetsAdminRowsMutesAndChatsWithTheAdminTag()
+        public void WithoutTheAdminKeyRowsArePlainMuteIsRefusedAndAnAdminsMuteClosesTheChat()
         {
-            ObscuredPrefs.SetInt("ADMIN1", 1);
             Online();
             Do("call RoomMenuCanvas.SetActive true", "call PlayerCanvas.Refresh", "call PlayerCanvas.EnterMessage hi");
-            Assert.StartsWith("PlayerKickAdmin(", Find<PlayerListFunction>().name);
-            Assert.Contains("[ADMIN]Tester</color> : hi", Hud.ChatSpawnPosLocal.GetChild(0).GetComponent<Text>().text);
+            Assert.StartsWith("PlayerKick(", Find<PlayerListFunction>().name);
+            Assert.Contains(">Tester</color> : hi", Hud.ChatSpawnPosLocal.GetChild(0).GetComponent<Text>().text);
             Do("call PlayerCanvas.ChatOpen", "call PlayerListFunction.PlayerNBA");
+            Assert.True(Hud.ChatCanvas.gameObject.activeSelf && Find<PlayerListFunction>());
+            // An admin of another client mutes this player: the RPC reaches GameManager.NBA here.
+            GameManager.Instance.photonView.RPC("NBA", PhotonNetwork.player, "Tester");
             Assert.False(Hud.ChatCanvas.gameObject.activeSelf || Hud.ChatButtonCanvas.gameObject.activeSelf);
         }
 
