@@ -138,7 +138,7 @@ namespace Example
             Make.Wire(shop);
 
             PlayerChanges carousel = Add<PlayerChanges>("PlayerCarousel", players);
-            carousel.m_Players = Enumerable.Range(0, 4).Select(i => Go("Character" + i, carousel.transform, false)).ToArray();
+            carousel.m_Players = Enumerable.Range(0, shop.PlayerItems.Length).Select(i => Go("Character" + i, carousel.transform, false)).ToArray();
             carousel.m_anim = carousel.gameObject.AddComponent<Animator>();
             carousel.m_anim.AddClipEvent("Rotate90", true, "RoundObject", 0.5f);
             carousel.m_anim.AddClipEvent("Rotate-90", true, "RoundObject", 0.5f);

@@ -226,9 +226,10 @@ namespace Game.Tests
             Assert.Equal("Day", Find<Image>("TimeImage").sprite.name);
             Do("call MenuScript.ChangeTimeDay TimeImage", "call MenuScript.ChangeTimeDay TimeImage", "call MenuScript.ChangeTimeDay TimeImage");
             Assert.Equal("Morning", Find<Image>("TimeImage").sprite.name);
-            Do("call MenuScript.ChangeTimeDay TimeImage", "call MenuScript.ChangeTimeDay TimeImage", "call PhotonMultiplayer.LoadingSingleScene 1", "wait 0.3");
+            Do("call MenuScript.ChangeTimeDay TimeImage", "call MenuScript.ChangeTimeDay TimeImage", "call PhotonMultiplayer.LoadingSingleScene 1", "wait 1");
             Assert.Equal("f_SandMountains", Host.ActiveScene);
-            Assert.Equal(3, SavesAllFunctions.Instance.GetTimeDay());
+            ManagerTime time = Find<ManagerTime>();
+            Assert.True(time.EveningPrefab.activeSelf && !time.MorningPrefab.activeSelf);
         }
 
         [Fact]
@@ -354,10 +355,10 @@ namespace Game.Tests
             Menu();
             Do("call ShopMenu.SetActive true");
             PlayerChanges carousel = Find<PlayerChanges>();
-            Assert.True(carousel.m_Players[1].transform.position == new Vector3(4.5f, 0.3f, 0f));
+            Assert.True(Vector3.Distance(carousel.m_Players[1].transform.position, new Vector3(3.897f, 0.3f, -2.25f)) < 0.001f);
             Assert.All(carousel.m_Players, p => Assert.True(p.activeSelf));
             Do("call PlayerChanges.ChangePlayer -1");
-            Assert.Equal(3, carousel.curent_Player);
+            Assert.Equal(2, carousel.curent_Player);
             carousel.transform.rotation = Quaternion.Euler(0f, 88.7f, 0f);
             Do("call PlayerChanges.ChangePlayer 1", "wait 0.6");
             Assert.Equal(0, carousel.curent_Player);
