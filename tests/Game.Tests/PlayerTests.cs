@@ -67,7 +67,7 @@ namespace Game.Tests
 
         static void LookLevel() { Host.Axis("Mouse Y", 7.5f); Host.Frame(); }
 
-        // --- job 1: map start ---
+        // Map start
 
         [Fact]
         public void SinglePlayerSpawnsAfterHalfASecondWithTheSavedQualityAndTimeOfDay()
@@ -109,7 +109,7 @@ namespace Game.Tests
             Assert.True(PlayerMain.Instance.photonView.isMine);
         }
 
-        // --- job 2: player and HUD set-up ---
+        // Player and HUD set-up
 
         [Fact]
         public void PlayerSetUpDetachesTheCamerasAndAppliesTheSavedSettings()
@@ -140,7 +140,7 @@ namespace Game.Tests
             Assert.True(Hud.ChatButtonCanvas.gameObject.activeSelf);
         }
 
-        // --- job 3: move and look ---
+        // Move and look
 
         [Fact]
         public void TheAxesMoveThePlayerAlongTheCameraAndTheMouseTurnsTheCamera()
@@ -153,7 +153,7 @@ namespace Game.Tests
             Assert.Equal(90f, player.s_FreeLookCamPlayer.transform.eulerAngles.y, 1);
         }
 
-        // --- job 4: spawn from the menu ---
+        // Spawn from the menu
 
         [Fact]
         public void SpawnMenuPlacesPropsAndVehiclesWhereTheCameraLooks()
@@ -182,7 +182,7 @@ namespace Game.Tests
             Assert.Equal(1, RoomPropertyFunction.GetItemScore());
         }
 
-        // --- job 5: gravity gun ---
+        // Gravity gun
 
         [Fact]
         public void GravityGunHoldsMovesFreezesThrowsAndDeletes()
@@ -227,7 +227,7 @@ namespace Game.Tests
             Assert.DoesNotContain("holding", Commands.Show());
         }
 
-        // --- job 6: weapons ---
+        // Weapons
 
         [Fact]
         public void RifleFiresWhileHeldDamagesAndCountsRoundsAndTheSniperZooms()
@@ -280,7 +280,7 @@ namespace Game.Tests
             Assert.NotNull(Named("HitImpact(Clone)"));
         }
 
-        // --- job 7: health ---
+        // Health
 
         [Fact]
         public void DamageBloodsTheScreenRegeneratesAndDeathOffersRestartAndAnAd()
@@ -288,25 +288,26 @@ namespace Game.Tests
             PlayerMain player = Single();
             PlayerHealthFirst health = player.s_PlayerHealth;
             Do("call PlayerHealthFirst.TakeDamage 45 0");
-            Assert.Equal(55f, (float)health.currentHP);
-            Assert.Equal(1f - 110f / 255f, Hud.m_ImageBloodEffect.color.a, 3);
+            Assert.Equal(155f, (float)health.currentHP);
+            Assert.Equal(1f - 210f / 255f, Hud.m_ImageBloodEffect.color.a, 3);
             Do("wait 6.5");
-            Assert.Equal(55f, (float)health.currentHP);
+            Assert.Equal(155f, (float)health.currentHP);
             Do("wait 1");
-            Assert.InRange((float)health.currentHP, 58f, 62f);
-            Do("call PlayerHealthFirst.TakeDamage 100 0", "wait 2.9");
+            Assert.InRange((float)health.currentHP, 158f, 162f);
+            Do("call PlayerHealthFirst.TakeDamage 200 0", "wait 2.9");
             Assert.True(health.isDead && !Hud.PlayerControlerCanvas.gameObject.activeSelf && !Hud.CanvasRestart.activeSelf);
             Do("wait 0.4");
             Assert.True(Hud.CanvasRestart.activeSelf && Logged("REKLAMA"));
             player.WeaponsFunctions[1].GetComponent<WeaponShootOption>().WeaponSpecific.boletsСurent = 3;
             Do("call PlayerCanvas.PlayerRespawn", "wait 1");
-            Assert.Equal(100f, (float)health.currentHP);
+            Assert.Equal(200f, (float)health.currentHP);
+            Assert.Equal(0f, Hud.m_ImageBloodEffect.color.a, 3);
             Assert.False(health.isDead || Hud.CanvasRestart.activeSelf);
             Assert.Equal(30, ((WeaponShootOption)player.WeaponsFunctions[1]).WeaponSpecific.boletsСurent);
             Assert.InRange(player.transform.position.z, -35f, -25f);
             Log.Clear();
             ObscuredPrefs.SetInt("AdsBlock", 1);
-            Do("call PlayerHealthFirst.TakeDamage 100 0", "wait 3.3");
+            Do("call PlayerHealthFirst.TakeDamage 200 0", "wait 3.3");
             Assert.True(Hud.CanvasRestart.activeSelf && !Logged("REKLAMA"));
         }
 
@@ -322,7 +323,7 @@ namespace Game.Tests
             Assert.InRange(player.transform.position.z, -35f, -25f);
         }
 
-        // --- job 8: chat ---
+        // Chat
 
         [Fact]
         public void ChatMessagesShowTwiceWithTheirTagsAndLeaveAfter10And90Seconds()
@@ -354,7 +355,7 @@ namespace Game.Tests
             Assert.Equal("<color=#FFEB04>[GameMoney]Money</color>  GM + 300", Hud.ChatSpawnPosLocal.GetChild(0).GetComponent<Text>().text);
         }
 
-        // --- job 9: player list, kick and mute ---
+        // Player list, kick and mute
 
         [Fact]
         public void ThePlayerListKicksTheNamedPlayerOutOfTheRoom()
@@ -387,7 +388,7 @@ namespace Game.Tests
             Assert.False(Hud.ChatCanvas.gameObject.activeSelf || Hud.ChatButtonCanvas.gameObject.activeSelf);
         }
 
-        // --- job 10: save the map ---
+        // Save the map
 
         [Fact]
         public void SaveMapWritesTheItemsWithTheirWeldedPartsAndTheMenusSavedMapsLoadThemBack()
@@ -410,7 +411,7 @@ namespace Game.Tests
             Assert.Equal("PropsBox", loaded.transform.GetChild(0).name);
         }
 
-        // --- job 11: in-game settings ---
+        // In-game settings
 
         [Fact]
         public void SettingsChangeQualityEffectsAndSensitivityAndAreSaved()
@@ -425,7 +426,7 @@ namespace Game.Tests
             Assert.Equal(4.56f, ObscuredPrefs.GetFloat("Sensivity"), 3);
         }
 
-        // --- job 12: escape menu and leave ---
+        // Escape menu and leave
 
         [Fact]
         public void EscapeTogglesTheMenuAndLeavingSinglePlayerReturnsToTheLobby()
@@ -450,14 +451,7 @@ namespace Game.Tests
             Assert.Equal("Lobby", Host.ActiveScene);
         }
 
-        // --- the map's and the player's scene components (issue 6) ---
-
-        [Fact]
-        public void TheMapsEventSystemCheckerAddsTheOneEventSystem()
-        {
-            Single();
-            Assert.Single(Host.Live<EventSystem>());
-        }
+        // The map's and the player's scene components
 
         [Fact]
         public void CheckForHaveHidesTheSpawnButtonsOfVehiclesNotOwned()

@@ -41,7 +41,7 @@ namespace Game.Tests
             return Host.Live<T>().Last();
         }
 
-        // --- job 1: vehicles as driver and passenger ---
+        // Vehicles as driver and passenger
 
         [Fact]
         public void TheDriverEntersTheCarItLooksAtWithItsCameraAndControlsAndLeavesBesideIt()
@@ -123,7 +123,7 @@ namespace Game.Tests
             Assert.Empty(Host.Exceptions);
         }
 
-        // --- job 2: driving ---
+        // Driving
 
         [Fact]
         public void TheTouchButtonsAndTheAxesDriveTheCarTheDriverSitsIn()
@@ -202,7 +202,7 @@ namespace Game.Tests
             Assert.Empty(Host.Live<SkidTrail>());
         }
 
-        // --- job 3: vehicle damage and explosion ---
+        // Vehicle damage and explosion
 
         [Fact]
         public void ShotsLowerTheCarsHpAndAtZeroItExplodesIsRemovedAndPutsThePlayerOut()
@@ -229,7 +229,7 @@ namespace Game.Tests
             HelicopterFunctions heli = Spawn<HelicopterFunctions>("Heli01");
             Do("call PlayerCanvas.SpawnObject Car01", "wait 1");
             Do("call CarFunctions.TakeDamage 1000 0", "wait 1.1");
-            Assert.InRange((float)player.s_PlayerHealth.currentHP, 1f, 99f);
+            Assert.InRange((float)player.s_PlayerHealth.currentHP, 1f, 199f);
             Assert.InRange((float)heli.currentHP, 1f, 799f);
             Assert.True(heli.GetComponent<Rigidbody>().velocity.magnitude > 1f);
         }
@@ -246,7 +246,7 @@ namespace Game.Tests
             Assert.Equal(12f, heli.GetComponent<HelicopterController>().EngineForce);
         }
 
-        // --- job 4: seats ---
+        // Seats
 
         [Fact]
         public void APlayerSitsOnTheChairsFirstFreePlaceAndStandsUpAgain()
@@ -278,7 +278,7 @@ namespace Game.Tests
             Assert.Equal(new[] { "Bob", "Ann" }, chair.m_playerSitDownNow);
         }
 
-        // --- job 5: doors ---
+        // Doors
 
         [Fact]
         public void SitDownAtADoorCyclesItOpenClosedOpenAndItsClipsToggleTheBlocker()
@@ -299,7 +299,7 @@ namespace Game.Tests
             Assert.Equal(1, door.OpenOrCloseDoor_int);
         }
 
-        // --- job 6: items ---
+        // Items
 
         [Fact]
         public void AnItemIsNamedKeepsItsHeldAndFrozenFlagsAndLowersTheRoomsPropCountWhenItGoes()
@@ -333,7 +333,7 @@ namespace Game.Tests
             Assert.Contains(Host.Exceptions, e => e.Message == "unknown tag on Crate");
         }
 
-        // --- job 7: survival ---
+        // Survival
 
         [Fact]
         public void SurvivalSpawnsMobsThatWalkToThePlayerAttackAndDieOfTheirDamage()
@@ -346,7 +346,7 @@ namespace Game.Tests
             Do("wait 7");
             Assert.Same(player.gameObject, mob.nearPlayer);
             Assert.InRange(Vector3.Distance(mob.transform.position, player.transform.position), 1.4f, 1.6f);
-            Assert.True((float)player.s_PlayerHealth.currentHP < 100f);
+            Assert.True((float)player.s_PlayerHealth.currentHP < 200f);
             PlayerHealth health = mob.GetComponent<PlayerHealth>();
             health.photonView.RPC("TakeDamageMob", PhotonTargets.All, 1000f, player.photonView.viewID);
             Assert.True(health.m_Dead && mob.anim.GetBool("Dead"));
