@@ -83,6 +83,7 @@ public class GameManager : Photon.MonoBehaviour
         if (ObscuredPrefs.HasKey("LoadMap") && ObscuredPrefs.GetString("LoadMap") != string.Empty)
         {
             s_SaveAndLoad.Load(ObscuredPrefs.GetString("LoadMap"));
+            ObscuredPrefs.SetString("LoadMap", string.Empty);
         }
     }
 

@@ -135,12 +135,14 @@ public class PlayerCanvas : MonoBehaviour {
             value = (int)(value * 10) / 10f;
             PlayerMain.Instance.currentSensivity = value;
             PlayerMain.Instance.s_FreeLookCamCar.m_TurnSpeed = value;
+            PlayerMain.Instance.s_FreeLookCamPlayer.m_TurnSpeed = value;
         }
         else
         {
             // Default sensitivity of 2 when nothing was ever saved.
             PlayerMain.Instance.currentSensivity = 2;
             PlayerMain.Instance.s_FreeLookCamCar.m_TurnSpeed = 2f;
+            PlayerMain.Instance.s_FreeLookCamPlayer.m_TurnSpeed = 2f;
         }
 
         // Each effect is applied only if a value was saved before. Otherwise the toggles and

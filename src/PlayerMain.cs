@@ -536,6 +536,7 @@ public class PlayerMain : Photon.MonoBehaviour
         s_ThirdPersonCharacter.enabled = true;
         s_ThirdPesonUserControl.enabled = true;
         m_Capsule.enabled = true;
+        anim.SetInteger("Body_SitdDownType_int", 0);
         gameObject.transform.eulerAngles = Vector3.up * m_objectSitDown.transform.eulerAngles.y;
         gameObject.transform.position =
         m_objectSitDown.transform.position - m_objectSitDown.transform.right * 3.25f
@@ -652,6 +653,7 @@ public class PlayerMain : Photon.MonoBehaviour
         s_ThirdPersonCharacter.enabled = true;
         s_ThirdPesonUserControl.enabled = true;
         m_Capsule.enabled = true;
+        anim.SetInteger("Body_SitdDownType_int", 0);
         gameObject.transform.eulerAngles = Vector3.up * car.transform.eulerAngles.y;
         gameObject.transform.position =
         new Vector3(car.transform.position.x - 2, car.transform.position.y, car.transform.position.z);

@@ -12,6 +12,7 @@ public class Setting : MonoBehaviour
 
     void Start()
     {
+        SpriteLanguageChange();
         if (ObscuredPrefs.HasKey("Sensivity"))
         {
             float s = ObscuredPrefs.GetFloat("Sensivity");

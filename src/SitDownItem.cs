@@ -77,6 +77,14 @@ public class SitDownItem : Photon.MonoBehaviour
     {
         playerOwner = player;
     }
+    private void LateUpdate()
+    {
+        if (playerOwner != null)
+        {
+            playerOwner.transform.position = sitDownPoints[myPlace].transform.position;
+            playerOwner.transform.rotation = sitDownPoints[myPlace].transform.rotation;
+        }
+    }
     [UsedImplicitly]
     public void OnDisable()
     {

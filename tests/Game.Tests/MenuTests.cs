@@ -94,6 +94,7 @@ namespace Game.Tests
             Host.LoadScene("Lobby");
             Do("call SettingMenu.SetActive true");
             Assert.Equal(3.4f, Find<Slider>("SensivitySlider").value, 3);
+            Assert.Equal("FlagRu", Find<Image>("Flag").sprite.name);
             Assert.Equal("Звук", Text("SoundText"));
             Assert.Equal("42", Text("AudioVolumeText"));
         }
@@ -255,14 +256,20 @@ namespace Game.Tests
         public void SaveLoadedInTheLobbyCreatesARoomForItsMap()
         {
             Directory.CreateDirectory("Assets/SavePc");
-            File.WriteAllText("Assets/SavePc/Castle.xml", "<s_SandCastle />");
+            File.WriteAllText("Assets/SavePc/Castle.xml", "<s_SandCastle><PropsBox Px=\"1\" Py=\"0\" Pz=\"1\" Mass=\"50\" Gravity=\"True\" Kinematic=\"False\" /></s_SandCastle>");
             Menu();
             ToLobby();
             Do("call LoadInfo.LoadMap", "wait 0.2");
             Assert.Equal("s_SandCastle", Host.ActiveScene);
             Assert.Equal(2, (int)PhotonNetwork.room.customProperties["C0"]);
-            Assert.Equal("Castle", ObscuredPrefs.GetString("LoadMap"));
+            Assert.Single(Host.Live<ItemFunctions>());
             Assert.False(SavesAllFunctions.Local);
+            // The save stays with that room: a plain room created later starts empty.
+            Do("call PlayerCanvas.PlayerDisconnect", "wait 0.2");
+            ToLobby();
+            Do("call PhotonMultiplayer.CreateRoom", "wait 0.2");
+            Assert.Equal("f_SandMountains", Host.ActiveScene);
+            Assert.Empty(Host.Live<ItemFunctions>());
         }
 
         [Fact]

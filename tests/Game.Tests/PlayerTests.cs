@@ -121,6 +121,7 @@ namespace Game.Tests
             Assert.Null(player.s_FreeLookCamCar.transform.parent);
             Assert.Equal(3.2f, player.currentSensivity, 3);
             Assert.Equal(3.2f, player.s_FreeLookCamCar.m_TurnSpeed, 3);
+            Assert.Equal(3.2f, player.s_FreeLookCamPlayer.m_TurnSpeed, 3);
             Assert.False(Hud.ToggleDepth.isOn);
             Assert.False(Camera.main.GetComponent<DepthOfFieldDeprecated>().enabled);
             Assert.True(Camera.main.GetComponent<BloomOptimized>().enabled);

@@ -78,8 +78,14 @@ namespace Game.Tests
             Assert.False(player.b_ImDriver || car.GetComponent<CarController>().enabled);
             Assert.Equal(1, player.anim.GetInteger("Body_SitdDownType_int"));
             Assert.Equal(new[] { "Bob", "Tester", "", "" }, car.playerInCar);
-            Do("player Bob leave", "wait 0.1");
+            // Getting out, or being put out when the car goes, ends the sitting pose.
+            Do("button SitDown", "wait 0.5");
+            Assert.Equal(0, player.anim.GetInteger("Body_SitdDownType_int"));
+            Do("axis Mouse X 45", "axis Mouse Y -5", "button SitDown", "wait 0.5", "player Bob leave", "wait 0.1");
             Assert.Equal(new[] { "Tester", "", "", "" }, car.playerInCar);
+            Do("call CarFunctions.TakeDamage 1000 0", "wait 5");
+            Assert.False(player.m_InCar);
+            Assert.Equal(0, player.anim.GetInteger("Body_SitdDownType_int"));
         }
 
         [Fact]
@@ -255,15 +261,19 @@ namespace Game.Tests
             Do("player Bob join");
             SitDownItem chair = Spawn<SitDownItem>("PropsChair");
             chair.photonView.RPC("SitDownObjectRPC", PhotonTargets.All, "Bob");
-            Do("button SitDown", "wait 0.5");
+            Do("button SitDown", "wait 0.5", "axis Vertical 1", "wait 1");
             Assert.True(player.b_InObject);
             Assert.Equal(1, chair.myPlace);
+            Assert.True(player.transform.position == chair.sitDownPoints[1].transform.position && player.transform.rotation == chair.sitDownPoints[1].transform.rotation);
             Assert.Equal(new[] { "Bob", "Tester" }, chair.m_playerSitDownNow);
             Assert.Equal(2, player.anim.GetInteger("Body_SitdDownType_int"));
             Do("button SitDown", "wait 0.5");
             Assert.False(player.b_InObject);
             Assert.Equal(new[] { "Bob", "" }, chair.m_playerSitDownNow);
             Assert.Equal(0, player.anim.GetInteger("Body_SitdDownType_int"));
+            Vector3 beside = player.transform.position;
+            Do("wait 0.5");
+            Assert.InRange(Vector3.Distance(beside, player.transform.position), 1f, 5f);
         }
 
         [Fact]
