@@ -325,6 +325,9 @@ namespace Game.Tests
             Do("type PasswordJoinInput pw", "call PhotonMultiplayer.JoinWithPassword", "wait 0.2");
             Assert.Equal("s_SandCastle", Host.ActiveScene);
             Assert.Equal("Locked", PhotonNetwork.room.name);
+            Do("wait 3");
+            Assert.False(PhotonNetwork.isMasterClient);   // the room's creator stays its master and spawns the mobs
+            Assert.Null(Find<MobAIController>());
         }
 
         [Fact]

@@ -179,13 +179,13 @@ public static class PhotonNetwork
         Host.Broadcast(callback, (object)new object[] { code, message });
     }
 
-    // The local player enters as the room's master.
+    // The local player enters; it is the master of a room it creates (or finds empty).
     private static void Enter(Room r, bool created)
     {
         insideLobby = false;
         player.ID = ++r.lastActorId;
         r.players.Add(player);
-        r.master = player;
+        if (r.master == null) r.master = player;
         room = r;
         if (created) Host.Broadcast("OnCreatedRoom");
         Host.Broadcast("OnJoinedRoom");
