@@ -310,7 +310,8 @@ namespace UnityEngine
                 if (!Timers.Contains(t)) continue;
                 if (t.m_Repeat > 0f) t.m_Time += t.m_Repeat; else Timers.Remove(t);
                 if (!ReferenceEquals(t.m_Owner, null) && t.m_Owner.m_Destroyed) { Timers.Remove(t); continue; }
-                t.m_Action();
+                try { t.m_Action(); }
+                catch (Exception e) { Host.Exception(e); }
             }
         }
 
