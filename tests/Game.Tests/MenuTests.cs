@@ -48,11 +48,14 @@ namespace Game.Tests
         {
             ObscuredPrefs.SetInt("CoinsSC", 1200);
             ObscuredPrefs.SetFloat("MainVolume", 0.25f);
+            Host.LoadScene("Lobby");
+            Host.Frame();
+            Assert.Equal("1200", Text("CoinsGM"));   // the cached balance, until PlayFab answers with the new account's 0
             Menu();
             Assert.Equal("25", Hidden("AudioVolumeText").text);
             Assert.Equal(0.25f, AudioListener.volume);
             Assert.Equal("3000", Hidden("m_priceCar").text);
-            Assert.Equal("1200", Text("CoinsGM"));
+            Assert.Equal("0", Text("CoinsGM"));
             Assert.Matches("^Player[0-9]+$", Find<InputField>("PlayerNameInput").text);
             Assert.Equal(Find<InputField>("PlayerNameInput").text, PhotonNetwork.playerName);
             Assert.True(Directory.Exists("Assets/SavePc"));
@@ -200,6 +203,9 @@ namespace Game.Tests
             PlayFabServer.AddContainer("Chest02", "Car02");
             Do("call PlayFabShop.PurchaContainer Chest02", "wait 0.2");
             Assert.True(Logged("SUCCES UNLOCK") && PlayFabServer.Owns("Car02") && !PlayFabServer.Owns("Chest02"));
+            PlayFabServer.AddCoupon("FREEBIKE", "Bike02");
+            Do("type CouponInput FREEBIKE", "call PlayFabShop.EnterCoupon", "wait 0.1");
+            Assert.True(Logged("[AndroidMessage] Dummy Purchase success: Bike02") && PlayFabServer.Owns("Bike02"));
         }
 
         [Fact]

@@ -43,8 +43,10 @@ namespace PlayFab
                 var result = new GetUserInventoryResult
                 {
                     Inventory = new List<ItemInstance>(account.Inventory),
-                    VirtualCurrency = new Dictionary<string, int>(account.Balances)
+                    VirtualCurrency = new Dictionary<string, int>()
                 };
+                foreach (var currency in PlayFabServer.Currencies)
+                    result.VirtualCurrency[currency] = PlayFabServer.Balance(currency);
                 return () => resultCallback?.Invoke(result);
             });
         }
@@ -85,10 +87,15 @@ namespace PlayFab
 
         public static void RedeemCoupon(RedeemCouponRequest request, Action<RedeemCouponResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null)
         {
-            // The stand-in service holds no coupon codes.
             Respond(true, errorCallback, () =>
             {
-                return Fail(errorCallback, PlayFabErrorCode.CouponCodeNotFound, "Coupon code not found: " + request.CouponCode);
+                string[] items;
+                if (!PlayFabServer.Coupons.TryGetValue(request.CouponCode, out items))
+                    return Fail(errorCallback, PlayFabErrorCode.CouponCodeNotFound, "Coupon code not found: " + request.CouponCode);
+                var result = new RedeemCouponResult { GrantedItems = new List<ItemInstance>() };
+                foreach (var itemId in items)
+                    result.GrantedItems.Add(PlayFabServer.Grant(PlayFabServer.LoggedIn, itemId));
+                return () => resultCallback?.Invoke(result);
             });
         }
 

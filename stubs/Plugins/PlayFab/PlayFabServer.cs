@@ -15,6 +15,8 @@ namespace PlayFab
 
         internal static readonly Dictionary<string, Account> Accounts = new Dictionary<string, Account>();
         internal static readonly Dictionary<string, string[]> Containers = new Dictionary<string, string[]>();
+        internal static readonly Dictionary<string, string[]> Coupons = new Dictionary<string, string[]>();
+        internal static readonly string[] Currencies = { "GM", "CR" };   // the title's virtual currencies
         internal static Account LoggedIn;
         static int nextInstance;
 
@@ -22,6 +24,7 @@ namespace PlayFab
         {
             Accounts.Clear();
             Containers.Clear();
+            Coupons.Clear();
             LoggedIn = null;
             nextInstance = 0;
         }
@@ -30,6 +33,12 @@ namespace PlayFab
         public static void AddContainer(string itemId, params string[] contents)
         {
             Containers[itemId] = contents;
+        }
+
+        // Declares a coupon code that grants the given item ids (the stand-in holds none otherwise).
+        public static void AddCoupon(string code, params string[] itemIds)
+        {
+            Coupons[code] = itemIds;
         }
 
         public static int Balance(string currency)
