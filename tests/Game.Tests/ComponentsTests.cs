@@ -34,6 +34,9 @@ namespace Game.Tests
             Host.Seconds(2f);
             Assert.Equal(0.5f, Target.position.y, 2);
             Assert.True((follower.position - Target.position).magnitude < 0.05f, follower.position.ToString());
+            // Two clicks: the second hits the placed target's side and sets it just into the ground, where it stands.
+            Do("key Mouse0", "wait 1", "key Mouse0", "wait 1");
+            Assert.Equal(0.5f, Target.position.y, 2);
         }
 
         [Fact]

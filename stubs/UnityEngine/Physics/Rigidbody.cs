@@ -136,8 +136,8 @@ namespace UnityEngine
                     Vector3 smin, smax;
                     s.MinMax(out smin, out smax);
                     if (max.x <= smin.x || min.x >= smax.x || max.z <= smin.z || min.z >= smax.z) continue;
-                    // Only a surface the body was above before this move and would now sink below.
-                    if (oldMin.y < smax.y - 1e-3f || min.y >= smax.y) continue;
+                    // Only a surface the body was above (or up to 0.1 m inside) before this move and would now sink below.
+                    if (oldMin.y < smax.y - 0.1f || min.y >= smax.y) continue;
                     if (!rest || smax.y > top) { top = smax.y; rest = true; }
                 }
                 if (rest)
