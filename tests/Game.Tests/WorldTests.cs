@@ -133,7 +133,7 @@ namespace Game.Tests
             Do("button SitDown", "wait 0.5");
             Vector3 start = car.transform.position;
             Do("call PlayerCanvas.CarButtonDownForward", "wait 1", "call PlayerCanvas.CarButtonUpForward");
-            Assert.InRange(Vector3.Dot(car.transform.position - start, car.transform.forward), 0.5f, 3f);
+            Assert.InRange(Vector3.Dot(car.transform.position - start, car.transform.forward), 0.5f, 5f);
             float yaw = car.transform.eulerAngles.y;
             Do("call PlayerCanvas.CarButtonDownLeft", "axis Vertical 1", "wait 0.5", "axis Vertical 0", "call PlayerCanvas.CarButtonUpLeft");
             Assert.True(Mathf.DeltaAngle(yaw, car.transform.eulerAngles.y) < -1f);
@@ -160,12 +160,21 @@ namespace Game.Tests
             Single();
             BikeFunction bike = Spawn<BikeFunction>("Bike01");
             BikeController controller = bike.GetComponent<BikeController>();
-            Do("button SitDown", "wait 0.5", "axis Vertical 0.5", "axis Horizontal 1", "wait 0.1");
-            Assert.Equal(85f * 20f * 0.5f, controller.coll_rearWheel.motorTorque);
+            Do("button SitDown", "wait 0.5", "axis Horizontal 1", "wait 0.1");
             Assert.Equal(20f, controller.coll_frontWheel.steerAngle, 1);
-            Do("axis Vertical -1", "wait 0.1");
+            Do("axis Horizontal 0", "axis Vertical 0.5", "wait 0.1");
+            Assert.Equal(85f * 20f * 0.5f, controller.coll_rearWheel.motorTorque);
+            // The HUD's forward and right buttons drive the bike ahead and turn it; the brake slows it.
+            Vector3 start = bike.transform.position;
+            float yaw = bike.transform.eulerAngles.y;
+            Do("axis Vertical 0", "call PlayerCanvas.CarButtonDownForward", "wait 1", "call PlayerCanvas.CarButtonDownRight", "wait 0.3");
+            Assert.True(Vector3.Dot(bike.transform.position - start, bike.transform.forward) > 3f);
+            Assert.True(Mathf.DeltaAngle(yaw, bike.transform.eulerAngles.y) > 1f);
+            float speed = bike.GetComponent<Rigidbody>().velocity.magnitude;
+            Do("call PlayerCanvas.CarButtonUpRight", "call PlayerCanvas.CarButtonDownBack", "wait 0.1");
             Assert.Equal(100f * 30f, controller.coll_frontWheel.brakeTorque);
             Assert.Equal(0f, controller.coll_rearWheel.motorTorque);
+            Assert.True(bike.GetComponent<Rigidbody>().velocity.magnitude < speed - 1f);
         }
 
         [Fact]

@@ -133,6 +133,8 @@ namespace UnityEngine
                 if (r == null && !c.isTrigger) statics.Add(c);
             }
 
+            foreach (Collider c in cols)
+                if (c is WheelCollider w) w.Roll(dt);
             foreach (Rigidbody body in new List<Rigidbody>(Host.Live<Rigidbody>()))
             {
                 if (body.m_IsKinematic)

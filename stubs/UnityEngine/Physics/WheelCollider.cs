@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.WheelCollider (with JointSpring, WheelFrictionCurve): keeps torques, steer angle and spring; rpm comes from its body's speed.
+// Stand-in for UnityEngine.WheelCollider (with JointSpring, WheelFrictionCurve): keeps torques, steer angle and spring; rpm comes from its body's speed; on the ground it drives, brakes and steers its body.
 
 namespace UnityEngine
 {
@@ -57,6 +57,32 @@ namespace UnityEngine
             else
                 pos = origin - up * m_SuspensionDistance;
             quat = transform.rotation * Quaternion.Euler(m_Spin, steerAngle, 0f);
+        }
+
+        // On the ground the wheel pushes its body along its steered forward by motorTorque / radius, holds the motion
+        // along it back by brakeTorque / radius, and takes away the sliding across it at the wheel (which turns the body).
+        internal void Roll(float dt)
+        {
+            Rigidbody body = attachedRigidbody;
+            RaycastHit hit;
+            if (body == null || body.m_IsKinematic || m_Radius <= 0f
+                || !Physics.Cast(ScaledPoint(m_Center), -transform.up, m_SuspensionDistance + m_Radius, Physics.DefaultRaycastLayers, body, out hit)) return;
+            Vector3 up = transform.up;
+            Vector3 forward = Quaternion.AngleAxis(steerAngle, up) * transform.forward;
+            float mass = body.m_Mass > 0f ? body.m_Mass : 1f;
+            float speed = Vector3.Dot(body.m_Velocity, forward);
+            float pushed = speed + motorTorque / m_Radius / mass * dt;
+            pushed -= System.Math.Sign(pushed) * System.Math.Min(System.Math.Abs(pushed), brakeTorque / m_Radius / mass * dt);
+            body.m_Velocity += forward * (pushed - speed);
+
+            Vector3 side = Vector3.Cross(up, forward);
+            Vector3 arm = hit.point - body.transform.position;
+            float lever = Vector3.Dot(Vector3.Cross(arm, side), up);
+            float inertia = System.Math.Max(body.inertiaTensor.y, 1e-4f);
+            float slide = Vector3.Dot(body.m_Velocity + Vector3.Cross(body.m_AngularVelocity, arm), side);
+            float impulse = slide / (1f / mass + lever * lever / inertia);
+            body.m_Velocity -= side * (impulse / mass);
+            body.m_AngularVelocity -= up * (impulse * lever / inertia);
         }
 
         internal override void WorldBox(out Vector3 c, out Vector3 e)

@@ -1,4 +1,4 @@
-// Stand-in for the motorbike asset's controlHub: the bike's inputs, filled each frame from the axes, the Jump button and the C (reverse) and R (restart) keys.
+// Stand-in for the motorbike asset's controlHub: the bike's inputs, filled each frame from the axes (and the HUD's car buttons), the Jump button and the C (reverse) and R (restart) keys.
 using UnityEngine;
 
 public class controlHub : MonoBehaviour
@@ -16,6 +16,11 @@ public class controlHub : MonoBehaviour
     {
         Vertical = Input.GetAxis("Vertical");
         Horizontal = Input.GetAxis("Horizontal");
+        if (PlayerCanvas.Instance != null)
+        {
+            Vertical = Mathf.Clamp(Vertical + PlayerCanvas.Instance.y, -1f, 1f);
+            Horizontal = Mathf.Clamp(Horizontal + PlayerCanvas.Instance.x, -1f, 1f);
+        }
         rearBrakeOn = Input.GetButton("Jump");
         if (Input.GetKeyDown(KeyCode.C)) reverse = true;
         restartBike = Input.GetKey(KeyCode.R);

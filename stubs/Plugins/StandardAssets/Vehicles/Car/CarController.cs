@@ -1,4 +1,4 @@
-// Stand-in for UnityStandardAssets.Vehicles.Car.CarController: sets the wheel colliders and pushes the car's Rigidbody plainly.
+// Stand-in for UnityStandardAssets.Vehicles.Car.CarController: sets the wheel colliders (which drive the car) and holds the car to its top speed.
 using UnityEngine;
 
 namespace UnityStandardAssets.Vehicles.Car
@@ -14,7 +14,6 @@ namespace UnityStandardAssets.Vehicles.Car
         [SerializeField] private float m_BrakeTorque = 20000f;
         [SerializeField] private float m_MaxHandbrakeTorque = 100000f;
         [SerializeField] private float m_Topspeed = 200f;   // km/h
-        [SerializeField] private float m_WheelBase = 2.5f;  // metres between the axles, for turning
 
         private Rigidbody m_Rigidbody;
         private float m_SteerAngle;
@@ -69,30 +68,9 @@ namespace UnityStandardAssets.Vehicles.Car
                 else if (effects != null) effects.EndSkidTrail();
             }
 
-            if (m_Rigidbody == null || m_Rigidbody.isKinematic) return;
-
-            float mass = Mathf.Max(m_Rigidbody.mass, 0.0001f);
-            float dt = Time.deltaTime;
-            if (reversing)
-            {
-                forwardSpeed -= footbrake * m_ReverseTorque / mass * dt;
-            }
-            else
-            {
-                forwardSpeed += accel * m_FullTorqueOverAllWheels / mass * dt;
-                float braking = (footbrake * m_BrakeTorque + handbrake * m_MaxHandbrakeTorque) / mass * dt;
-                forwardSpeed = Mathf.MoveTowards(forwardSpeed, 0f, braking);
-            }
+            // The wheels drive and turn the car; its speed is held to the top speed.
             float top = m_Topspeed / 3.6f;
-            forwardSpeed = Mathf.Clamp(forwardSpeed, -top, top);
-
-            // Bicycle model: yaw rate = speed * tan(steer) / wheel base.
-            float yawRate = forwardSpeed * Mathf.Tan(m_SteerAngle * Mathf.Deg2Rad) / m_WheelBase * Mathf.Rad2Deg;
-            transform.Rotate(0f, yawRate * dt, 0f, Space.World);
-
-            Vector3 velocity = transform.forward * forwardSpeed;
-            velocity.y = m_Rigidbody.velocity.y;
-            m_Rigidbody.velocity = velocity;
+            if (m_Rigidbody != null && m_Rigidbody.velocity.magnitude > top) m_Rigidbody.velocity = m_Rigidbody.velocity.normalized * top;
         }
     }
 }
