@@ -13,7 +13,5 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
         public static implicit operator ObscuredBool(bool value) { return new ObscuredBool(value); }
         public static implicit operator bool(ObscuredBool obscured) { return obscured.value; }
-
-        public override string ToString() { return value.ToString(); }
     }
 }

@@ -13,7 +13,5 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
         public static implicit operator ObscuredFloat(float value) { return new ObscuredFloat(value); }
         public static implicit operator float(ObscuredFloat obscured) { return obscured.value; }
-
-        public override string ToString() { return value.ToString(); }
     }
 }

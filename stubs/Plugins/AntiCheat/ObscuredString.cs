@@ -13,7 +13,5 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
         public static implicit operator ObscuredString(string value) { return new ObscuredString(value); }
         public static implicit operator string(ObscuredString obscured) { return obscured.value; }
-
-        public override string ToString() { return value; }
     }
 }

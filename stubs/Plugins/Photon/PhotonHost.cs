@@ -21,8 +21,6 @@ public static class PhotonServer
         PhotonNetwork.ResetClient();
     }
 
-    public static IList<Room> Rooms { get { return rooms.AsReadOnly(); } }
-
     // A room of another player: playerCount players already in it (unnamed, IDs 1..playerCount).
     public static Room AddRoom(string name, int playerCount, int maxPlayers, Hashtable customProperties)
     {

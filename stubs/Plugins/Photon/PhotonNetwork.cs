@@ -35,11 +35,6 @@ public static class PhotonNetwork
         get { return room == null ? new PhotonPlayer[] { player } : room.players.ToArray(); }
     }
 
-    public static PhotonPlayer[] otherPlayers
-    {
-        get { return room == null ? new PhotonPlayer[0] : room.players.FindAll(p => !p.isLocal).ToArray(); }
-    }
-
     // Everyone on the server: the players of its rooms, plus this client while it is outside a room.
     public static int countOfPlayers
     {
@@ -191,19 +186,6 @@ public static class PhotonNetwork
         Host.Broadcast("OnJoinedRoom");
     }
 
-    public static bool LeaveRoom()
-    {
-        if (room == null) return false;
-        PhotonServer.Later(() =>
-        {
-            if (room == null) return;
-            LeftRoomCleanup();
-            Host.Broadcast("OnLeftRoom");
-            if (isConnected) ArriveOnMaster();
-        });
-        return true;
-    }
-
     // Takes the local player out of its room (the master passes on, an empty room closes) and destroys what it network-instantiated.
     private static void LeftRoomCleanup()
     {
@@ -289,11 +271,6 @@ public static class PhotonNetwork
     public static void LoadLevel(string levelName)
     {
         SceneManager.LoadScene(levelName);
-    }
-
-    public static void LoadLevel(int levelNumber)
-    {
-        SceneManager.LoadScene(levelNumber);
     }
 
     internal static void ResetClient()

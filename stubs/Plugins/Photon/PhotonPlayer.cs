@@ -13,7 +13,6 @@ public class PhotonPlayer
     public int ID { get; internal set; }
     public string NickName { get; set; }
     public string name { get { return NickName; } set { NickName = value; } }
-    public bool IsMasterClient { get { return PhotonNetwork.masterClient == this; } }
 
     public static PhotonPlayer Find(int ID)
     {

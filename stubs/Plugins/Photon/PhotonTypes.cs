@@ -2,9 +2,9 @@
 using System;
 using System.Collections.Generic;
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered, AllViaServer, AllBufferedViaServer }
+public enum PhotonTargets { All, MasterClient, AllBuffered, AllViaServer, AllBufferedViaServer }
 
-public enum CloudRegionCode { eu, us, asia, jp, au, usw, sa, cae, kr, @in, ru, rue, none }
+public enum CloudRegionCode { eu }
 
 [AttributeUsage(AttributeTargets.Method, Inherited = true)]
 public class PunRPC : Attribute
@@ -24,7 +24,6 @@ public class PhotonStream
     }
 
     public bool isWriting { get { return write; } }
-    public bool isReading { get { return !write; } }
 
     public void SendNext(object obj)
     {
@@ -39,20 +38,11 @@ public class PhotonStream
 
 public struct PhotonMessageInfo
 {
-    public readonly PhotonPlayer sender;
-    public readonly PhotonView photonView;
-
-    public PhotonMessageInfo(PhotonPlayer player, PhotonView view)
-    {
-        sender = player;
-        photonView = view;
-    }
 }
 
 public class TypedLobby
 {
     public static readonly TypedLobby Default = new TypedLobby();
-    public string name = string.Empty;
 }
 
 public class RoomOptions

@@ -13,8 +13,6 @@ public class PhotonView : Photon.MonoBehaviour
     public PhotonPlayer owner { get; internal set; }
     public object[] instantiationData { get; set; }
 
-    public int ownerId { get { return owner == null ? 0 : owner.ID; } }
-
     // Owned by the local player, or a scene object while the local player is master, or offline.
     public bool isMine
     {
@@ -68,7 +66,7 @@ public class PhotonView : Photon.MonoBehaviour
                 {
                     call = new object[ps.Length];
                     args.CopyTo(call, 0);
-                    call[args.Length] = new PhotonMessageInfo(PhotonNetwork.player, this);
+                    call[args.Length] = new PhotonMessageInfo();
                 }
                 if (call == null) continue;
                 receivers++;

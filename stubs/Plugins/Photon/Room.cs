@@ -25,8 +25,6 @@ public class RoomInfo
     public Hashtable customProperties { get { return properties; } }
     public virtual int playerCount { get { return listedPlayerCount; } }
     public int maxPlayers { get { return maxPlayerCount; } }
-    public bool open { get { return isOpen; } }
-    public bool visible { get { return isVisible; } }
 }
 
 public class Room : RoomInfo

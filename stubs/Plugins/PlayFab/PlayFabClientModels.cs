@@ -5,7 +5,6 @@ namespace PlayFab.ClientModels
 {
     public class LoginWithCustomIDRequest
     {
-        public string TitleId;
         public string CustomId;
         public bool? CreateAccount;
     }

@@ -73,13 +73,11 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public Component GetComponent(Type type) { return m_Components.FirstOrDefault(c => !c.m_Destroyed && type.IsInstanceOfType(c)); }
-        public Component GetComponent(string type) { return m_Components.FirstOrDefault(c => !c.m_Destroyed && c.GetType().Name == type); }
         public T[] GetComponents<T>() { return m_Components.Where(c => !c.m_Destroyed && c is T).Cast<T>().ToArray(); }
         public Component[] GetComponents(Type type) { return m_Components.Where(c => !c.m_Destroyed && type.IsInstanceOfType(c)).ToArray(); }
 
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
-        public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type, false).FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
 
@@ -107,26 +105,9 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T[] GetComponentsInParent<T>()
+        public void SendMessage(string methodName, object value)
         {
-            var found = new List<T>();
-            for (Transform t = m_Transform; t != null; t = t.parent) found.AddRange(t.gameObject.GetComponents<T>());
-            return found.ToArray();
-        }
-
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            if (!Runtime.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (Transform t in m_Transform.GetComponentsInChildren<Transform>()) Runtime.Send(t.gameObject, methodName, value);
+            if (!Runtime.Send(this, methodName, value)) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
         public static GameObject Find(string name)
@@ -141,7 +122,6 @@ namespace UnityEngine
             return Runtime.Objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
         }
 
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject FindGameObjectWithTag(string tag) { return Runtime.Objects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag) { return Runtime.Objects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray(); }
     }

@@ -32,7 +32,6 @@ namespace UnityEngine
 
         // --- scenes and prefabs ---
         public static void RegisterScene(string name, Action build) { s_Scenes.RemoveAll(s => s.Key == name); s_Scenes.Add(new KeyValuePair<string, Action>(name, build)); }
-        public static IEnumerable<string> Scenes { get { return s_Scenes.Select(s => s.Key); } }
 
         // The builder runs once now; what it creates is a prefab: it never wakes and is part of no scene.
         public static GameObject RegisterPrefab(string path, Func<GameObject> build)
@@ -49,7 +48,6 @@ namespace UnityEngine
         public static T Build<T>(Func<T> build) { return Runtime.Build(build); }
 
         public static void LoadScene(string name) { Runtime.LoadScene(name); }
-        public static void LoadScene(int index) { Runtime.LoadScene(SceneManagement.SceneManager.NameOf(index)); }
         public static string ActiveScene { get { return SceneManagement.SceneManager.s_Active.name; } }
 
         // --- frames ---
@@ -67,8 +65,6 @@ namespace UnityEngine
         public static void Hold(KeyCode key) { Input.Hold("key:" + key); }
         public static void Release(KeyCode key) { Input.Release("key:" + key); }
         public static void Button(string name) { Input.Press("button:" + name); }
-        public static void HoldButton(string name) { Input.Hold("button:" + name); }
-        public static void ReleaseButton(string name) { Input.Release("button:" + name); }
         // "Mouse X"/"Mouse Y" last one frame; other axes stay until set again.
         public static void Axis(string name, float value) { Input.SetAxis(name, value); }
         public static void MousePosition(Vector3 position) { Input.SetMouse(position); }

@@ -5,12 +5,8 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Quote = 39, Comma = 44, Minus = 45, Period = 46, Slash = 47,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9, Semicolon = 59, Equals = 61,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Delete = 127,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow, F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-        RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
-        Mouse0 = 323, Mouse1, Mouse2, Mouse3, Mouse4, Mouse5, Mouse6
+        Tab = 9, Escape = 27, Space = 32, Minus = 45, Equals = 61, C = 99, E = 101, F, J = 106, L = 108, P = 112, Q, R, T = 116,
+        X = 120, Y, Z, Delete = 127, LeftShift = 304, LeftControl = 306, Mouse0 = 323, Mouse1
     }
 
     public static class Input
@@ -43,8 +39,7 @@ namespace UnityEngine
         static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>(), s_NextFrameAxes = new Dictionary<string, float>();
         static readonly Dictionary<string, string[]> s_ButtonKeys = new Dictionary<string, string[]>
         {
-            { "Fire1", new[] { "key:Mouse0", "key:LeftControl" } }, { "Fire2", new[] { "key:Mouse1" } },
-            { "Jump", new[] { "key:Space" } }, { "Submit", new[] { "key:Return" } }, { "Cancel", new[] { "key:Escape" } }
+            { "Fire1", new[] { "key:Mouse0", "key:LeftControl" } }, { "Jump", new[] { "key:Space" } }
         };
         static Vector3 s_NextMouse;
         static Vector2 s_NextScroll;
@@ -84,14 +79,9 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
         public static bool GetButton(string buttonName) { return Any(s_Switches.Held, buttonName); }
         public static bool GetButtonDown(string buttonName) { return Any(s_Switches.Down, buttonName); }
-        public static bool GetButtonUp(string buttonName) { return Any(s_Switches.Up, buttonName); }
-        public static float GetAxis(string axisName) { return axisName == "Mouse ScrollWheel" ? mouseScrollDelta.y : s_Axes.TryGetValue(axisName, out float v) ? v : 0f; }
+        public static float GetAxis(string axisName) { return s_Axes.TryGetValue(axisName, out float v) ? v : 0f; }
         public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
-        public static bool anyKey { get { return s_Switches.Held.Count > 0; } }
-        public static bool anyKeyDown { get { return s_Switches.Down.Count > 0; } }
         public static Vector3 mousePosition { get; private set; }
         public static Vector2 mouseScrollDelta { get; private set; }
-        public static int touchCount { get { return 0; } }
-        public static bool multiTouchEnabled { get; set; }
     }
 }

@@ -37,15 +37,9 @@ namespace UnityEngine
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
 
         public static Object Instantiate(Object original) { return Clone.Instantiate(original, null, false, null, null, null); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone.Instantiate(original, parent, false, null, null, null); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Clone.Instantiate(original, parent, instantiateInWorldSpace, null, null, null); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone.Instantiate(original, null, true, position, rotation, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone.Instantiate(original, parent, true, position, rotation, null); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
 
@@ -56,8 +50,6 @@ namespace UnityEngine
             else Runtime.MarkDestroy(obj);
         }
 
-        public static void DestroyImmediate(Object obj) { if (obj != null) Runtime.DestroyNow(obj); }
-
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -65,7 +57,6 @@ namespace UnityEngine
         }
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
-        public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
         public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 
         public static Object[] FindObjectsOfType(Type type)

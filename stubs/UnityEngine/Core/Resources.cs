@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         public TextAsset(string text) { this.text = text; }
         public string text { get; }
-        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
     }
 
     public static class Resources
@@ -29,7 +28,5 @@ namespace UnityEngine
                 }
             return null;
         }
-
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { progress = 1f, isDone = true }; }
     }
 }

@@ -191,17 +191,14 @@ namespace UnityEngine
         {
             Input.BeginFrame();
             float dt = Host.FrameTime * Time.timeScale;
-            Time.unscaledDeltaTime = Host.FrameTime;
             Time.unscaledTime += Host.FrameTime;
             Time.time += dt;
-            Time.timeSinceLevelLoad += dt;
             Time.frameCount++;
             Time.renderedFrameCount++;
             Time.s_FixedAccumulator += dt;
             while (Time.s_FixedAccumulator >= Time.fixedDeltaTime - 1e-5f && Time.fixedDeltaTime > 0f)
             {
                 Time.s_FixedAccumulator -= Time.fixedDeltaTime;
-                Time.fixedTime += Time.fixedDeltaTime;
                 Time.deltaTime = Time.fixedDeltaTime;
                 CallAll("FixedUpdate");
                 Physics.Step(Time.fixedDeltaTime);
@@ -264,7 +261,6 @@ namespace UnityEngine
             {
                 case Coroutine other: return other.m_Done;
                 case AsyncOperation op: return op.isDone;
-                case CustomYieldInstruction custom: return !custom.keepWaiting;
                 case WaitForSeconds _: return Time.time >= c.m_ResumeTime - 1e-5f;
                 default: return Time.frameCount >= c.m_ResumeFrame;
             }
@@ -291,16 +287,6 @@ namespace UnityEngine
         internal static void Invoke(MonoBehaviour b, string method, float time, float repeat)
         {
             Schedule(time, () => Call(b, method, null), b, method, repeat);
-        }
-
-        internal static void CancelInvoke(MonoBehaviour b, string method)
-        {
-            Timers.RemoveAll(t => t.m_Owner == (object)b && t.m_Method != null && (method == null || t.m_Method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour b, string method)
-        {
-            return Timers.Any(t => t.m_Owner == (object)b && t.m_Method != null && (method == null || t.m_Method == method));
         }
 
         static void RunTimers()
@@ -397,7 +383,6 @@ namespace UnityEngine
             foreach (GameObject g in Objects.Where(g => g.transform.parent == null && !g.m_KeepOnLoad).ToArray()) DestroyNow(g);
             SceneManagement.SceneManager.s_Active = new SceneManagement.Scene(name, index);
             Host.Log("Scene " + index + " \"" + name + "\" loaded");
-            Time.timeSinceLevelLoad = 0f;
             Build<object>(() => { Host.s_Scenes[index].Value(); return null; });
         }
 

@@ -1,5 +1,4 @@
 // Stand-in for the yield instructions of Unity's coroutines.
-using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -24,29 +23,6 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public void Reset() { }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting { get { return !m_Predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting { get { return m_Predicate(); } }
-    }
 
     public class AsyncOperation : YieldInstruction
     {
@@ -54,6 +30,5 @@ namespace UnityEngine
         public float progress { get; internal set; }
         public bool isDone { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
     }
 }

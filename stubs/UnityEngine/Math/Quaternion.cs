@@ -1,12 +1,12 @@
 // Stand-in for UnityEngine.Quaternion: unit quaternion rotations with Unity's conventions (left-handed, Euler order Z, X, Y).
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
-    public struct Quaternion : IEquatable<Quaternion>
+    public struct Quaternion
     {
-        public const float kEpsilon = 1e-6f;
+        // Directions whose dot product is within kNearlyParallel of 1 (or -1) count as the same (or opposite).
+        const float kNearlyParallel = 1e-6f;
 
         public float x;
         public float y;
@@ -17,17 +17,12 @@ namespace UnityEngine
 
         public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
 
-        public Quaternion normalized => Normalize(this);
-
         // Euler angles in degrees, each in 0..360, such that Euler(eulerAngles) gives this rotation.
         public Vector3 eulerAngles
         {
             get { return ToEuler(this); }
             set { this = Euler(value); }
         }
-
-        public void Set(float newX, float newY, float newZ, float newW) { x = newX; y = newY; z = newZ; w = newW; }
-        public void Normalize() { this = Normalize(this); }
 
         public static Quaternion Normalize(Quaternion q)
         {
@@ -103,15 +98,6 @@ namespace UnityEngine
             return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(half));
         }
 
-        public void ToAngleAxis(out float angle, out Vector3 axis)
-        {
-            Quaternion q = Normalize(this);
-            if (q.w < 0f) q = new Quaternion(-q.x, -q.y, -q.z, -q.w);
-            angle = 2f * MathF.Acos(Mathf.Clamp(q.w, -1f, 1f)) * Mathf.Rad2Deg;
-            float s = MathF.Sqrt(1f - q.w * q.w);
-            axis = s > 1e-4f ? new Vector3(q.x / s, q.y / s, q.z / s) : Vector3.right;
-        }
-
         public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
 
         // Rotation whose forward (z) axis is `forward` and whose up (y) axis leans toward `upwards`.
@@ -162,8 +148,8 @@ namespace UnityEngine
             Vector3 a = fromDirection.normalized, b = toDirection.normalized;
             if (a.sqrMagnitude == 0f || b.sqrMagnitude == 0f) return identity;
             float d = Vector3.Dot(a, b);
-            if (d >= 1f - kEpsilon) return identity;
-            if (d <= -1f + kEpsilon)
+            if (d >= 1f - kNearlyParallel) return identity;
+            if (d <= -1f + kNearlyParallel)
             {
                 Vector3 axis = Vector3.Cross(a, MathF.Abs(a.x) < 0.9f ? Vector3.right : Vector3.up).normalized;
                 return new Quaternion(axis.x, axis.y, axis.z, 0f);
@@ -177,12 +163,6 @@ namespace UnityEngine
             float n = Dot(q, q);
             if (n < Mathf.Epsilon) return identity;
             return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
-        }
-
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            float dot = MathF.Min(MathF.Abs(Dot(a, b)), 1f);
-            return dot > 1f - kEpsilon ? 0f : MathF.Acos(dot) * 2f * Mathf.Rad2Deg;
         }
 
         public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
@@ -213,13 +193,6 @@ namespace UnityEngine
             return Normalize(new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb));
         }
 
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-        {
-            float angle = Angle(from, to);
-            if (angle == 0f) return to;
-            return SlerpUnclamped(from, to, MathF.Min(1f, maxDegreesDelta / angle));
-        }
-
         public static Quaternion operator *(Quaternion a, Quaternion b) =>
             new Quaternion(
                 a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
@@ -234,17 +207,5 @@ namespace UnityEngine
             Vector3 t = 2f * Vector3.Cross(u, v);
             return v + q.w * t + Vector3.Cross(u, t);
         }
-
-        public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 1f - kEpsilon;
-        public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
-
-        public bool Equals(Quaternion other) => x == other.x && y == other.y && z == other.z && w == other.w;
-        public override bool Equals(object other) => other is Quaternion q && Equals(q);
-        public override int GetHashCode() => HashCode.Combine(x, y, z, w);
-
-        public override string ToString() => ToString("F5");
-        public string ToString(string format) =>
-            "(" + x.ToString(format, CultureInfo.InvariantCulture) + ", " + y.ToString(format, CultureInfo.InvariantCulture) + ", " +
-            z.ToString(format, CultureInfo.InvariantCulture) + ", " + w.ToString(format, CultureInfo.InvariantCulture) + ")";
     }
 }

@@ -10,16 +10,6 @@ namespace UnityEngine
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public bool isTrigger { get { return m_IsTrigger; } set { m_IsTrigger = value; } }
 
-        public Bounds bounds
-        {
-            get
-            {
-                Vector3 c, e;
-                WorldBox(out c, out e);
-                return new Bounds(c, e * 2f);
-            }
-        }
-
         // The Rigidbody on this object or its nearest parent, as in Unity.
         public Rigidbody attachedRigidbody
         {

@@ -15,8 +15,6 @@ namespace UnityEngine
 
         [SerializeField] internal int m_Mask;
 
-        public int value { get { return m_Mask; } set { m_Mask = value; } }
-
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
         public static implicit operator LayerMask(int value) { return new LayerMask { m_Mask = value }; }
 
@@ -26,11 +24,6 @@ namespace UnityEngine
             for (int i = 0; i < Names.Length; i++)
                 if (Names[i] == layerName) return i;
             return -1;
-        }
-
-        public static string LayerToName(int layer)
-        {
-            return layer >= 0 && layer < Names.Length ? Names[layer] : "";
         }
 
         public static int GetMask(params string[] layerNames)

@@ -19,15 +19,11 @@ namespace UnityEngine
         FreezeRotationX = 16,
         FreezeRotationY = 32,
         FreezeRotationZ = 64,
-        FreezePosition = 14,
         FreezeRotation = 112,
-        FreezeAll = 126,
     }
 
     public enum RigidbodyInterpolation
     {
-        None = 0,
         Interpolate = 1,
-        Extrapolate = 2,
     }
 }

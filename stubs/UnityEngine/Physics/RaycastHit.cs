@@ -13,7 +13,6 @@ namespace UnityEngine
         public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
         public float distance { get { return m_Distance; } set { m_Distance = value; } }
         public Collider collider { get { return m_Collider; } }
-        public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
 
         // The body's transform when the collider belongs to a Rigidbody, else the collider's (as in Unity).
         public Transform transform

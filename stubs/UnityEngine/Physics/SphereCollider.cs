@@ -7,7 +7,6 @@ namespace UnityEngine
         [SerializeField] internal Vector3 m_Center;
         [SerializeField] internal float m_Radius = 0.5f;
 
-        public Vector3 center { get { return m_Center; } set { m_Center = value; } }
         public float radius { get { return m_Radius; } set { m_Radius = value; } }
 
         internal override void WorldBox(out Vector3 c, out Vector3 e)

@@ -5,10 +5,6 @@ namespace UnityEngine
 {
     public class AndroidJavaObject : IDisposable
     {
-        protected AndroidJavaObject() { }
-
-        public AndroidJavaObject(string className, params object[] args) { throw new NotSupportedException("AndroidJavaObject: not on Android"); }
-
         public T Call<T>(string methodName, params object[] args) { throw new NotSupportedException("AndroidJavaObject.Call: not on Android"); }
 
         public T CallStatic<T>(string methodName, params object[] args) { throw new NotSupportedException("AndroidJavaObject.CallStatic: not on Android"); }

@@ -5,15 +5,9 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum AvatarIKGoal { LeftFoot = 0, RightFoot = 1, LeftHand = 2, RightHand = 3 }
+    public enum AvatarIKGoal { }
 
-    public enum HumanBodyBones
-    {
-        Hips = 0, LeftUpperLeg = 1, RightUpperLeg = 2, LeftLowerLeg = 3, RightLowerLeg = 4, LeftFoot = 5, RightFoot = 6,
-        Spine = 7, Chest = 8, Neck = 9, Head = 10, LeftShoulder = 11, RightShoulder = 12, LeftUpperArm = 13, RightUpperArm = 14,
-        LeftLowerArm = 15, RightLowerArm = 16, LeftHand = 17, RightHand = 18, LeftToes = 19, RightToes = 20,
-        LeftEye = 21, RightEye = 22, Jaw = 23, UpperChest = 54, LastBone = 55
-    }
+    public enum HumanBodyBones { RightHand }
 
     // A method sent to the animator's object `delay` seconds after `parameter` takes `value` (with the event's argument), as an animation event would.
     [Serializable]
@@ -37,7 +31,6 @@ namespace UnityEngine
 
         [SerializeField] List<ClipEvent> m_ClipEvents = new List<ClipEvent>();
         [SerializeField] List<Parameter> m_Parameters = new List<Parameter>();
-        [SerializeField] float m_Speed = 1f;
         [SerializeField] bool m_IKPass;
 
         [NonSerialized] float m_LookAtWeight;
@@ -49,15 +42,7 @@ namespace UnityEngine
             m_ClipEvents.Add(new ClipEvent { parameter = parameter, value = value, method = method, delay = delay, argument = argument });
         }
 
-        public IReadOnlyDictionary<string, object> Parameters
-        {
-            get { return m_Parameters.ToDictionary(p => p.name, p => p.value); }
-        }
-
-        public float speed { get { return m_Speed; } set { m_Speed = value; } }
-
         public void SetTrigger(string name) { Set(name, true, true); }
-        public void ResetTrigger(string name) { Set(name, false, false); }
         public void SetBool(string name, bool value) { Set(name, value, false); }
         public void SetInteger(string name, int value) { Set(name, value, false); }
         public void SetFloat(string name, float value) { Set(name, value, false); }

@@ -19,7 +19,6 @@ namespace UnityEngine
         [SerializeField] float m_Volume = 1f;
         [SerializeField] float m_Pitch = 1f;
         [SerializeField] bool m_Loop;
-        [SerializeField] bool m_Mute;
         [SerializeField] float m_SpatialBlend;
         [SerializeField] float m_MinDistance = 1f;
 
@@ -32,7 +31,6 @@ namespace UnityEngine
         public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
         public float pitch { get { return m_Pitch; } set { m_Pitch = value; } }
         public bool loop { get { return m_Loop; } set { m_Loop = value; } }
-        public bool mute { get { return m_Mute; } set { m_Mute = value; } }
         public float spatialBlend { get { return m_SpatialBlend; } set { m_SpatialBlend = Mathf.Clamp01(value); } }
         public float minDistance { get { return m_MinDistance; } set { m_MinDistance = value; } }
 
@@ -54,8 +52,6 @@ namespace UnityEngine
             Played.Add(m_Clip.name);
         }
 
-        public void Pause() { m_Playing = false; }
-
         public void Stop() { m_Playing = false; }
 
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
@@ -68,7 +64,7 @@ namespace UnityEngine
         public string Describe()
         {
             string state = isPlaying ? "playing " + m_Clip.name : "silent";
-            return "AudioSource " + name + ": " + state + ", volume " + m_Volume + (m_Loop ? ", loop" : "") + (m_Mute ? ", mute" : "")
+            return "AudioSource " + name + ": " + state + ", volume " + m_Volume + (m_Loop ? ", loop" : "")
                 + ", played [" + string.Join(", ", Played) + "]";
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Renderer and its kinds (MeshRenderer, SkinnedMeshRenderer, LineRenderer), ParticleSystem, TextMesh, LODGroup/LOD: they hold values, nothing is drawn.
+// Stand-in for UnityEngine.Renderer and its kinds (SkinnedMeshRenderer, LineRenderer), ParticleSystem, TextMesh, LODGroup/LOD: they hold values, nothing is drawn.
 using System;
 using System.Collections.Generic;
 
@@ -33,12 +33,6 @@ namespace UnityEngine
             set { sharedMaterial = value; m_Instanced = true; }
         }
 
-        public Material[] materials
-        {
-            get { Instance(); return (Material[])m_Materials.Clone(); }
-            set { m_Materials = (Material[])value.Clone(); m_Instanced = true; }
-        }
-
         void Instance()
         {
             if (m_Instanced) return;
@@ -48,47 +42,25 @@ namespace UnityEngine
         }
     }
 
-    public class MeshRenderer : Renderer { }
-
     public class SkinnedMeshRenderer : Renderer { }
 
     public class LineRenderer : Renderer
     {
         [SerializeField] List<Vector3> m_Positions = new List<Vector3> { Vector3.zero, Vector3.zero };
 
-        public int positionCount
-        {
-            get { return m_Positions.Count; }
-            set
-            {
-                while (m_Positions.Count < value) m_Positions.Add(Vector3.zero);
-                if (m_Positions.Count > value) m_Positions.RemoveRange(value, m_Positions.Count - value);
-            }
-        }
-
         public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
-
-        public Vector3 GetPosition(int index) { return m_Positions[index]; }
     }
 
     public class ParticleSystem : Component
     {
-        [NonSerialized] bool m_Playing;
-
-        public bool isPlaying { get { return m_Playing && gameObject.activeInHierarchy; } }
-
-        public void Play() { m_Playing = true; }
-
-        public void Stop() { m_Playing = false; }
+        public void Play() { }
     }
 
     public class TextMesh : Component
     {
         [SerializeField] string m_Text = "";
-        [SerializeField] Color m_Color = Color.white;
 
         public string text { get { return m_Text; } set { m_Text = value; } }
-        public Color color { get { return m_Color; } set { m_Color = value; } }
     }
 
     [Serializable]

@@ -4,37 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
-
     public delegate void UnityAction<T0>(T0 arg0);
-
-    [Serializable]
-    public class UnityEvent
-    {
-        private List<UnityAction> listeners;
-
-        public void AddListener(UnityAction call)
-        {
-            if (listeners == null) listeners = new List<UnityAction>();
-            listeners.Add(call);
-        }
-
-        public void RemoveListener(UnityAction call)
-        {
-            if (listeners != null) listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            if (listeners != null) listeners.Clear();
-        }
-
-        public void Invoke()
-        {
-            if (listeners == null) return;
-            foreach (UnityAction call in listeners.ToArray()) call();
-        }
-    }
 
     [Serializable]
     public abstract class UnityEvent<T0>
@@ -45,16 +15,6 @@ namespace UnityEngine.Events
         {
             if (listeners == null) listeners = new List<UnityAction<T0>>();
             listeners.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            if (listeners != null) listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            if (listeners != null) listeners.Clear();
         }
 
         public void Invoke(T0 arg0)

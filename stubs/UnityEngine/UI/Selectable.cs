@@ -12,18 +12,6 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
-        [Serializable]
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
-
-        [SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-
-        public ButtonClickedEvent onClick
-        {
-            get { return m_OnClick; }
-            set { m_OnClick = value; }
-        }
     }
 
     public class Toggle : Selectable

@@ -11,7 +11,6 @@ public class RTCTankController : MonoBehaviour
 
     [HideInInspector] public float gasInput;
     [HideInInspector] public float steerInput;
-    [HideInInspector] public float speed;   // km/h, signed
 
     private Rigidbody m_Rigidbody;
 
@@ -50,6 +49,5 @@ public class RTCTankController : MonoBehaviour
         Vector3 velocity = transform.forward * forwardSpeed;
         velocity.y = m_Rigidbody.velocity.y;
         m_Rigidbody.velocity = velocity;
-        speed = forwardSpeed * 3.6f;
     }
 }

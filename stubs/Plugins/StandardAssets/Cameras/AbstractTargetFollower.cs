@@ -1,94 +1,52 @@
-// Stand-in for UnityStandardAssets.Cameras.AbstractTargetFollower: follows a target in the chosen update step.
+// Stand-in for UnityStandardAssets.Cameras.AbstractTargetFollower: the base of the camera rigs (FreeLookCam, AutoCam), which move after a target in the fixed step or after the frame's updates.
 using UnityEngine;
 
 namespace UnityStandardAssets.Cameras
 {
     public abstract class AbstractTargetFollower : MonoBehaviour
     {
-        public enum UpdateType
-        {
-            FixedUpdate,
-            LateUpdate,
-            ManualUpdate,
-        }
+        public enum UpdateType { FixedUpdate, LateUpdate }
 
         [SerializeField] protected Transform m_Target;
+        // With no target, or an inactive one, the rig takes the object tagged "Player".
         public bool m_AutoTargetPlayer = true;
+        // The step in which FollowTarget runs.
         public UpdateType m_UpdateType;
 
         protected Rigidbody targetRigidbody;
 
-        protected virtual void Start()
+        public Transform Target { get { return m_Target; } }
+
+        public void SetTarget(Transform target)
         {
-            if (m_AutoTargetPlayer)
-            {
-                FindAndTargetPlayer();
-            }
-            if (m_Target == null) return;
-            targetRigidbody = m_Target.GetComponent<Rigidbody>();
+            m_Target = target;
+            targetRigidbody = target != null ? target.GetComponent<Rigidbody>() : null;
         }
 
-        private void FixedUpdate()
-        {
-            if (m_AutoTargetPlayer && (m_Target == null || !m_Target.gameObject.activeSelf))
-            {
-                FindAndTargetPlayer();
-            }
-            if (m_UpdateType == UpdateType.FixedUpdate)
-            {
-                FollowTarget(Time.deltaTime);
-            }
-        }
-
-        private void LateUpdate()
-        {
-            if (m_AutoTargetPlayer && (m_Target == null || !m_Target.gameObject.activeSelf))
-            {
-                FindAndTargetPlayer();
-            }
-            if (m_UpdateType == UpdateType.LateUpdate)
-            {
-                FollowTarget(Time.deltaTime);
-            }
-        }
-
-        public void ManualUpdate()
-        {
-            if (m_AutoTargetPlayer && (m_Target == null || !m_Target.gameObject.activeSelf))
-            {
-                FindAndTargetPlayer();
-            }
-            if (m_UpdateType == UpdateType.ManualUpdate)
-            {
-                FollowTarget(Time.deltaTime);
-            }
-        }
+        public void ChangeUpdateType(UpdateType updateType) { m_UpdateType = updateType; }
 
         protected abstract void FollowTarget(float deltaTime);
 
-        public void FindAndTargetPlayer()
+        void Start()
         {
-            GameObject targetObj = GameObject.FindGameObjectWithTag("Player");
-            if (targetObj)
-            {
-                SetTarget(targetObj.transform);
-            }
+            if (m_AutoTargetPlayer) TakePlayer();
+            if (m_Target != null) targetRigidbody = m_Target.GetComponent<Rigidbody>();
         }
 
-        public virtual void SetTarget(Transform newTransform)
+        void FixedUpdate() { Step(UpdateType.FixedUpdate); }
+
+        void LateUpdate() { Step(UpdateType.LateUpdate); }
+
+        void Step(UpdateType step)
         {
-            m_Target = newTransform;
-            targetRigidbody = newTransform != null ? newTransform.GetComponent<Rigidbody>() : null;
+            if (m_AutoTargetPlayer && (m_Target == null || !m_Target.gameObject.activeSelf)) TakePlayer();
+            if (m_UpdateType == step) FollowTarget(Time.deltaTime);
         }
 
-        public void ChangeUpdateType(UpdateType updateType)
+        void TakePlayer()
         {
-            m_UpdateType = updateType;
-        }
-
-        public Transform Target
-        {
-            get { return m_Target; }
+            GameObject player = GameObject.FindGameObjectWithTag("Player");
+            if (player != null) SetTarget(player.transform);
         }
     }
 }

@@ -7,7 +7,6 @@ namespace UnityStandardAssets.Cameras
     {
         public float closestDistance = 0.5f;
         public string dontClipTag = "Player";
-        public bool protecting { get; private set; }
 
         private Transform m_Cam;
         private Transform m_Pivot;
@@ -36,7 +35,6 @@ namespace UnityStandardAssets.Cameras
 
             float wantedDistance = m_WantedLocalPosition.magnitude;
             float distance = wantedDistance;
-            protecting = false;
             if (wantedDistance > 0f)
             {
                 Vector3 direction = m_Pivot.TransformDirection(m_WantedLocalPosition / wantedDistance);
@@ -44,7 +42,6 @@ namespace UnityStandardAssets.Cameras
                 if (hitDistance < wantedDistance)
                 {
                     distance = Mathf.Max(hitDistance - closestDistance, 0f);
-                    protecting = true;
                 }
             }
 

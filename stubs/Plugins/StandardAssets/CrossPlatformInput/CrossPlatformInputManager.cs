@@ -18,16 +18,6 @@ namespace UnityStandardAssets.CrossPlatformInput
             s_VirtualAxes.Add(axis.name, axis);
         }
 
-        public static void UnRegisterVirtualAxis(string name)
-        {
-            s_VirtualAxes.Remove(name);
-        }
-
-        public static bool AxisExists(string name)
-        {
-            return s_VirtualAxes.ContainsKey(name);
-        }
-
         public static float GetAxis(string name)
         {
             VirtualAxis axis;
@@ -55,21 +45,10 @@ namespace UnityStandardAssets.CrossPlatformInput
             private float m_Value;
 
             public string name { get; private set; }
-            public bool matchWithInputManager { get; private set; }
 
-            public VirtualAxis(string name) : this(name, true)
-            {
-            }
-
-            public VirtualAxis(string name, bool matchToInputSettings)
+            public VirtualAxis(string name)
             {
                 this.name = name;
-                matchWithInputManager = matchToInputSettings;
-            }
-
-            public void Remove()
-            {
-                UnRegisterVirtualAxis(name);
             }
 
             public void Update(float value)

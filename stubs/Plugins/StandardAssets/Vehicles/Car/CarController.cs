@@ -22,8 +22,6 @@ namespace UnityStandardAssets.Vehicles.Car
         public float CurrentSteerAngle { get { return m_SteerAngle; } }
         public float CurrentSpeed { get { return m_Rigidbody != null ? m_Rigidbody.velocity.magnitude * 3.6f : 0f; } }
         public float MaxSpeed { get { return m_Topspeed; } }
-        public float AccelInput { get; private set; }
-        public float BrakeInput { get; private set; }
 
         public void Start()
         {
@@ -35,8 +33,8 @@ namespace UnityStandardAssets.Vehicles.Car
             if (m_Rigidbody == null) m_Rigidbody = GetComponent<Rigidbody>();
 
             steering = Mathf.Clamp(steering, -1f, 1f);
-            AccelInput = accel = Mathf.Clamp(accel, 0f, 1f);
-            BrakeInput = footbrake = -1f * Mathf.Clamp(footbrake, -1f, 0f);
+            accel = Mathf.Clamp(accel, 0f, 1f);
+            footbrake = -1f * Mathf.Clamp(footbrake, -1f, 0f);
             handbrake = Mathf.Clamp(handbrake, 0f, 1f);
 
             m_SteerAngle = steering * m_MaximumSteerAngle;
