@@ -273,7 +273,8 @@ namespace Game.Tests
             Do("button SitDown", "wait 0.5", "axis Vertical 1", "wait 1");
             Assert.True(player.b_InObject);
             Assert.Equal(1, chair.myPlace);
-            Assert.True(player.transform.position == chair.sitDownPoints[1].transform.position && player.transform.rotation == chair.sitDownPoints[1].transform.rotation);
+            Assert.Equal(chair.sitDownPoints[1].transform.position, player.transform.position);
+            Assert.Equal(chair.sitDownPoints[1].transform.rotation, player.transform.rotation);
             Assert.Equal(new[] { "Bob", "Tester" }, chair.m_playerSitDownNow);
             Assert.Equal(2, player.anim.GetInteger("Body_SitdDownType_int"));
             Do("button SitDown", "wait 0.5");
