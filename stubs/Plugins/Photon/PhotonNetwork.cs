@@ -103,7 +103,7 @@ public static class PhotonNetwork
         List<RoomInfo> list = new List<RoomInfo>();
         if (!insideLobby) return list.ToArray();
         foreach (Room r in PhotonServer.rooms)
-            if (r.visible) list.Add(r.Listing());
+            list.Add(r.Listing());
         return list.ToArray();
     }
 
@@ -146,7 +146,6 @@ public static class PhotonNetwork
         Room r = PhotonServer.FindRoom(roomName);
         if (r == null && mayCreate) ServeCreate(roomName, roomOptions);
         else if (r == null) Fail("OnPhotonJoinRoomFailed", 32758, "Game does not exist");
-        else if (!r.open) Fail("OnPhotonJoinRoomFailed", 32764, "Game closed");
         else if (r.IsFull) Fail("OnPhotonJoinRoomFailed", 32765, "Game full");
         else Enter(r, false);
     }

@@ -7,14 +7,10 @@ public class RoomInfo
     protected readonly string roomName;
     protected readonly Hashtable properties;
     protected readonly int maxPlayerCount;
-    protected bool isOpen;
-    protected bool isVisible;
     private readonly int listedPlayerCount;
 
-    internal RoomInfo(string name, Hashtable customProperties, int playerCount, int maxPlayers, bool open, bool visible)
+    internal RoomInfo(string name, Hashtable customProperties, int playerCount, int maxPlayers)
     {
-        isOpen = open;
-        isVisible = visible;
         roomName = name;
         properties = customProperties ?? new Hashtable();
         listedPlayerCount = playerCount;
@@ -34,13 +30,11 @@ public class Room : RoomInfo
     internal int lastActorId;
 
     internal Room(string name, Hashtable customProperties, int maxPlayers)
-        : base(name, customProperties, 0, maxPlayers, true, true)
+        : base(name, customProperties, 0, maxPlayers)
     {
     }
 
     public override int playerCount { get { return players.Count; } }
-    public new bool open { get { return isOpen; } set { isOpen = value; } }
-    public new bool visible { get { return isVisible; } set { isVisible = value; } }
 
     internal bool IsFull { get { return maxPlayerCount > 0 && players.Count >= maxPlayerCount; } }
 
@@ -58,6 +52,6 @@ public class Room : RoomInfo
     {
         Hashtable copy = new Hashtable();
         foreach (KeyValuePair<object, object> pair in properties) copy[pair.Key] = pair.Value;
-        return new RoomInfo(roomName, copy, players.Count, maxPlayerCount, isOpen, isVisible);
+        return new RoomInfo(roomName, copy, players.Count, maxPlayerCount);
     }
 }

@@ -20,17 +20,15 @@ namespace PlayFab
                 if (string.IsNullOrEmpty(request.CustomId))
                     return Fail(errorCallback, PlayFabErrorCode.InvalidParams, "CustomId is required");
                 PlayFabServer.Account account;
-                bool created = false;
                 if (!PlayFabServer.Accounts.TryGetValue(request.CustomId, out account))
                 {
                     if (request.CreateAccount != true)
                         return Fail(errorCallback, PlayFabErrorCode.AccountNotFound, "User not found");
                     account = new PlayFabServer.Account { PlayFabId = (PlayFabServer.Accounts.Count + 1).ToString("X16") };
                     PlayFabServer.Accounts[request.CustomId] = account;
-                    created = true;
                 }
                 PlayFabServer.LoggedIn = account;
-                var result = new LoginResult { PlayFabId = account.PlayFabId, SessionTicket = account.PlayFabId + "-" + request.CustomId, NewlyCreated = created };
+                var result = new LoginResult { PlayFabId = account.PlayFabId };
                 return () => resultCallback?.Invoke(result);
             });
         }
@@ -112,7 +110,7 @@ namespace PlayFab
                 var granted = new List<ItemInstance>();
                 foreach (var itemId in contents)
                     granted.Add(PlayFabServer.Grant(account, itemId));
-                var result = new UnlockContainerItemResult { UnlockedItemInstanceId = container.ItemInstanceId, GrantedItems = granted };
+                var result = new UnlockContainerItemResult { GrantedItems = granted };
                 return () => resultCallback?.Invoke(result);
             });
         }

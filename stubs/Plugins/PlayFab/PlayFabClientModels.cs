@@ -12,8 +12,6 @@ namespace PlayFab.ClientModels
     public class LoginResult
     {
         public string PlayFabId;
-        public string SessionTicket;
-        public bool NewlyCreated;
     }
 
     public class ItemInstance
@@ -64,7 +62,6 @@ namespace PlayFab.ClientModels
 
     public class UnlockContainerItemResult
     {
-        public string UnlockedItemInstanceId;
         public List<ItemInstance> GrantedItems;
     }
 

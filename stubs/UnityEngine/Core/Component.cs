@@ -54,7 +54,7 @@ namespace UnityEngine
         public void StopCoroutine(IEnumerator routine) { Runtime.StopCoroutines(this, c => c.m_Routine == routine); }
         public void StopCoroutine(string methodName) { Runtime.StopCoroutines(this, c => c.m_MethodName == methodName); }
 
-        public void Invoke(string methodName, float time) { Runtime.Invoke(this, methodName, time, -1f); }
+        public void Invoke(string methodName, float time) { Runtime.Invoke(this, methodName, time); }
 
         public static void print(object message) { Debug.Log(message); }
     }

@@ -23,10 +23,9 @@ namespace UnityEngine
 
         internal class Scheduled
         {
-            internal float m_Time, m_Repeat = -1f;
+            internal float m_Time;
             internal Action m_Action;
             internal Object m_Owner;
-            internal string m_Method;
         }
 
         internal static void Register(GameObject go)
@@ -279,14 +278,14 @@ namespace UnityEngine
         }
 
         // --- Invoke and scheduled actions ---
-        internal static void Schedule(float delay, Action action, Object owner, string method = null, float repeat = -1f)
+        internal static void Schedule(float delay, Action action, Object owner)
         {
-            Timers.Add(new Scheduled { m_Time = Time.time + delay, m_Action = action, m_Owner = owner, m_Method = method, m_Repeat = repeat });
+            Timers.Add(new Scheduled { m_Time = Time.time + delay, m_Action = action, m_Owner = owner });
         }
 
-        internal static void Invoke(MonoBehaviour b, string method, float time, float repeat)
+        internal static void Invoke(MonoBehaviour b, string method, float time)
         {
-            Schedule(time, () => Call(b, method, null), b, method, repeat);
+            Schedule(time, () => Call(b, method, null), b);
         }
 
         static void RunTimers()
@@ -294,8 +293,8 @@ namespace UnityEngine
             foreach (Scheduled t in Timers.Where(t => t.m_Time <= Time.time + 1e-5f).OrderBy(t => t.m_Time).ToArray())
             {
                 if (!Timers.Contains(t)) continue;
-                if (t.m_Repeat > 0f) t.m_Time += t.m_Repeat; else Timers.Remove(t);
-                if (!ReferenceEquals(t.m_Owner, null) && t.m_Owner.m_Destroyed) { Timers.Remove(t); continue; }
+                Timers.Remove(t);
+                if (!ReferenceEquals(t.m_Owner, null) && t.m_Owner.m_Destroyed) continue;
                 try { t.m_Action(); }
                 catch (Exception e) { Host.Exception(e); }
             }
@@ -362,7 +361,7 @@ namespace UnityEngine
                     op.progress = Math.Min(0.9f, op.progress + 0.225f);
                     Host.Log("Loading " + op.m_Scene + ": " + Math.Round(op.progress * 100f) + "%");
                 }
-                else if (op.allowSceneActivation && s_PendingScene == null) { s_PendingScene = op.m_Scene; s_PendingOp = op; AsyncOps.Remove(op); }
+                else if (s_PendingScene == null) { s_PendingScene = op.m_Scene; s_PendingOp = op; AsyncOps.Remove(op); }
             }
         }
 
@@ -382,7 +381,7 @@ namespace UnityEngine
             int index = Host.s_Scenes.FindIndex(s => s.Key == name);
             if (index < 0) { Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings"); return; }
             foreach (GameObject g in Objects.Where(g => g.transform.parent == null && !g.m_KeepOnLoad).ToArray()) DestroyNow(g);
-            SceneManagement.SceneManager.s_Active = new SceneManagement.Scene(name, index);
+            SceneManagement.SceneManager.s_Active = new SceneManagement.Scene(name);
             Host.Log("Scene " + index + " \"" + name + "\" loaded");
             Build<object>(() => { Host.s_Scenes[index].Value(); return null; });
         }

@@ -7,9 +7,8 @@ namespace UnityEngine.SceneManagement
 
     public struct Scene
     {
-        internal Scene(string name, int index) { this.name = name; buildIndex = index; }
+        internal Scene(string name) { this.name = name; }
         public string name { get; }
-        public int buildIndex { get; }
     }
 
     public static class SceneManager

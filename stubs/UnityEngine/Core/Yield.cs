@@ -29,6 +29,5 @@ namespace UnityEngine
         internal string m_Scene;
         public float progress { get; internal set; }
         public bool isDone { get; internal set; }
-        public bool allowSceneActivation { get; set; } = true;
     }
 }
