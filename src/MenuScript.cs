@@ -119,7 +119,10 @@ public class MenuScript : MonoBehaviour, IRewardedVideoAdListener, ISkippableVid
     public void BackMultyplayer()
     {
         MenuPanels.LobbyMenu.SetActive(false);
-        CurrentMenu.SetActive(true);
+        if (CurrentMenu != null)
+        {
+            CurrentMenu.SetActive(true);
+        }
         PhotonNetwork.Disconnect();
     }
     public void PlayReklama()

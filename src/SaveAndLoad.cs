@@ -13,7 +13,7 @@ public class SaveAndLoad : MonoBehaviour  {
 
 	/// <summary>
 	/// On Android saves go under external storage. Elsewhere the path is relative to the working
-	/// directory and is created here if missing.
+	/// directory. Either folder is created here if missing.
 	/// </summary>
 	private void Awake()  {
             if (Application.platform == RuntimePlatform.Android)
@@ -24,6 +24,8 @@ public class SaveAndLoad : MonoBehaviour  {
                     string path = dir.Call<string>("getPath");
                     folder = path + "/SandboxExperimental/Saves/";
                 }
+                if (!Directory.Exists(folder))
+                    Directory.CreateDirectory(folder);
             }
             else
             {

@@ -107,6 +107,12 @@ public class ShopParamItems : MonoBehaviour
                     shops.m_pricePlayer.gameObject.SetActive(false);
                     shops.ButonBuyPlayer.SetActive(false);
                 }
+                else
+                {
+                    shops.inCasePlayer.SetActive(false);
+                    shops.m_pricePlayer.gameObject.SetActive(true);
+                    shops.ButonBuyPlayer.SetActive(true);
+                }
                 break;
             default:
                 break;

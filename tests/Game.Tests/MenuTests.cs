@@ -153,6 +153,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PlayerAfterAnInCasePlayerShowsItsPriceAgain()
+        {
+            Menu();
+            Find<MenuScript>().m_Shops.PlayerItems[1].inCase = true;
+            Do("call ShopMenu.SetActive true", "call Shop.ShopChangePlayer 1");
+            Assert.True(Shown("inCasePlayer") && !Shown("m_pricePlayer"));
+            Do("call Shop.ShopChangePlayer 1");
+            Assert.True(!Shown("inCasePlayer") && Shown("m_pricePlayer") && Shown("ButonBuyPlayer"));
+        }
+
+        [Fact]
         public void UnboughtWeaponSkinShowsBuyUntilBoughtThenAccept()
         {
             Menu();
@@ -342,6 +353,16 @@ namespace Game.Tests
             Do("wait 3");
             Assert.False(PhotonNetwork.isMasterClient);   // the room's creator stays its master and spawns the mobs
             Assert.Null(Find<MobAIController>());
+        }
+
+        [Fact]
+        public void LeavingTheLobbyWithNoMenuToReturnToDisconnects()
+        {
+            Menu();
+            Do("call MainButtonPanel.SetActive false", "call ConnectPanel.SetActive true", "call PhotonMultiplayer.ConnectToLobby", "wait 0.1");
+            Do("call MenuScript.BackMultyplayer", "wait 0.1");
+            Assert.False(PhotonNetwork.connected);
+            Assert.True(Shown("MainButtonPanel") && !Shown("LobbyMenu"));
         }
 
         [Fact]
