@@ -95,7 +95,7 @@ public class LocalManager : MonoBehaviour {
 		
 		// Writes into the project folder, so this only works in the editor. It fills in empty
 		// Ru/En attributes for each Text name.
-		XmlTextWriter textWritter = new XmlTextWriter(xmlPath, System.Text.Encoding.GetEncoding("utf-8"));
+		using XmlTextWriter textWritter = new XmlTextWriter(xmlPath, System.Text.Encoding.GetEncoding("utf-8"));
 		
 		textWritter.Formatting = Formatting.Indented;
 		XmlDocument doc = new XmlDocument();

@@ -26,9 +26,8 @@ public class PlayerChanges : MonoBehaviour
             m_Players[i].transform.rotation = Quaternion.Euler(0f, PlayerRotation, 0f);
             m_Players[i].transform.SetParent(gameObject.transform);
             m_Players[i].SetActive(true);
-            // Integer division: 360 / 7 gives 51, so with counts that do not divide 360 the
-            // facings drift from the circle positions.
-            PlayerRotation += 360 / m_Players.Length;
+            // Float division, so each facing matches its place on the circle for any count.
+            PlayerRotation += 360f / m_Players.Length;
         }
     }
 

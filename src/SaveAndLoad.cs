@@ -131,7 +131,7 @@ public class SaveAndLoad : MonoBehaviour  {
 			Debug.Log("Файла нет");
 			return;
 		}
-		XmlTextReader reader = new XmlTextReader(folder + fileName);
+		using XmlTextReader reader = new XmlTextReader(folder + fileName);
 		// With no resolver set, external entities and DTDs in the file are not fetched.
 		reader.XmlResolver = null;
 		

@@ -51,7 +51,7 @@ public class SavesList : MonoBehaviour {
             GameObject newObj = (GameObject)Instantiate(SaveInfo);
 
             LoadInfo loadInfo = newObj.GetComponent<LoadInfo>();
-			// The display name is the file name up to its first dot, so "base.xml" is shown as
+			// The display name is the file name up to its last dot, so "base.xml" is shown as
 			// "base".
 			loadInfo.name_Load.text = ReadStringWithoutPoint(f.Name);
             newObj.name = ReadStringWithoutPoint(f.Name);
@@ -59,7 +59,7 @@ public class SavesList : MonoBehaviour {
 			newObj.transform.localScale = new Vector3(1, 1, 1);
 			newObj.transform.localPosition = new Vector3(0, 0, 0);
 
-            XmlTextReader reader = new XmlTextReader(folder + f.Name);
+            using XmlTextReader reader = new XmlTextReader(folder + f.Name);
             reader.XmlResolver = null;
             
             XmlDocument xDoc = new XmlDocument();
@@ -108,8 +108,8 @@ public class SavesList : MonoBehaviour {
     {
         string buffer = string.Empty;
 
-        // This stops at the first '.'. Names matched by "*.xml" always contain one.
-        for (int i = 0; str[i] != '.'; i++)
+        // This stops at the last '.'. Names matched by "*.xml" always contain one.
+        for (int i = 0; i < str.LastIndexOf('.'); i++)
         {
             buffer += str[i];
         }
