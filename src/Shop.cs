@@ -510,7 +510,7 @@ public class Shop : MonoBehaviour
         else
         {
             ButonAcceptPlayer.SetActive(false);
-            ButonBuyPlayer.SetActive(true);
+            ButonBuyPlayer.SetActive(!PlayerItems[currentPlayer].inCase);
         }
     }
     public void BuyPlayer5()

@@ -158,7 +158,7 @@ namespace Game.Tests
             Menu();
             Find<MenuScript>().m_Shops.PlayerItems[1].inCase = true;
             Do("call ShopMenu.SetActive true", "call Shop.ShopChangePlayer 1");
-            Assert.True(Shown("inCasePlayer") && !Shown("m_pricePlayer"));
+            Assert.True(Shown("inCasePlayer") && !Shown("m_pricePlayer") && !Shown("ButonBuyPlayer"));
             Do("call Shop.ShopChangePlayer 1");
             Assert.True(!Shown("inCasePlayer") && Shown("m_pricePlayer") && Shown("ButonBuyPlayer"));
         }
