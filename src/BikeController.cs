@@ -99,6 +99,8 @@ public class BikeController : Photon.MonoBehaviour
         //initial spring spring values
         normalRearSuspSpring = coll_rearWheel.suspensionSpring.spring;
         normalFrontSuspSpring = coll_frontWheel.suspensionSpring.spring;
+        // The front spring keeps its normal value after a braking that computes no weakness (ESP on).
+        springWeakness = normalFrontSuspSpring;
 
         //distance betwenn wheels
         baseDistance = (coll_frontWheel.transform.localPosition.z - coll_rearWheel.transform.localPosition.z);
@@ -215,10 +217,11 @@ public class BikeController : Photon.MonoBehaviour
                 //allow front wheel to touch ground faster
                 JointSpring sprr = coll_rearWheel.suspensionSpring;
                 sprr.spring = normalRearSuspSpring + (360 - transform.localEulerAngles.x) * (500);
-                if (coll_rearWheel.suspensionSpring.spring >= normalRearSuspSpring + 20000)
+                if (sprr.spring >= normalRearSuspSpring + 20000)
                 {
                     sprr.spring = normalRearSuspSpring + 20000;
                 }
+                coll_rearWheel.suspensionSpring = sprr;
             }
 
         }
@@ -239,6 +242,7 @@ public class BikeController : Photon.MonoBehaviour
             {
                 if (bikeSpeed > 1)
                 {
+                    rearBrakeAddon = 0;
                     if (outsideControls.rearBrakeOn)
                     {
 
@@ -265,7 +269,7 @@ public class BikeController : Photon.MonoBehaviour
 
                 if (CoM.localPosition.y >= -0.1f)
                 {
-                    new Vector3(CoM.localPosition.x, -0.1f, CoM.localPosition.z);
+                    CoM.localPosition = new Vector3(CoM.localPosition.x, -0.1f, CoM.localPosition.z);
                 }
 
                 // The forward CoM shift is capped by mass, e.g. a mass of 220 caps z at 0.2 + 0.2
@@ -308,6 +312,7 @@ public class BikeController : Photon.MonoBehaviour
 
             WheelFrictionCurve fwFriction = coll_frontWheel.sidewaysFriction;
             fwFriction.stiffness = 1 - (((stiffPowerGain / 2) - tmpMassShift * 3));
+            coll_frontWheel.sidewaysFriction = fwFriction;
             // Grip loss builds up by about 0.025 per physics step while the rear brake is held. It
             // is capped at 0.9 - speed/300, e.g. at 90 km/h the cap is 0.6, so faster bikes slide
             // less.
@@ -319,6 +324,7 @@ public class BikeController : Photon.MonoBehaviour
 
             WheelFrictionCurve rwFriction = coll_rearWheel.sidewaysFriction;
             rwFriction.stiffness = 1 - stiffPowerGain;
+            coll_rearWheel.sidewaysFriction = rwFriction;
         }
         else
         {
@@ -333,8 +339,10 @@ public class BikeController : Photon.MonoBehaviour
 
             WheelFrictionCurve rwFriction = coll_rearWheel.sidewaysFriction;
             rwFriction.stiffness = 1 - stiffPowerGain;
+            coll_rearWheel.sidewaysFriction = rwFriction;
             WheelFrictionCurve fwFriction = coll_frontWheel.sidewaysFriction;
             fwFriction.stiffness = 1 - stiffPowerGain;
+            coll_frontWheel.sidewaysFriction = fwFriction;
         }
 
         // Reverse toggles only at a standstill. The input flag is consumed here, so one press
@@ -551,6 +559,7 @@ public class BikeController : Photon.MonoBehaviour
         {
             // The spring comes back 500 per step toward the value stored in Start.
             sprr.spring = sprr.spring -= 500;
+            coll_rearWheel.suspensionSpring = sprr;
         }
 
     }
@@ -561,6 +570,7 @@ public class BikeController : Photon.MonoBehaviour
         {
             JointSpring sprr = coll_frontWheel.suspensionSpring;
             sprr.spring = sprWeakness;
+            coll_frontWheel.suspensionSpring = sprr;
             forgeBlocked = false;
         }
         //back to normal
@@ -568,6 +578,7 @@ public class BikeController : Photon.MonoBehaviour
         {
             JointSpring sprr = coll_frontWheel.suspensionSpring;
             sprr.spring = sprr.spring += 500;
+            coll_frontWheel.suspensionSpring = sprr;
         }
     }
 }

@@ -197,6 +197,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FullThrottlePitchedBackStiffensTheRearSpringAndTheRearBrakeTakesSideGripFromBothWheels()
+        {
+            Single();
+            BikeController controller = Spawn<BikeFunction>("Bike01").GetComponent<BikeController>();
+            Do("button SitDown", "wait 0.5");
+            float normal = controller.coll_rearWheel.suspensionSpring.spring;
+            controller.transform.rotation = Quaternion.Euler(-20f, 0f, 0f);
+            Do("axis Vertical 1", "wait 0.1", "axis Vertical 0");
+            Assert.True(controller.coll_rearWheel.suspensionSpring.spring > normal);
+            Do("hold Space", "wait 0.2");
+            Assert.True(controller.coll_rearWheel.sidewaysFriction.stiffness < 1f);
+            Assert.True(controller.coll_frontWheel.sidewaysFriction.stiffness < 1f);
+        }
+
+        [Fact]
+        public void FrontBrakingWithoutEspHoldsTheCentreOfMassAtMostAtMinusAPointOneAndSoftensTheFrontSpring()
+        {
+            Single();
+            BikeController controller = Spawn<BikeFunction>("Bike01").GetComponent<BikeController>();
+            Do("button SitDown", "wait 0.5");
+            float normal = controller.coll_frontWheel.suspensionSpring.spring;
+            controller.ESP = false;
+            controller.GetComponent<Rigidbody>().velocity = controller.transform.forward * 25f;
+            Do("axis Vertical -0.1", "wait 1.2");
+            Assert.Equal(-0.1f, controller.CoM.localPosition.y, 3);
+            Do("axis Vertical 0", "wait 0.06");
+            Assert.True(controller.coll_frontWheel.suspensionSpring.spring < normal);
+        }
+
+        [Fact]
         public void TheCarsMudguardsFollowTheSteeringTheSuspensionItsWheelAndASkidMarkLeftBehindGoesAfterItsPersistTime()
         {
             Single();
