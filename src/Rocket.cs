@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -16,7 +17,7 @@ public class Rocket : MonoBehaviour
     private bool m_TriggerEnter = false;
     [HideInInspector]
     public int ownerID = 0;
-    Rigidbody currentRigidbody;
+    List<Rigidbody> hitRigidbodies = new List<Rigidbody>();
 
     private void Start()
     {
@@ -42,13 +43,12 @@ public class Rocket : MonoBehaviour
                     targetRigidbody = colliders[i].GetComponent<Rigidbody>();
                 }
 
-                // Only the body handled just before is remembered, so a body is skipped only when
-                // its colliders come one after another.
-                if (!targetRigidbody || targetRigidbody == currentRigidbody)
+                // Every body handled is remembered, so a body with several colliders is hit once.
+                if (!targetRigidbody || hitRigidbodies.Contains(targetRigidbody))
                 {
                     continue;
                 }
-                currentRigidbody = targetRigidbody;
+                hitRigidbodies.Add(targetRigidbody);
                 // Force and max damage stay in the fields for later targets, so "Item" keeps
                 // whatever m_MaxDamage the previous target set. "Helicopter" and "Turel" use the
                 // else values.
@@ -105,14 +105,14 @@ public class Rocket : MonoBehaviour
 
                 }
                 // Mobs override force and damage after the tag branch, and are hit only while
-                // their HP is above zero.
+                // their HP is above zero. Every client runs the rocket, so only the mob's owner sends.
                 if (targetRigidbody.transform.tag == "Mob")
                 {
                     PlayerHealth mobHealth = (PlayerHealth)targetRigidbody.transform.GetComponent<PlayerHealth>();
                     m_ExplosionForce = 100000f;
                     m_MaxDamage = 150f;
                     float m_Damage = (int)CalculateDamage(targetRigidbody.position);
-                    if (mobHealth.m_currentHP > 0)
+                    if (mobHealth.m_currentHP > 0 && mobHealth.photonView.isMine)
                     {
                         mobHealth.photonView.RPC("TakeDamageMob", PhotonTargets.All, m_Damage, PlayerMain.Instance.photonView.viewID);
                     }

@@ -280,6 +280,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ARocketHitsABodyOnceHoweverItsCollidersLieInTheOverlap()
+        {
+            Single();
+            TankFunctions tank = Spawn<TankFunctions>("CarTank01");
+            Do("call PlayerCanvas.SpawnObject PropsBox", "wait 1");
+            Host.Build(() => Make.Add<BoxCollider>("Armor", tank.transform));
+            Object.Instantiate(Host.Prefab("TankShell"), tank.transform.position + Vector3.up * 2.1f, Quaternion.identity);
+            Do("wait 0.1");
+            Assert.InRange((float)tank.currentHP, 2000f, 2999f);
+        }
+
+        [Fact]
         public void AHelicoptersCopyReadsOccupancyHpAndSeatNamesBeforeTheEngineForce()
         {
             Online();
