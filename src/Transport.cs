@@ -104,12 +104,15 @@ public class Transport : TransportHealth
 				playerInCar[i] = (string)stream.ReceiveNext();
 			}
 
-			// Remote copies turn kinematic while occupied, so the owner's physics drives them.
+			// Remote copies turn kinematic while occupied, so the owner's physics drives them; once
+			// unoccupied they take the item's own kinematic flag again.
 			if (b_PlayerInCar)
 
 			{
 				Rigidibody.isKinematic = true;
 			}
+			else
+				Rigidibody.isKinematic = ItemFunctions.m_ObjectIsKinematic;
 		}
 	}
 

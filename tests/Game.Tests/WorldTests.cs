@@ -301,6 +301,8 @@ namespace Game.Tests
             Assert.Equal(700f, (float)heli.currentHP);
             Assert.Equal(new[] { "Bob", "", "", "" }, heli.playerInCar);
             Assert.Equal(12f, heli.GetComponent<HelicopterController>().EngineForce);
+            heli.OnPhotonSerializeView(new PhotonStream(false, new object[] { false, 700f, false, "", "", "", "", 0f }), new PhotonMessageInfo());
+            Assert.False(heli.GetComponent<Rigidbody>().isKinematic);
         }
 
         // Seats
@@ -310,6 +312,7 @@ namespace Game.Tests
         {
             PlayerMain player = Online();
             Do("player Bob join");
+            Host.Prefab("PropsChair").GetComponent<SitDownItem>().sitDownPoinRotation[1] = Quaternion.Euler(0f, 90f, 0f);
             SitDownItem chair = Spawn<SitDownItem>("PropsChair");
             chair.photonView.RPC("SitDownObjectRPC", PhotonTargets.All, "Bob");
             Do("button SitDown", "wait 0.5", "axis Vertical 1", "wait 1");
@@ -317,6 +320,7 @@ namespace Game.Tests
             Assert.Equal(1, chair.myPlace);
             Assert.Equal(chair.sitDownPoints[1].transform.position, player.transform.position);
             Assert.Equal(chair.sitDownPoints[1].transform.rotation, player.transform.rotation);
+            Assert.Equal(90f, Mathf.DeltaAngle(chair.transform.eulerAngles.y, player.transform.eulerAngles.y), 1);
             Assert.Equal(new[] { "Bob", "Tester" }, chair.m_playerSitDownNow);
             Assert.Equal(2, player.anim.GetInteger("Body_SitdDownType_int"));
             Do("button SitDown", "wait 0.5");
