@@ -178,7 +178,9 @@ public class ItemsFunctions : Photon.MonoBehaviour
     }
     private void OnDeath()
     {
+        m_Dead = true;
         Collider[] colliders = Physics.OverlapSphere(transform.position, m_ExplosionRadius, m_TankMask);
+        List<Rigidbody> hitRigidbodies = new List<Rigidbody>();
 
         for (int i = 0; i < colliders.Length; i++)
         {
@@ -188,10 +190,11 @@ public class ItemsFunctions : Photon.MonoBehaviour
             {
                 targetRigidbody = colliders[i].GetComponent<Rigidbody>();
             }
-            if (!targetRigidbody)
+            if (!targetRigidbody || hitRigidbodies.Contains(targetRigidbody))
             {                
                 continue;
             }
+            hitRigidbodies.Add(targetRigidbody);
 
             if (targetRigidbody.tag == "Car" || targetRigidbody.tag == "Airplane" || targetRigidbody.tag == "Helicopter" || targetRigidbody.tag == "Bike" || targetRigidbody.tag == "Tank")
             {
@@ -229,10 +232,11 @@ public class ItemsFunctions : Photon.MonoBehaviour
                         targetHel.photonView.RPC("TakeDamage", PhotonTargets.All, damage);
                     }
                 }
-                else if (targetRigidbody.gameObject.tag == "Player")
+                else
                 {
-                    targetHealth.TakeDamage(damage);
+                    targetHel.TakeDamage(damage);
                 }
+                continue;
             }
             if (!targetHealth)
             {
@@ -267,7 +271,7 @@ public class ItemsFunctions : Photon.MonoBehaviour
         }
         Instantiate(Item_Explosion, this.transform.position, this.transform.rotation);
 
-        if (Manager.Instance.s_PlayerSetup.m_InCar)
+        if (Manager.Instance.s_PlayerSetup != null && Manager.Instance.s_PlayerSetup.m_InCar)
         {
             for (int i = 0; i < m_maxPlayersInCar; i++)
             {
@@ -282,7 +286,6 @@ public class ItemsFunctions : Photon.MonoBehaviour
                 }
             }
         }
-        m_Dead = true;
         if (photonView.isMine)
         {
             StopCoroutine("DestroyTankWhenDead");

@@ -1,5 +1,6 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class TransportHealth : Health
@@ -43,6 +44,7 @@ public class TransportHealth : Health
     {
 
         Collider[] surroundingObjects = Physics.OverlapSphere(transform.position, explosionRadius, ExploerMask);
+        List<Rigidbody> hitRigidbodies = new List<Rigidbody>();
         for (int i = 0; i < surroundingObjects.Length; i++)
         {
             Rigidbody rigidbody = GetPerent(surroundingObjects[i].transform).GetComponent<Rigidbody>();
@@ -50,7 +52,8 @@ public class TransportHealth : Health
             {
                 rigidbody = surroundingObjects[i].GetComponent<Rigidbody>();
             }
-            if (!rigidbody) continue;
+            if (!rigidbody || hitRigidbodies.Contains(rigidbody)) continue;
+            hitRigidbodies.Add(rigidbody);
             Debug.Log("Target rig" + (rigidbody.transform).name);
             if ((rigidbody.tag == "Player") || (rigidbody.tag == "Car")|| (rigidbody.tag == "Helicopter"))
             {

@@ -279,6 +279,36 @@ namespace Game.Tests
             Assert.True(heli.GetComponent<Rigidbody>().velocity.magnitude > 1f);
         }
 
+        // The older vehicle script, with the older world's Manager and no player setup, offline.
+        static ItemsFunctions OldHelicopter(float x)
+        {
+            return Host.Build(() =>
+            {
+                GameObject go = Make.Go("OldHeli");
+                go.tag = "Helicopter";
+                go.layer = LayerMask.NameToLayer("Vechiles");
+                go.transform.position = new Vector3(x, 0f, 0f);
+                go.AddComponent<BoxCollider>();
+                go.AddComponent<Rigidbody>();
+                go.AddComponent<PhotonView>();
+                ItemsFunctions item = go.AddComponent<ItemsFunctions>();
+                item.m_TankMask = LayerMask.GetMask("Vechiles");
+                item.Item_Explosion = Make.Go("Boom");
+                return item;
+            });
+        }
+
+        [Fact]
+        public void AnOlderVehicleThatExplodesOfflineDamagesTheVehicleBesideItWhichMayExplodeInTurn()
+        {
+            Host.Build(() => Make.Add<Manager>("Manager"));
+            ItemsFunctions first = OldHelicopter(0f), second = OldHelicopter(3f);
+            second.VechilesHP = 100f;
+            first.TakeDamage(1000f);
+            Assert.True(first.m_Dead && second.m_Dead);
+            Assert.True(second.VechilesHP < 0f);
+        }
+
         [Fact]
         public void ARocketHitsABodyOnceHoweverItsCollidersLieInTheOverlap()
         {
