@@ -23,7 +23,7 @@ public class Health : Photon.MonoBehaviour {
     [PunRPC]
 	public virtual void TakeDamage(float amount, Vector3 blood_point) {
         Debug.Log("DAMAGE");
-        currentHP -= (int)amount;
+        currentHP -= amount;
         
         if ((photonView.isMine || GameManager.Instance.single) && gameObject.tag == "Player") {
             SetSlider();
