@@ -279,7 +279,7 @@ namespace Game.Tests
             Assert.True(heli.GetComponent<Rigidbody>().velocity.magnitude > 1f);
         }
 
-        // The older vehicle script, with the older world's Manager and no player setup, offline.
+        // A bare helicopter body with the older vehicle script, ItemsFunctions.
         static ItemsFunctions OldHelicopter(float x)
         {
             return Host.Build(() =>
@@ -301,7 +301,7 @@ namespace Game.Tests
         [Fact]
         public void AnOlderVehicleThatExplodesOfflineDamagesTheVehicleBesideItWhichMayExplodeInTurn()
         {
-            Host.Build(() => Make.Add<Manager>("Manager"));
+            Host.Build(() => Make.Add<Manager>("Manager")); // the older world's Manager, no player setup in it
             ItemsFunctions first = OldHelicopter(0f), second = OldHelicopter(3f);
             second.VechilesHP = 100f;
             first.TakeDamage(1000f);
@@ -314,6 +314,7 @@ namespace Game.Tests
         {
             Single();
             TankFunctions tank = Spawn<TankFunctions>("CarTank01");
+            // The box spawned in between puts the tank's added collider apart from its first one in the overlap.
             Do("call PlayerCanvas.SpawnObject PropsBox", "wait 1");
             Host.Build(() => Make.Add<BoxCollider>("Armor", tank.transform));
             Object.Instantiate(Host.Prefab("TankShell"), tank.transform.position + Vector3.up * 2.1f, Quaternion.identity);
