@@ -197,6 +197,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FullThrottlePitchedBackStiffensTheRearSpringAndTheRearBrakeTakesSideGripFromBothWheels()
+        {
+            Single();
+            BikeController controller = Spawn<BikeFunction>("Bike01").GetComponent<BikeController>();
+            Do("button SitDown", "wait 0.5");
+            float normal = controller.coll_rearWheel.suspensionSpring.spring;
+            controller.transform.rotation = Quaternion.Euler(-20f, 0f, 0f);
+            Do("axis Vertical 1", "wait 0.1", "axis Vertical 0");
+            Assert.True(controller.coll_rearWheel.suspensionSpring.spring > normal);
+            Do("hold Space", "wait 0.2");
+            Assert.True(controller.coll_rearWheel.sidewaysFriction.stiffness < 1f);
+            Assert.True(controller.coll_frontWheel.sidewaysFriction.stiffness < 1f);
+        }
+
+        [Fact]
+        public void FrontBrakingWithoutEspHoldsTheCentreOfMassAtMostAtMinusAPointOneAndSoftensTheFrontSpring()
+        {
+            Single();
+            BikeController controller = Spawn<BikeFunction>("Bike01").GetComponent<BikeController>();
+            Do("button SitDown", "wait 0.5");
+            float normal = controller.coll_frontWheel.suspensionSpring.spring;
+            controller.ESP = false;
+            controller.GetComponent<Rigidbody>().velocity = controller.transform.forward * 25f;
+            Do("axis Vertical -0.1", "wait 1.2");
+            Assert.Equal(-0.1f, controller.CoM.localPosition.y, 3);
+            Do("axis Vertical 0", "wait 0.06");
+            Assert.True(controller.coll_frontWheel.suspensionSpring.spring < normal);
+        }
+
+        [Fact]
         public void TheCarsMudguardsFollowTheSteeringTheSuspensionItsWheelAndASkidMarkLeftBehindGoesAfterItsPersistTime()
         {
             Single();
@@ -249,6 +279,49 @@ namespace Game.Tests
             Assert.True(heli.GetComponent<Rigidbody>().velocity.magnitude > 1f);
         }
 
+        // A bare helicopter body with the older vehicle script, ItemsFunctions.
+        static ItemsFunctions OldHelicopter(float x)
+        {
+            return Host.Build(() =>
+            {
+                GameObject go = Make.Go("OldHeli");
+                go.tag = "Helicopter";
+                go.layer = LayerMask.NameToLayer("Vechiles");
+                go.transform.position = new Vector3(x, 0f, 0f);
+                go.AddComponent<BoxCollider>();
+                go.AddComponent<Rigidbody>();
+                go.AddComponent<PhotonView>();
+                ItemsFunctions item = go.AddComponent<ItemsFunctions>();
+                item.m_TankMask = LayerMask.GetMask("Vechiles");
+                item.Item_Explosion = Make.Go("Boom");
+                return item;
+            });
+        }
+
+        [Fact]
+        public void AnOlderVehicleThatExplodesOfflineDamagesTheVehicleBesideItWhichMayExplodeInTurn()
+        {
+            Host.Build(() => Make.Add<Manager>("Manager")); // the older world's Manager, no player setup in it
+            ItemsFunctions first = OldHelicopter(0f), second = OldHelicopter(3f);
+            second.VechilesHP = 100f;
+            first.TakeDamage(1000f);
+            Assert.True(first.m_Dead && second.m_Dead);
+            Assert.True(second.VechilesHP < 0f);
+        }
+
+        [Fact]
+        public void ARocketHitsABodyOnceHoweverItsCollidersLieInTheOverlap()
+        {
+            Single();
+            TankFunctions tank = Spawn<TankFunctions>("CarTank01");
+            // The box spawned in between puts the tank's added collider apart from its first one in the overlap.
+            Do("call PlayerCanvas.SpawnObject PropsBox", "wait 1");
+            Host.Build(() => Make.Add<BoxCollider>("Armor", tank.transform));
+            Object.Instantiate(Host.Prefab("TankShell"), tank.transform.position + Vector3.up * 2.1f, Quaternion.identity);
+            Do("wait 0.1");
+            Assert.InRange((float)tank.currentHP, 2000f, 2999f);
+        }
+
         [Fact]
         public void AHelicoptersCopyReadsOccupancyHpAndSeatNamesBeforeTheEngineForce()
         {
@@ -259,6 +332,8 @@ namespace Game.Tests
             Assert.Equal(700f, (float)heli.currentHP);
             Assert.Equal(new[] { "Bob", "", "", "" }, heli.playerInCar);
             Assert.Equal(12f, heli.GetComponent<HelicopterController>().EngineForce);
+            heli.OnPhotonSerializeView(new PhotonStream(false, new object[] { false, 700f, false, "", "", "", "", 0f }), new PhotonMessageInfo());
+            Assert.False(heli.GetComponent<Rigidbody>().isKinematic);
         }
 
         // Seats
@@ -268,6 +343,7 @@ namespace Game.Tests
         {
             PlayerMain player = Online();
             Do("player Bob join");
+            Host.Prefab("PropsChair").GetComponent<SitDownItem>().sitDownPoinRotation[1] = Quaternion.Euler(0f, 90f, 0f);
             SitDownItem chair = Spawn<SitDownItem>("PropsChair");
             chair.photonView.RPC("SitDownObjectRPC", PhotonTargets.All, "Bob");
             Do("button SitDown", "wait 0.5", "axis Vertical 1", "wait 1");
@@ -275,6 +351,7 @@ namespace Game.Tests
             Assert.Equal(1, chair.myPlace);
             Assert.Equal(chair.sitDownPoints[1].transform.position, player.transform.position);
             Assert.Equal(chair.sitDownPoints[1].transform.rotation, player.transform.rotation);
+            Assert.Equal(90f, Mathf.DeltaAngle(chair.transform.eulerAngles.y, player.transform.eulerAngles.y), 1);
             Assert.Equal(new[] { "Bob", "Tester" }, chair.m_playerSitDownNow);
             Assert.Equal(2, player.anim.GetInteger("Body_SitdDownType_int"));
             Do("button SitDown", "wait 0.5");
