@@ -13,6 +13,7 @@ public class PhotonPlayer
     public int ID { get; internal set; }
     public string NickName { get; set; }
     public string name { get { return NickName; } set { NickName = value; } }
+    public bool isMasterClient { get { return PhotonNetwork.masterClient == this; } }
 
     public static PhotonPlayer Find(int ID)
     {

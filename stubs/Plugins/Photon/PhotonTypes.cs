@@ -38,6 +38,7 @@ public class PhotonStream
 
 public struct PhotonMessageInfo
 {
+    public PhotonPlayer sender;
 }
 
 public class TypedLobby

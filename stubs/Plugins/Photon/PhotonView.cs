@@ -1,4 +1,4 @@
-// Stand-in for Photon PUN's PhotonView: id, owner, instantiation data, and RPCs delivered to this one client.
+// Stand-in for Photon PUN's PhotonView: id, owner, instantiation data, and RPCs delivered to this one client (their sender is this client).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -66,7 +66,7 @@ public class PhotonView : Photon.MonoBehaviour
                 {
                     call = new object[ps.Length];
                     args.CopyTo(call, 0);
-                    call[args.Length] = new PhotonMessageInfo();
+                    call[args.Length] = new PhotonMessageInfo { sender = PhotonNetwork.player };
                 }
                 if (call == null) continue;
                 receivers++;
