@@ -264,9 +264,16 @@ public class GameManager : Photon.MonoBehaviour
 
 
     [PunRPC]
-    public void Kick(string name)
+    public void Kick(string name, PhotonMessageInfo info)
     {
-        if (name == PlayerMain.Instance.photonView.owner.NickName)
+        // Only the room's master or an admin may kick (as PlayerListFunction.KickPlayer offers it).
+        bool senderAdmin = false;
+        foreach (GameObject o in GameObject.FindGameObjectsWithTag("Player"))
+        {
+            PlayerMain p = o.GetComponent<PlayerMain>();
+            if (p != null && p.photonView.owner == info.sender && p.admin) senderAdmin = true;
+        }
+        if (name == PlayerMain.Instance.photonView.owner.NickName && (info.sender.isMasterClient || senderAdmin))
         {
             global::PlayerCanvas.Instance.YouKick.SetActive(true);
             StartCoroutine(PlayerKicked());

@@ -1226,9 +1226,9 @@ public class PlayerSetup : Photon.MonoBehaviour
     }
 
     [PunRPC]
-    public void KickPlayer(string name)
+    public void KickPlayer(string name, PhotonMessageInfo info)
     {
-        if (name == PhotonNetwork.playerName)
+        if (name == PhotonNetwork.playerName && info.sender.isMasterClient)
         {
             CanvasImage01();
             s_EscapeMenu.YouKick.SetActive(true);

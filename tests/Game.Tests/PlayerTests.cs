@@ -24,14 +24,15 @@ namespace Game.Tests
             return PlayerMain.Instance;
         }
 
-        // A room as the menu creates it (mode, map 3, prop limit, time of day), then its map.
-        PlayerMain Online(int mode = 1, int maxProps = 250, int timeDay = 1)
+        // A room as the menu creates it (mode, map 3, prop limit, time of day), or another player's that this one joins, then its map.
+        PlayerMain Online(int mode = 1, int maxProps = 250, int timeDay = 1, bool join = false)
         {
             SavesAllFunctions.Local = false;
             PhotonNetwork.playerName = "Tester";
             PhotonNetwork.ConnectUsingSettings("1.0");
             Host.Frame();
-            PhotonNetwork.CreateRoom("Room", new RoomOptions { maxPlayers = 4, customRoomProperties = PhotonServer.RoomProperties(mode, 3, "", maxProps, timeDay) }, TypedLobby.Default);
+            if (join) PhotonNetwork.JoinRoom(PhotonServer.AddRoom("Room", 1, 4, PhotonServer.RoomProperties(mode, 3, "", maxProps, timeDay)).name);
+            else PhotonNetwork.CreateRoom("Room", new RoomOptions { maxPlayers = 4, customRoomProperties = PhotonServer.RoomProperties(mode, 3, "", maxProps, timeDay) }, TypedLobby.Default);
             Host.Frame();
             Host.LoadScene("f_GreenMap");
             Host.Seconds(1f);
@@ -373,6 +374,20 @@ namespace Game.Tests
             Do("wait 0.2");
             Assert.False(PhotonNetwork.inRoom);
             Assert.Equal("Lobby", Host.ActiveScene);
+        }
+
+        [Fact]
+        public void AKickFromAMemberWhoIsNeitherMasterNorAdminIsRefused()
+        {
+            PlayerMain player = Online(join: true);
+            Do("call RoomMenuCanvas.SetActive true", "call PlayerCanvas.Refresh");
+            Hud.SpawnTranformPlayerInRoom.GetComponentsInChildren<PlayerListFunction>()[1].KickPlayerR();
+            Do("wait 2.1");
+            Assert.True(PhotonNetwork.inRoom && !Hud.YouKick.activeSelf);
+            player.admin = true;
+            GameManager.Instance.photonView.RPC("Kick", PhotonNetwork.player, "Tester");
+            Do("wait 2.1");
+            Assert.False(PhotonNetwork.inRoom);
         }
 
         [Fact]
