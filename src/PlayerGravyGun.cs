@@ -174,8 +174,12 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 	private IEnumerator IEGetObject(ItemFunctions itemFunctions)
 	{
 		yield return new WaitForSeconds(0.4f);
-		itemFunctions.GetObject(base.gameObject);
-		itemFunctions.SetObjectKinematick(true);
+		// Applied only while that object is still held: one dropped or thrown meanwhile stays free.
+		if (this.objectGet != null && this.objectItemFunction == itemFunctions)
+		{
+			itemFunctions.GetObject(base.gameObject);
+			itemFunctions.SetObjectKinematick(true);
+		}
 		yield break;
 	}
 
@@ -387,7 +391,7 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 
 	public void GetButtonDownFire()
 	{
-		if (this.m_GetObj)
+		if (this.m_GetObj && this.objectGet != null)
 		{
 			this.Fired = false;
 			this.GetButton = true;
@@ -409,8 +413,8 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 		{
 			this.GetButton = false;
 			// Fired is set before the state is cleared, so both a button release and an auto-fire
-			// at max charge throw only once.
-			if (this.m_GetObj)
+			// at max charge throw only once. A delete in progress sets m_GetObj with nothing held.
+			if (this.m_GetObj && this.objectGet != null)
 			{
 				this.objectRig.transform.parent = null;
 				this.objectRig.useGravity = true;
@@ -436,7 +440,7 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 
 	public void DeleteObject()
 	{
-		if (!this.PlayerMain.s_PlayerHealth.isDead)
+		if (!this.m_GetObj && !this.PlayerMain.s_PlayerHealth.isDead)
 		{
 			Ray ray = new Ray(this.m_Camera.transform.position, this.m_Camera.transform.forward);
 			Debug.Log("GetObject1");

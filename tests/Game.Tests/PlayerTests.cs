@@ -210,8 +210,32 @@ namespace Game.Tests
             Assert.True(Vector3.Dot(box.velocity.normalized, cam.forward) > 0.99f);
             Do("wait 1", "call PlayerCanvas.SpawnObject PropsBox", "wait 0.5", "hold Q", "wait 0.3");
             Assert.Equal(2, Host.Live<ItemFunctions>().Count(i => i.name == "PropsBox"));
+            Hud.GetButtonDownFire();
+            Hud.GetButtonUpFire();
             Do("wait 0.3", "release Q");
             Assert.Single(Host.Live<ItemFunctions>(), i => i.name == "PropsBox");
+        }
+
+        [Fact]
+        public void GravityGunHoldingAPropDeletesNothingAndStillDropsIt()
+        {
+            Single();
+            Do("call PlayerCanvas.SpawnObject PropsBox", "wait 0.5", "axis Mouse X 45", "wait 0.5", "call PlayerCanvas.SpawnObject PropsBox", "wait 0.5",
+               "call PlayerCanvas.GetObject", "wait 0.2", "scroll 12", "wait 0.5", "axis Mouse X -45", "wait 1.5", "hold Q", "wait 0.6", "release Q");
+            Assert.Equal(2, Host.Live<ItemFunctions>().Count(i => i.name == "PropsBox"));
+            Do("call PlayerCanvas.GetObject");
+            Assert.DoesNotContain("holding", Commands.Show());
+        }
+
+        [Fact]
+        public void GravityGunDroppingARemotePropBeforeTheDelayedGrabLeavesItFree()
+        {
+            Online();
+            Do("call PlayerCanvas.SpawnObject PropsBox", "wait 0.7");
+            PhotonNetwork.SetMasterClient(PhotonServer.PlayerJoin("Bob"));
+            Do("wait 0.1", "call PlayerCanvas.GetObject", "wait 0.1", "call PlayerCanvas.GetObject", "wait 0.5");
+            ItemFunctions box = Find<ItemFunctions>("PropsBox");
+            Assert.False(box.m_Take || box.m_Rigidibody.isKinematic);
         }
 
         [Fact]
