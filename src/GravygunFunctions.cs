@@ -314,7 +314,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
         }
     }
     public void DeleteObject() {
-        if (!m_PlayerSetup.s_PlayerHealth.m_Dead) {
+        if (!m_Get && !m_PlayerSetup.s_PlayerHealth.m_Dead) {
             Ray rayDel = new Ray(m_Camera.transform.position, m_Camera.transform.forward);
             RaycastHit hitDel;
 
@@ -439,7 +439,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 			float TransObjectNumb = Vector3.Distance (m_Camera.transform.position, PointTransform.position);
 			Vector3 directionThigs = (PointTransform.position - m_Camera.transform.position).normalized;
 			float TransDist = (m_distObject - TransObjectNumb);
-			TransDist = (TransDist*2) + (Mathf.Pow(TransDist, 2)*magnitude.CompareTo(0));
+			TransDist = (TransDist*2) + (Mathf.Pow(TransDist, 2)*TransDist.CompareTo(0));
 			Vector3 directionFrom = directionThigs*TransDist;
 
 			direction = direction + directionFrom;
@@ -607,6 +607,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 				m_objecGet = null;
                 m_objectRig = null;
                 m_RayTransform.SetActive(false);
+                m_LeftCtrl = false;
                 m_CurrentLaunchForce = m_MinLaunchForce;
                 m_PlayerSetup.s_FreeLookCamPlayer.m_TurnSpeed = 2f;
                 audiSource3D.PlayOneShot(forceObjectSound);
