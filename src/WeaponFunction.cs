@@ -151,6 +151,8 @@ public class WeaponFunction : MonoBehaviour
 			m_objectRig.freezeRotation = false;
 
 			m_objecGet = null;
+			// A charge in progress ends with the drop, so the next pickup is not thrown at once.
+			m_Fired = true;
 		}
 	}
 

@@ -148,6 +148,11 @@ namespace Game.Tests
             crate.velocity = Vector3.zero;
             Do("key Mouse0", "hold Mouse1", "wait 1");
             Assert.Equal(30f, crate.velocity.z, 1);
+
+            crate.position = new Vector3(0f, 0.5f, -14f);
+            crate.velocity = Vector3.zero;
+            Do("release Mouse1", "key Mouse0", "hold Mouse1", "wait 0.1", "key Mouse0", "release Mouse1", "wait 1", "key Mouse0", "wait 0.1");
+            Assert.InRange(crate.velocity.z, -1f, 1f);
         }
 
         // 4 units beyond the hold point both terms of the 2e + e² shaping pull back: 2·(8 + 16) = 48.
