@@ -90,9 +90,16 @@ public class WeaponRifle : WeaponShootOption
 						if (PlayerHealth.m_currentHP > 0f)
 
 						{
-							// Mob damage carries the shooter's view ID.
-							PlayerHealth.photonView.RPC("TakeDamageMob", PhotonTargets.All, WeaponSpecific.Damage,
-								PlayerMain.Instance.photonView.viewID);
+							// Mob damage carries the shooter's view ID; single player applies it here.
+							if (!GameManager.Instance.single)
+							{
+								PlayerHealth.photonView.RPC("TakeDamageMob", PhotonTargets.All, WeaponSpecific.Damage,
+									PlayerMain.Instance.photonView.viewID);
+							}
+							else
+							{
+								PlayerHealth.TakeDamageMob(WeaponSpecific.Damage, PlayerMain.Instance.photonView.viewID);
+							}
 						}
 					}
 				}

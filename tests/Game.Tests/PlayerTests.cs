@@ -274,6 +274,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void InSinglePlayerTheRifleDamagesAMob()
+        {
+            PlayerMain player = Single();
+            Transform cam = player.m_MainCamera;
+            Vector3 ahead = new Vector3(cam.forward.x, 0f, cam.forward.z).normalized;
+            PlayerHealth mob = Host.Build(() => Object.Instantiate(Resources.Load<GameObject>("Zombie"), new Vector3(cam.position.x, 0f, cam.position.z) + ahead * 8f, Quaternion.identity)).GetComponent<PlayerHealth>();
+            Do("call PlayerCanvas.ChangeWeapon 1", "key Mouse0", "wait 0.1");
+            Assert.Equal(80f, mob.m_currentHP);
+        }
+
+        [Fact]
         public void RpgRocketExplodesDamagingAndPushingAVehicleThenReloads()
         {
             PlayerMain player = Single();
