@@ -56,6 +56,12 @@ namespace UnityStandardAssets.CrossPlatformInput
                 m_Value = value;
             }
 
+            // Unregisters the axis of this name, so GetAxis reads Input again and the name can be registered anew.
+            public void Remove()
+            {
+                s_VirtualAxes.Remove(name);
+            }
+
             public float GetValue { get { return m_Value; } }
 
             public float GetValueRaw { get { return m_Value; } }
