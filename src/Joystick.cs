@@ -134,6 +134,16 @@ public class Joystick : Photon.MonoBehaviour, UnityEngine.EventSystems.IDragHand
     {
     }
 
+    // Axes this joystick registered go with it, so its next copy (a reloaded scene) can register the same names.
+    void OnDestroy()
+    {
+        if (create)
+        {
+            m_HorizontalVirtualAxis.Remove();
+            m_VerticalVirtualAxis.Remove();
+        }
+    }
+
     public void CreateVirtualAxes()
     {
         m_HorizontalVirtualAxis = new UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.VirtualAxis(horizontalAxisName);

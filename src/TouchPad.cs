@@ -90,4 +90,14 @@ public class TouchPad : Photon.MonoBehaviour,IDragHandler, IPointerUpHandler, IP
     void OnDisable()
     {
     }
+
+    // Axes this pad registered go with it, so its next copy (a reloaded scene) can register the same names.
+    void OnDestroy()
+    {
+        if (create)
+        {
+            m_HorizontalVirtualAxis.Remove();
+            m_VerticalVirtualAxis.Remove();
+        }
+    }
 }

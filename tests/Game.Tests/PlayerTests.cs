@@ -5,6 +5,7 @@ using Example;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using UnityStandardAssets.CrossPlatformInput;
 using UnityStandardAssets.ImageEffects;
 using Xunit;
 
@@ -532,6 +533,45 @@ namespace Game.Tests
             Assert.True(player.s_FreeLookCamCar.enabled && !player.s_AutoCamCar.enabled);
             carPad.OnPointerUp(new PointerEventData(null));
             Assert.True(!player.s_FreeLookCamCar.enabled && player.s_AutoCamCar.enabled);
+        }
+
+        [Fact]
+        public void PadsThatCreateTheirAxesReleaseThemWhenDestroyedSoTheNextCopiesDrive()
+        {
+            var saved = new[] { Joystick.m_HorizontalVirtualAxis, Joystick.m_VerticalVirtualAxis, TouchPad.m_HorizontalVirtualAxis, TouchPad.m_VerticalVirtualAxis };
+            try
+            {
+                foreach (float sign in new[] { 1f, -1f })
+                {
+                    Joystick stick = Host.Build(() => new GameObject("Stick", typeof(RectTransform)).AddComponent<Joystick>());
+                    stick.create = true;
+                    stick.horizontalAxisName = "StickX";
+                    stick.verticalAxisName = "StickY";
+                    stick.radius = 100f;
+                    stick.JoyModel = Make.Go("JoyModel", stick.transform);
+                    TouchPad pad = Host.Build(() => Make.Add<TouchPad>("Pad"));
+                    pad.create = true;
+                    pad.horizontalAxisName = "PadX";
+                    pad.verticalAxisName = "PadY";
+                    Host.Frame();
+                    stick.OnPointerDown(new PointerEventData(null));
+                    stick.OnDrag(new PointerEventData(null) { position = new Vector2(0f, 100f * sign) });
+                    pad.OnDrag(new PointerEventData(null) { delta = new Vector2(50f * sign, 0f) });
+                    Host.Frame();
+                    Assert.Equal(sign, CrossPlatformInputManager.GetAxis("StickY"));
+                    Assert.Equal(5f * sign, CrossPlatformInputManager.GetAxis("PadX"));
+                    Object.Destroy(stick.gameObject);
+                    Object.Destroy(pad.gameObject);
+                    Host.Frame();
+                }
+            }
+            finally
+            {
+                Joystick.m_HorizontalVirtualAxis = saved[0];
+                Joystick.m_VerticalVirtualAxis = saved[1];
+                TouchPad.m_HorizontalVirtualAxis = saved[2];
+                TouchPad.m_VerticalVirtualAxis = saved[3];
+            }
         }
 
         [Fact]
