@@ -283,7 +283,8 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 	{
 		bool result = false;
 		// For items, only game modes 1 and 4 can return true. Mode 1 needs the item not taken, and
-		// mode 4 needs local ownership. Vehicles need no player inside. Any other tag gives false.
+		// mode 4 needs local ownership. Vehicles need no player inside; a ship (grabbed) or turret
+		// (deleted) has no seat to check. Any other tag gives false.
 		if (obj.tag == "Item")
 		{
 			switch (GameManager.Instance.GameMode)
@@ -316,6 +317,10 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 			return result = true;
 		}
 		if (obj.tag == "Tank" && !itemFunct.s_TankFunct.b_PlayerInCar)
+		{
+			return result = true;
+		}
+		if (obj.tag == "Ship" || obj.tag == "Turel")
 		{
 			return result = true;
 		}

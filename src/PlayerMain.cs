@@ -206,7 +206,7 @@ public class PlayerMain : Photon.MonoBehaviour
     }
     private void OnApplicationPause(bool pauseStatus)
     {
-        if (PhotonNetwork.isMasterClient)
+        if (pauseStatus && PhotonNetwork.isMasterClient)
             PhotonNetwork.SetMasterClient(PhotonNetwork.masterClient.GetNext());
     }
     private void Update()

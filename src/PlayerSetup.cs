@@ -1336,7 +1336,7 @@ public class PlayerSetup : Photon.MonoBehaviour
         }
         m_PlayerRig.drag = 0;
 
-        m_WeaponInHand[s_PlayerShooting.m_CurrentWP].BulletsUIText.text = "0" + s_PlayerShooting.m_Weapon[s_PlayerShooting.m_CurrentWP].boletsСurent;
+        m_WeaponInHand[s_PlayerShooting.m_CurrentWP + 1].BulletsUIText.text = "0" + s_PlayerShooting.m_Weapon[s_PlayerShooting.m_CurrentWP].boletsСurent;
         s_PlayerHealth.m_ImageBloodEffect.color = new Color(1, 1, 1, 0);
     }
 
