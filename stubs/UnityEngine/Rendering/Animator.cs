@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Animator, AnimationCurve and Keyframe: parameters are kept, clip events declared by the host run when a parameter takes their value (entry-state ones when it starts), OnAnimatorIK is sent when the IK pass is on, curves are linear.
+// Stand-in for UnityEngine.Animator, AnimationCurve and Keyframe: parameters are kept, clip events declared by the host run when a parameter takes their value (entry-state ones when it starts), OnAnimatorIK is sent when the IK pass is on, bones are found by name, curves are linear.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -55,6 +55,12 @@ namespace UnityEngine
         public void SetLookAtPosition(Vector3 lookAtPosition) { m_LookAtPosition = lookAtPosition; }
         public void SetBoneLocalRotation(HumanBodyBones humanBoneId, Quaternion rotation) { m_BoneLocalRotations[humanBoneId] = rotation; }
 
+        // The humanoid bone: the object below the animator named as the bone (the stand-in's avatar maps bones by name).
+        public Transform GetBoneTransform(HumanBodyBones humanBoneId)
+        {
+            return GetComponentsInChildren<Transform>(true).FirstOrDefault(t => t.name == humanBoneId.ToString());
+        }
+
         // The entry state's clip events (declared with no parameter) run once the animator starts playing.
         void OnEnable()
         {
@@ -108,7 +114,8 @@ namespace UnityEngine
         {
             string values = string.Join(", ", m_Parameters.Select(p => p.name + "=" + p.value));
             return "Animator " + name + (enabled ? "" : " (disabled)") + ": " + (values.Length > 0 ? values : "no parameters")
-                   + (m_LookAtWeight > 0f ? ", looking at " + m_LookAtPosition : "");
+                   + (m_LookAtWeight > 0f ? ", looking at " + m_LookAtPosition : "")
+                   + string.Concat(m_BoneLocalRotations.Select(b => ", " + b.Key + " local rotation " + b.Value.eulerAngles));
         }
     }
 
