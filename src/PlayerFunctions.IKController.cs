@@ -25,13 +25,13 @@ public class IKController : MonoBehaviour
 
     /// <summary>
     /// The Animator calls this only when IK Pass is on for the layer. Weight 1 aims the look fully
-    /// at m_Pisto2.
+    /// at m_Pisto2; the bone takes m_Pisto2's world rotation, given relative to the bone's parent.
     /// </summary>
     void OnAnimatorIK()
     {
         anim.SetLookAtWeight(1f);
         anim.SetLookAtPosition(m_Pisto2.transform.position);
-        anim.SetBoneLocalRotation(goall, m_Pisto2.transform.rotation);
+        anim.SetBoneLocalRotation(goall, Quaternion.Inverse(anim.GetBoneTransform(goall).parent.rotation) * m_Pisto2.transform.rotation);
     }
 
 

@@ -592,6 +592,10 @@ namespace Game.Tests
             PlayerMain player = Single();
             Vector3 target = player.transform.Find("AimTarget").position;
             Assert.Contains("looking at " + target, player.anim.Describe());
+            // The aim target turns with the hand's parent (the player), so the hand keeps its local rotation.
+            player.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
+            Host.Frame();
+            Assert.Contains("RightHand local rotation " + Vector3.zero, player.anim.Describe());
         }
 
         [Fact]
