@@ -5,6 +5,7 @@ using Example;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using UnityStandardAssets.CrossPlatformInput;
 using UnityStandardAssets.ImageEffects;
 using Xunit;
 
@@ -24,14 +25,15 @@ namespace Game.Tests
             return PlayerMain.Instance;
         }
 
-        // A room as the menu creates it (mode, map 3, prop limit, time of day), then its map.
-        PlayerMain Online(int mode = 1, int maxProps = 250, int timeDay = 1)
+        // A room as the menu creates it (mode, map 3, prop limit, time of day), or another player's that this one joins, then its map.
+        PlayerMain Online(int mode = 1, int maxProps = 250, int timeDay = 1, bool join = false)
         {
             SavesAllFunctions.Local = false;
             PhotonNetwork.playerName = "Tester";
             PhotonNetwork.ConnectUsingSettings("1.0");
             Host.Frame();
-            PhotonNetwork.CreateRoom("Room", new RoomOptions { maxPlayers = 4, customRoomProperties = PhotonServer.RoomProperties(mode, 3, "", maxProps, timeDay) }, TypedLobby.Default);
+            if (join) PhotonNetwork.JoinRoom(PhotonServer.AddRoom("Room", 1, 4, PhotonServer.RoomProperties(mode, 3, "", maxProps, timeDay)).name);
+            else PhotonNetwork.CreateRoom("Room", new RoomOptions { maxPlayers = 4, customRoomProperties = PhotonServer.RoomProperties(mode, 3, "", maxProps, timeDay) }, TypedLobby.Default);
             Host.Frame();
             Host.LoadScene("f_GreenMap");
             Host.Seconds(1f);
@@ -209,8 +211,32 @@ namespace Game.Tests
             Assert.True(Vector3.Dot(box.velocity.normalized, cam.forward) > 0.99f);
             Do("wait 1", "call PlayerCanvas.SpawnObject PropsBox", "wait 0.5", "hold Q", "wait 0.3");
             Assert.Equal(2, Host.Live<ItemFunctions>().Count(i => i.name == "PropsBox"));
+            Hud.GetButtonDownFire();
+            Hud.GetButtonUpFire();
             Do("wait 0.3", "release Q");
             Assert.Single(Host.Live<ItemFunctions>(), i => i.name == "PropsBox");
+        }
+
+        [Fact]
+        public void GravityGunHoldingAPropDeletesNothingAndStillDropsIt()
+        {
+            Single();
+            Do("call PlayerCanvas.SpawnObject PropsBox", "wait 0.5", "axis Mouse X 45", "wait 0.5", "call PlayerCanvas.SpawnObject PropsBox", "wait 0.5",
+               "call PlayerCanvas.GetObject", "wait 0.2", "scroll 12", "wait 0.5", "axis Mouse X -45", "wait 1.5", "hold Q", "wait 0.6", "release Q");
+            Assert.Equal(2, Host.Live<ItemFunctions>().Count(i => i.name == "PropsBox"));
+            Do("call PlayerCanvas.GetObject");
+            Assert.DoesNotContain("holding", Commands.Show());
+        }
+
+        [Fact]
+        public void GravityGunDroppingARemotePropBeforeTheDelayedGrabLeavesItFree()
+        {
+            Online();
+            Do("call PlayerCanvas.SpawnObject PropsBox", "wait 0.7");
+            PhotonNetwork.SetMasterClient(PhotonServer.PlayerJoin("Bob"));
+            Do("wait 0.1", "call PlayerCanvas.GetObject", "wait 0.1", "call PlayerCanvas.GetObject", "wait 0.5");
+            ItemFunctions box = Find<ItemFunctions>("PropsBox");
+            Assert.False(box.m_Take || box.m_Rigidibody.isKinematic);
         }
 
         [Fact]
@@ -246,6 +272,17 @@ namespace Game.Tests
             Assert.True(Hud.pricelAWP.activeSelf);
             Do("button AIM");
             Assert.Equal(60f, Camera.main.fieldOfView);
+        }
+
+        [Fact]
+        public void InSinglePlayerTheRifleDamagesAMob()
+        {
+            PlayerMain player = Single();
+            Transform cam = player.m_MainCamera;
+            Vector3 ahead = new Vector3(cam.forward.x, 0f, cam.forward.z).normalized;
+            PlayerHealth mob = Host.Build(() => Object.Instantiate(Resources.Load<GameObject>("Zombie"), new Vector3(cam.position.x, 0f, cam.position.z) + ahead * 8f, Quaternion.identity)).GetComponent<PlayerHealth>();
+            Do("call PlayerCanvas.ChangeWeapon 1", "key Mouse0", "wait 0.1");
+            Assert.Equal(80f, mob.m_currentHP);
         }
 
         [Fact]
@@ -376,6 +413,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AKickFromAMemberWhoIsNeitherMasterNorAdminIsRefused()
+        {
+            PlayerMain player = Online(join: true);
+            Do("call RoomMenuCanvas.SetActive true", "call PlayerCanvas.Refresh");
+            Hud.SpawnTranformPlayerInRoom.GetComponentsInChildren<PlayerListFunction>()[1].KickPlayerR();
+            Do("wait 2.1");
+            Assert.True(PhotonNetwork.inRoom && !Hud.YouKick.activeSelf);
+            player.admin = true;
+            GameManager.Instance.photonView.RPC("Kick", PhotonNetwork.player, "Tester");
+            Do("wait 2.1");
+            Assert.False(PhotonNetwork.inRoom);
+        }
+
+        [Fact]
         public void WithoutTheAdminKeyRowsArePlainMuteIsRefusedAndAnAdminsMuteClosesTheChat()
         {
             Online();
@@ -485,6 +536,45 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PadsThatCreateTheirAxesReleaseThemWhenDestroyedSoTheNextCopiesDrive()
+        {
+            var saved = new[] { Joystick.m_HorizontalVirtualAxis, Joystick.m_VerticalVirtualAxis, TouchPad.m_HorizontalVirtualAxis, TouchPad.m_VerticalVirtualAxis };
+            try
+            {
+                foreach (float sign in new[] { 1f, -1f })
+                {
+                    Joystick stick = Host.Build(() => new GameObject("Stick", typeof(RectTransform)).AddComponent<Joystick>());
+                    stick.create = true;
+                    stick.horizontalAxisName = "StickX";
+                    stick.verticalAxisName = "StickY";
+                    stick.radius = 100f;
+                    stick.JoyModel = Make.Go("JoyModel", stick.transform);
+                    TouchPad pad = Host.Build(() => Make.Add<TouchPad>("Pad"));
+                    pad.create = true;
+                    pad.horizontalAxisName = "PadX";
+                    pad.verticalAxisName = "PadY";
+                    Host.Frame();
+                    stick.OnPointerDown(new PointerEventData(null));
+                    stick.OnDrag(new PointerEventData(null) { position = new Vector2(0f, 100f * sign) });
+                    pad.OnDrag(new PointerEventData(null) { delta = new Vector2(50f * sign, 0f) });
+                    Host.Frame();
+                    Assert.Equal(sign, CrossPlatformInputManager.GetAxis("StickY"));
+                    Assert.Equal(5f * sign, CrossPlatformInputManager.GetAxis("PadX"));
+                    Object.Destroy(stick.gameObject);
+                    Object.Destroy(pad.gameObject);
+                    Host.Frame();
+                }
+            }
+            finally
+            {
+                Joystick.m_HorizontalVirtualAxis = saved[0];
+                Joystick.m_VerticalVirtualAxis = saved[1];
+                TouchPad.m_HorizontalVirtualAxis = saved[2];
+                TouchPad.m_VerticalVirtualAxis = saved[3];
+            }
+        }
+
+        [Fact]
         public void LodPlayerTakesTheVisibleLevelsAnimatorUntilTheBodyIsHidden()
         {
             PlayerMain player = Single();
@@ -502,6 +592,10 @@ namespace Game.Tests
             PlayerMain player = Single();
             Vector3 target = player.transform.Find("AimTarget").position;
             Assert.Contains("looking at " + target, player.anim.Describe());
+            // The aim target turns with the hand's parent (the player), so the hand keeps its local rotation.
+            player.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
+            Host.Frame();
+            Assert.Contains("RightHand local rotation " + Vector3.zero, player.anim.Describe());
         }
 
         [Fact]
