@@ -105,16 +105,27 @@ public class Rocket : MonoBehaviour
 
                 }
                 // Mobs override force and damage after the tag branch, and are hit only while
-                // their HP is above zero. Every client runs the rocket, so only the mob's owner sends.
+                // their HP is above zero. Every client runs the rocket, so on the network only the
+                // mob's owner sends; offline the damage is applied here.
                 if (targetRigidbody.transform.tag == "Mob")
                 {
                     PlayerHealth mobHealth = (PlayerHealth)targetRigidbody.transform.GetComponent<PlayerHealth>();
                     m_ExplosionForce = 100000f;
                     m_MaxDamage = 150f;
                     float m_Damage = (int)CalculateDamage(targetRigidbody.position);
-                    if (mobHealth.m_currentHP > 0 && mobHealth.photonView.isMine)
+                    if (mobHealth.m_currentHP > 0)
                     {
-                        mobHealth.photonView.RPC("TakeDamageMob", PhotonTargets.All, m_Damage, PlayerMain.Instance.photonView.viewID);
+                        if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
+                        {
+                            if (mobHealth.photonView.isMine)
+                            {
+                                mobHealth.photonView.RPC("TakeDamageMob", PhotonTargets.All, m_Damage, PlayerMain.Instance.photonView.viewID);
+                            }
+                        }
+                        else
+                        {
+                            mobHealth.TakeDamageMob(m_Damage, PlayerMain.Instance.photonView.viewID);
+                        }
                     }
                 }
                 // Force applies to anything without PlayerHealthFirst, and to holders of it only

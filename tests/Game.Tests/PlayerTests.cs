@@ -275,7 +275,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void InSinglePlayerTheRifleDamagesAMob()
+        public void InSinglePlayerTheRifleAndARocketDamageAMob()
         {
             PlayerMain player = Single();
             Transform cam = player.m_MainCamera;
@@ -283,6 +283,8 @@ namespace Game.Tests
             PlayerHealth mob = Host.Build(() => Object.Instantiate(Resources.Load<GameObject>("Zombie"), new Vector3(cam.position.x, 0f, cam.position.z) + ahead * 8f, Quaternion.identity)).GetComponent<PlayerHealth>();
             Do("call PlayerCanvas.ChangeWeapon 1", "key Mouse0", "wait 0.1");
             Assert.Equal(80f, mob.m_currentHP);
+            Do("call PlayerCanvas.ChangeWeapon 4", "key Mouse0", "wait 0.5");
+            Assert.True(mob.m_currentHP < 80f);
         }
 
         [Fact]
