@@ -15,7 +15,7 @@ public class AppodelReklama: MonoBehaviour
     string appKey = "YOUR_APPODEAL_APP_KEY";
     void Awake()
     {
-        Appodeal.confirm(2);
+        Appodeal.confirm(Appodeal.SKIPPABLE_VIDEO);
         Appodeal.initialize(appKey, 131);
     }
 
@@ -52,16 +52,16 @@ public class AppodelReklama: MonoBehaviour
         int randomAds = Random.Range(1, 100);
         if (randomAds < 10)
         {
-            if (Appodeal.isLoaded(2))
+            if (Appodeal.isLoaded(Appodeal.SKIPPABLE_VIDEO))
             {
-                Appodeal.show(2);
+                Appodeal.show(Appodeal.SKIPPABLE_VIDEO);
             }
         }
         else 
         {
-            if (Appodeal.isLoaded(1))
+            if (Appodeal.isLoaded(Appodeal.INTERSTITIAL))
             {
-                Appodeal.show(1);
+                Appodeal.show(Appodeal.INTERSTITIAL);
             }
         }
     }

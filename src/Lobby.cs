@@ -617,9 +617,9 @@ public class Lobby : Photon.MonoBehaviour, IRewardedVideoAdListener, ISkippableV
 		int rand = UnityEngine.Random.Range(1, 100);
 		if (rand < 10)
 		{
-			if (Appodeal.isLoaded(2))
+			if (Appodeal.isLoaded(Appodeal.SKIPPABLE_VIDEO))
 			{
-				Appodeal.show(2);
+				Appodeal.show(Appodeal.SKIPPABLE_VIDEO);
 			}
 			else 
 				{
@@ -628,9 +628,9 @@ public class Lobby : Photon.MonoBehaviour, IRewardedVideoAdListener, ISkippableV
 		}
 		else
 		{
-			if (Appodeal.isLoaded(1))
+			if (Appodeal.isLoaded(Appodeal.INTERSTITIAL))
 			{
-				Appodeal.show(1);
+				Appodeal.show(Appodeal.INTERSTITIAL);
 			}
 			else 
 			{
@@ -640,9 +640,9 @@ public class Lobby : Photon.MonoBehaviour, IRewardedVideoAdListener, ISkippableV
 	}
 	public void showRewarderVideo()
 	{
-		if (Appodeal.isLoaded(128))
+		if (Appodeal.isLoaded(Appodeal.REWARDED_VIDEO))
 		{
-			Appodeal.show(128);
+			Appodeal.show(Appodeal.REWARDED_VIDEO);
 		}
 	}
 	
