@@ -278,7 +278,7 @@ public class Lobby : Photon.MonoBehaviour, IRewardedVideoAdListener, ISkippableV
 	public void ChangeGameMode()
 	{
 		// Dropdown options must follow the mode numbers 1, 2, 3 in order.
-		m_GameMode = ((int)_menupanel.GameModDropDown.value + 1);
+		m_GameMode = _menupanel.GameModDropDown.value + 1;
 		switch (m_GameMode)
 		{
 		case 1:
@@ -314,13 +314,13 @@ public class Lobby : Photon.MonoBehaviour, IRewardedVideoAdListener, ISkippableV
 		switch (m_GameMode)
 		{
 		case 1:
-			m_GameMap = (int)_menupanel.FreeDropDown.value + 1;
+			m_GameMap = _menupanel.FreeDropDown.value + 1;
 			break;
 		case 2:
-			m_GameMap = (int)_menupanel.DeathMachDropDown.value + 1;
+			m_GameMap = _menupanel.DeathMachDropDown.value + 1;
 			break;
 		case 3:
-			m_GameMap = (int)_menupanel.SurvivalDropDown.value + 1;
+			m_GameMap = _menupanel.SurvivalDropDown.value + 1;
 			break;
 		}
 	}
@@ -338,7 +338,7 @@ public class Lobby : Photon.MonoBehaviour, IRewardedVideoAdListener, ISkippableV
 		
 		foreach (RoomInfo keys in PhotonNetwork.GetRoomList())
 		{
-			GameObject server = Instantiate(_menupanel.ServerInfo, transform.position, Quaternion.identity) as GameObject;
+			GameObject server = Instantiate(_menupanel.ServerInfo, transform.position, Quaternion.identity);
 			server.transform.SetParent(_menupanel.ServerList.transform);
 			// Resets the scale after reparenting so the entry does not inherit the canvas scale.
 			server.transform.localScale = new Vector3(1, 1, 1);

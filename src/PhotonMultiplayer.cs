@@ -343,7 +343,7 @@ public class PhotonMultiplayer : Photon.MonoBehaviour {
 
         foreach (RoomInfo info in PhotonNetwork.GetRoomList())
         {
-            GameObject MyServerInfo = Instantiate(ServerInfo, transform.position, Quaternion.identity) as GameObject;
+            GameObject MyServerInfo = Instantiate(ServerInfo, transform.position, Quaternion.identity);
             MyServerInfo.transform.SetParent(ServerList.transform);
             MyServerInfo.transform.localScale = new Vector3(1, 1, 1);
 

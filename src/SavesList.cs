@@ -48,7 +48,7 @@ public class SavesList : MonoBehaviour {
 		FileInfo[] info = dir.GetFiles("*.xml");
 
 		foreach (FileInfo f in info)  {
-            GameObject newObj = (GameObject)Instantiate(SaveInfo);
+            GameObject newObj = Instantiate(SaveInfo);
 
             LoadInfo loadInfo = newObj.GetComponent<LoadInfo>();
 			// The display name is the file name up to its last dot, so "base.xml" is shown as
