@@ -13,16 +13,16 @@ public class PlayerChanges : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        Vector3 tartgetP = transform.position;
+        Vector3 targetPosition = transform.position;
         float angle = Mathf.PI * 2;
         float PlayerRotation = 0;
         for (int i = 0; i < m_Players.Length; i++)
         {
-            float x = transform.position.z + Mathf.Cos((angle / m_Players.Length) * i) * 4.5f;
-            float z = transform.position.x + Mathf.Sin((angle / m_Players.Length) * i) * 4.5f;
-            tartgetP.x = z;
-            tartgetP.z = x;
-            m_Players[i].transform.position = new Vector3(tartgetP.x, 0.3f, tartgetP.z);
+            float z = transform.position.z + Mathf.Cos((angle / m_Players.Length) * i) * 4.5f;
+            float x = transform.position.x + Mathf.Sin((angle / m_Players.Length) * i) * 4.5f;
+            targetPosition.x = x;
+            targetPosition.z = z;
+            m_Players[i].transform.position = new Vector3(targetPosition.x, 0.3f, targetPosition.z);
             m_Players[i].transform.rotation = Quaternion.Euler(0f, PlayerRotation, 0f);
             m_Players[i].transform.SetParent(gameObject.transform);
             m_Players[i].SetActive(true);
