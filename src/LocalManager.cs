@@ -95,9 +95,9 @@ public class LocalManager : MonoBehaviour {
 		
 		// Writes into the project folder, so this only works in the editor. It fills in empty
 		// Ru/En attributes for each Text name.
-		using XmlTextWriter textWritter = new XmlTextWriter(xmlPath, System.Text.Encoding.GetEncoding("utf-8"));
+		using XmlTextWriter textWriter = new XmlTextWriter(xmlPath, System.Text.Encoding.GetEncoding("utf-8"));
 		
-		textWritter.Formatting = Formatting.Indented;
+		textWriter.Formatting = Formatting.Indented;
 		XmlDocument doc = new XmlDocument();
 		
 		XmlNode root = doc.CreateElement("Words");
@@ -116,8 +116,8 @@ public class LocalManager : MonoBehaviour {
 			root.AppendChild(word);
 		}
 
-		doc.Save(textWritter);
-		textWritter.Close ();
+		doc.Save(textWriter);
+		textWriter.Close ();
 	}
 
 	public void LoadWords(){
