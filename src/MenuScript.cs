@@ -22,7 +22,7 @@ public class MenuScript : MonoBehaviour, IRewardedVideoAdListener, ISkippableVid
 	
     public PhotonMultiplayer Multiplayer;
     public Sprite[] TimeSprites;
-    string BonusVideroRewarder = string.Empty;
+    string BonusVideoCurrency = string.Empty;
     void Awake()
     {
         SetAll();
@@ -161,12 +161,12 @@ public class MenuScript : MonoBehaviour, IRewardedVideoAdListener, ISkippableVid
 
     public void BonusCrystal()
     {
-        BonusVideroRewarder = "CR";
+        BonusVideoCurrency = "CR";
         showRewarderVideo();
     }
     public void BonusMoneyGM()
     {
-        BonusVideroRewarder = "GM";
+        BonusVideoCurrency = "GM";
         showRewarderVideo();
     }
     public void showRewarderVideo()
@@ -213,7 +213,7 @@ public class MenuScript : MonoBehaviour, IRewardedVideoAdListener, ISkippableVid
     }
     public void onRewardedVideoFinished(int amount, string name)
     {
-        if (BonusVideroRewarder == "GM")
+        if (BonusVideoCurrency == "GM")
         {
             PlayFabFunction.AddVirtualCurrency("GM", 3500);
         }
