@@ -112,7 +112,7 @@ public class Lobby : Photon.MonoBehaviour, IRewardedVideoAdListener, ISkippableV
 	{
 		GameObject menu = _menupanel.MenuPannel;
 		GameObject lobby = _menupanel.LobbyPannel;
-		GameObject conecting = _menupanel.ConnectingPanel;
+		GameObject connecting = _menupanel.ConnectingPanel;
 		GameObject Disconnection = _menupanel.Disconnect;
 		
 		switch (panel) {
@@ -122,7 +122,7 @@ public class Lobby : Photon.MonoBehaviour, IRewardedVideoAdListener, ISkippableV
 			PhotonNetwork.autoJoinLobby = false;
 			// The string is the game version; clients only see rooms made with the same version.
 			PhotonNetwork.ConnectUsingSettings ("18");
-			conecting.SetActive(true);
+			connecting.SetActive(true);
 			break;
 		}
 	}
@@ -336,18 +336,18 @@ public class Lobby : Photon.MonoBehaviour, IRewardedVideoAdListener, ISkippableV
 		}
 		m_ServerList.Clear();
 		
-		foreach (RoomInfo keys in PhotonNetwork.GetRoomList())
+		foreach (RoomInfo room in PhotonNetwork.GetRoomList())
 		{
 			GameObject server = Instantiate(_menupanel.ServerInfo, transform.position, Quaternion.identity);
 			server.transform.SetParent(_menupanel.ServerList.transform);
 			// Resets the scale after reparenting so the entry does not inherit the canvas scale.
 			server.transform.localScale = new Vector3(1, 1, 1);
 			ServerInfo info = server.GetComponent<ServerInfo>();
-			info.NameServer.text = keys.name;
-			info.GameMode.text = GameModeInt((int)keys.customProperties["C1"]);
-			info.GameMap.text = GameMapInt((int)keys.customProperties["C0"], (int)keys.customProperties["C1"]);
-			info.name = keys.name;
-			info.playerNumber.text = keys.playerCount + "/" + keys.maxPlayers;
+			info.NameServer.text = room.name;
+			info.GameMode.text = GameModeInt((int)room.customProperties["C1"]);
+			info.GameMap.text = GameMapInt((int)room.customProperties["C0"], (int)room.customProperties["C1"]);
+			info.name = room.name;
+			info.playerNumber.text = room.playerCount + "/" + room.maxPlayers;
 			m_ServerList.Add(server);
 		}
 	}
