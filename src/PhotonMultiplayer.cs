@@ -216,9 +216,9 @@ public class PhotonMultiplayer : Photon.MonoBehaviour {
     {
         if (PlayerNameInputField.text == string.Empty)
         {
-            int Index = Random.Range(1, 100000);
-            PlayerNameInputField.text = "Player" +Index;
-            PhotonNetwork.playerName = "Player" + Index;
+            int randomNumber = Random.Range(1, 100000);
+            PlayerNameInputField.text = "Player" +randomNumber;
+            PhotonNetwork.playerName = "Player" + randomNumber;
             ObscuredPrefs.SetString("NamePlayer", PlayerNameInputField.text);
         }
         else
