@@ -143,65 +143,65 @@ public class SaveAndLoad : MonoBehaviour  {
 		foreach (XmlNode n in node.ChildNodes)  {
 			// Entries whose name has no matching prefab in Resources are skipped along with all
 			// their parts.
-			GameObject prefernce = Resources.Load<GameObject>(n.Name);
-			if (prefernce == null)
+			GameObject prefab = Resources.Load<GameObject>(n.Name);
+			if (prefab == null)
 				continue;
 
-			Rigidbody pRb = prefernce.GetComponent<Rigidbody>();
+			Rigidbody pRb = prefab.GetComponent<Rigidbody>();
 
 			Vector3 objPos = new Vector3(GetFloat(n, "Px"), GetFloat(n, "Py"), GetFloat(n, "Pz"));
 			Vector3 objRot = new Vector3(GetFloat(n, "Rx"), GetFloat(n, "Ry"), GetFloat(n, "Rz"));
 			Vector3 objVelocity = new Vector3(GetFloat(n, "Vx"), GetFloat(n, "Vy"), GetFloat(n, "Vz"));
 			float objMass = GetFloat(n, "Mass");
-			bool objUseGr = GetBool(n, "Gravity");
+			bool objUseGravity = GetBool(n, "Gravity");
             bool objKinematic = GetBool(n, "Kinematic");
 
-			Rigidbody gamObj = null;
+			Rigidbody objBody = null;
 
 			// Inside an online room the object is spawned as a scene object for every client.
 			// Otherwise it is a local copy.
 			if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)  {
 				GameObject spawnedObject = PhotonNetwork.InstantiateSceneObject(n.Name, objPos, Quaternion.identity, 0, null);
-				gamObj = spawnedObject.GetComponent<Rigidbody>();
+				objBody = spawnedObject.GetComponent<Rigidbody>();
 			}  else {
-                gamObj = Instantiate(pRb, objPos, Quaternion.identity);
+                objBody = Instantiate(pRb, objPos, Quaternion.identity);
 			}
 
             // The body is kept kinematic while its pose is written. The saved flag is applied
             // afterwards, and ItemFunctions gets the same value.
-            gamObj.isKinematic = true;
+            objBody.isKinematic = true;
 
-            gamObj.position = objPos;
-            gamObj.rotation = Quaternion.Euler(objRot);
-            gamObj.gameObject.GetComponent<ItemFunctions>().m_ObjectIsKinematic = objKinematic;
-			gamObj.isKinematic = objKinematic;
-            gamObj.useGravity = objUseGr;
-            gamObj.velocity = objVelocity;
-            gamObj.name = n.Name;
+            objBody.position = objPos;
+            objBody.rotation = Quaternion.Euler(objRot);
+            objBody.gameObject.GetComponent<ItemFunctions>().m_ObjectIsKinematic = objKinematic;
+			objBody.isKinematic = objKinematic;
+            objBody.useGravity = objUseGravity;
+            objBody.velocity = objVelocity;
+            objBody.name = n.Name;
 
 			foreach (XmlNode cn in n.ChildNodes)  {
 				Vector3 childPos = new Vector3(GetFloat(cn, "Px"), GetFloat(cn, "Py"), GetFloat(cn, "Pz"));
 				Vector3 childRot = new Vector3(GetFloat(cn, "Rx"), GetFloat(cn, "Ry"), GetFloat(cn, "Rz"));
 
-				GameObject prefernceC = Resources.Load<GameObject>(cn.Name);
-				if (prefernceC == null)
+				GameObject childPrefab = Resources.Load<GameObject>(cn.Name);
+				if (childPrefab == null)
 					continue;
 
-				GameObject GamCObj = Instantiate(prefernceC, Vector3.zero, Quaternion.identity);
+				GameObject childObject = Instantiate(childPrefab, Vector3.zero, Quaternion.identity);
 
-				Rigidbody GamRbCObj = GamCObj.GetComponent<Rigidbody>();
+				Rigidbody childBody = childObject.GetComponent<Rigidbody>();
 				// Part rigidbodies are removed so parts move with the parent body. Destroy only
 				// takes effect at the end of the frame, so the rigidbody is made kinematic first
 				// so it does not simulate until then. HoverBall parts keep their own rigidbody.
-				if (GamRbCObj != null && GamCObj.tag != "HoverBall")  {
-					GamRbCObj.isKinematic = true;
-					Destroy(GamRbCObj);
+				if (childBody != null && childObject.tag != "HoverBall")  {
+					childBody.isKinematic = true;
+					Destroy(childBody);
 				}
 				
-				GamCObj.transform.SetParent(gamObj.transform);
-				GamCObj.transform.localPosition = childPos;
-				GamCObj.transform.localRotation = Quaternion.Euler(childRot);
-				GamCObj.name = cn.Name;
+				childObject.transform.SetParent(objBody.transform);
+				childObject.transform.localPosition = childPos;
+				childObject.transform.localRotation = Quaternion.Euler(childRot);
+				childObject.name = cn.Name;
 			}
 		}
 		reader.Close();
