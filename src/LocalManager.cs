@@ -59,8 +59,7 @@ public class LocalManager : MonoBehaviour {
 	}
 
 	public Sprite GetFlag(){
-		Sprite spr = LanguageSprite [(int)language-1];
-		return spr;
+		return LanguageSprite [(int)language-1];
 	}
 
 #region Специальные даные - язык, шоп
