@@ -87,7 +87,7 @@ public class LoadInfo : MonoBehaviour
     {
         Debug.Log(    string.Empty + name_Load.text);
         saveList.DeleteFile(name_Load.text);
-        Destroy(this.gameObject);
+        Destroy(gameObject);
     }
  
 }
