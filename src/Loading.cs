@@ -9,7 +9,7 @@ public class Loading : MonoBehaviour
     private static LoadingScene _nextScene { get; set; }
     private static bool _single { get; set; }
 
-    private bool isContollable;
+    private bool isControllable;
 
     public Slider m_LoadingSlider;
 
