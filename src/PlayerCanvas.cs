@@ -71,7 +71,7 @@ public class PlayerCanvas : MonoBehaviour {
     /// Held true by the car left/right buttons while pressed. Update turns them into the smoothed
     /// steering value x.
     /// </summary>
-    private bool left, righ;
+    private bool left, right;
 
 
     /// <summary>
@@ -231,9 +231,9 @@ public class PlayerCanvas : MonoBehaviour {
             // each frame, so x heads to 1.
             if (left)
                 x = Mathf.MoveTowards(x, -1, Time.deltaTime * 7);
-            if (righ)
+            if (right)
                 x = Mathf.MoveTowards(x, 1, Time.deltaTime * 7);
-            if (!left && !righ)
+            if (!left && !right)
             {
                 x = Mathf.MoveTowards(x, 0, Time.deltaTime * 9);
             }
@@ -678,11 +678,11 @@ public class PlayerCanvas : MonoBehaviour {
     }
     public void CarButtonDownRight()
     {
-        righ = true;
+        right = true;
     }
     public void CarButtonUpRight()
     {
-        righ = false;
+        right = false;
     }
     public void CarButtonDownForward()
     {
