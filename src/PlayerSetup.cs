@@ -91,7 +91,7 @@ public class PlayerSetup : Photon.MonoBehaviour
     private bool m_ReklamaReload = true;
 
     bool left;
-    bool righ;
+    bool right;
     [HideInInspector]
     public bool fireTankButton;
 
@@ -376,12 +376,12 @@ public class PlayerSetup : Photon.MonoBehaviour
                 x = Mathf.MoveTowards(x, -1, Time.deltaTime * 7);
             }
 
-            if (righ == true)
+            if (right == true)
             {
                 x = Mathf.MoveTowards(x, 1, Time.deltaTime * 7);
             }
 
-            if (left == false && righ == false)
+            if (left == false && right == false)
             {
                 x = Mathf.MoveTowards(x, 0, Time.deltaTime * 9);
             }
@@ -1271,12 +1271,12 @@ public class PlayerSetup : Photon.MonoBehaviour
 
     public void CarButtonDownRight()
     {
-        righ = true;
+        right = true;
     }
 
     public void CarButtonUpRight()
     {
-        righ = false;
+        right = false;
     }
 
     public void TankButtonFireDown()
