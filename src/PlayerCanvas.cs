@@ -359,7 +359,7 @@ public class PlayerCanvas : MonoBehaviour {
 
         // Each message is shown twice: in the full chat panel for 90 s and in the compact local
         // overlay for 10 s.
-        GameObject newMessage = Instantiate(Resources.Load<GameObject>("ChatText"), ChatSpawnPos.position, Quaternion.identity) as GameObject;
+        GameObject newMessage = Instantiate(Resources.Load<GameObject>("ChatText"), ChatSpawnPos.position, Quaternion.identity);
         newMessage.transform.SetParent(ChatSpawnPos);
         // Reset after SetParent so the prefab sits at the parent's origin with unit scale,
         // whatever the canvas scale.
@@ -382,7 +382,7 @@ public class PlayerCanvas : MonoBehaviour {
 
         //-------------------------------
 
-        GameObject newMessage2 = Instantiate(Resources.Load<GameObject>("ChatText"), ChatSpawnPosLocal.position, Quaternion.identity) as GameObject;
+        GameObject newMessage2 = Instantiate(Resources.Load<GameObject>("ChatText"), ChatSpawnPosLocal.position, Quaternion.identity);
         newMessage2.transform.SetParent(ChatSpawnPosLocal);
         newMessage2.transform.localPosition = new Vector3(1, 1, 1);
         newMessage2.transform.localScale = new Vector3(1, 1, 1);
@@ -443,8 +443,8 @@ public class PlayerCanvas : MonoBehaviour {
     
         CheckMessage();
 
-        GameObject newMessage = Instantiate(Resources.Load<GameObject>("ChatText"), ChatSpawnPos.transform.position, Quaternion.identity) as GameObject;
-        GameObject newMessage2 = Instantiate(Resources.Load<GameObject>("ChatText"), ChatSpawnPosLocal.transform.position, Quaternion.identity) as GameObject;
+        GameObject newMessage = Instantiate(Resources.Load<GameObject>("ChatText"), ChatSpawnPos.transform.position, Quaternion.identity);
+        GameObject newMessage2 = Instantiate(Resources.Load<GameObject>("ChatText"), ChatSpawnPosLocal.transform.position, Quaternion.identity);
 
         newMessage.transform.SetParent(ChatSpawnPos);
         newMessage2.transform.SetParent(ChatSpawnPosLocal);
@@ -465,8 +465,8 @@ public class PlayerCanvas : MonoBehaviour {
     {
         CheckMessage();
 
-        GameObject newMessage = Instantiate(Resources.Load<GameObject>("ChatText"), ChatSpawnPos.transform.position, Quaternion.identity) as GameObject;
-        GameObject newMessage2 = Instantiate(Resources.Load<GameObject>("ChatText"), ChatSpawnPosLocal.transform.position, Quaternion.identity) as GameObject;
+        GameObject newMessage = Instantiate(Resources.Load<GameObject>("ChatText"), ChatSpawnPos.transform.position, Quaternion.identity);
+        GameObject newMessage2 = Instantiate(Resources.Load<GameObject>("ChatText"), ChatSpawnPosLocal.transform.position, Quaternion.identity);
 
         newMessage.transform.SetParent(ChatSpawnPos);
         newMessage2.transform.SetParent(ChatSpawnPosLocal);
@@ -502,7 +502,7 @@ public class PlayerCanvas : MonoBehaviour {
         {
             for (int i = 0; i < PhotonNetwork.playerList.Length; i++)
             {
-                GameObject newPlayer = Instantiate(Resources.Load<GameObject>("PlayerKick"), transform.position, Quaternion.identity) as GameObject;
+                GameObject newPlayer = Instantiate(Resources.Load<GameObject>("PlayerKick"), transform.position, Quaternion.identity);
                 newPlayer.transform.SetParent(SpawnTranformPlayerInRoom);
                 newPlayer.transform.localScale = new Vector3(1, 1, 1);
 
@@ -515,7 +515,7 @@ public class PlayerCanvas : MonoBehaviour {
         else
             for (int i = 0; i < PhotonNetwork.playerList.Length; i++)
             {
-                GameObject newPlayer = Instantiate(Resources.Load<GameObject>("PlayerKickAdmin"), transform.position, Quaternion.identity) as GameObject;
+                GameObject newPlayer = Instantiate(Resources.Load<GameObject>("PlayerKickAdmin"), transform.position, Quaternion.identity);
                 newPlayer.transform.SetParent(SpawnTranformPlayerInRoom);
                 newPlayer.transform.localScale = new Vector3(1, 1, 1);
 
