@@ -86,35 +86,35 @@ public class WeaponFunction : MonoBehaviour
 		// it still collides.
 		if (m_objecGet != null && m_Get)
 		{
-			Vector3 Target = m_Camera.transform.position + m_Camera.transform.forward * m_distObject;
+			Vector3 targetPos = m_Camera.transform.position + m_Camera.transform.forward * m_distObject;
 
-			Vector3 P = Target - m_objecGet.transform.position;
+			Vector3 velocity = targetPos - m_objecGet.transform.position;
 
-			Vector3 D = P.normalized;
+			Vector3 direction = velocity.normalized;
 
-			float DistanceIN = P.magnitude;
+			float distance = velocity.magnitude;
 
 			// Speed grows faster than distance: 2d + d², e.g. 1 unit off gives 3, 2 units off
 			// gives 8, and 0 gives 0.
-			DistanceIN = DistanceIN * 2f + Mathf.Pow(DistanceIN, 2) * DistanceIN.CompareTo(0f);
+			distance = distance * 2f + Mathf.Pow(distance, 2) * distance.CompareTo(0f);
 
-			P = D * DistanceIN;
+			velocity = direction * distance;
 
-			float DistanceFormCam = Vector3.Distance(m_Camera.transform.position, m_objecGet.transform.position);
+			float currentDist = Vector3.Distance(m_Camera.transform.position, m_objecGet.transform.position);
 
-			Vector3 DC = (m_objecGet.transform.position - m_Camera.transform.position).normalized;
+			Vector3 camToObject = (m_objecGet.transform.position - m_Camera.transform.position).normalized;
 
-			float Llll = m_distObject - DistanceFormCam;
+			float distError = m_distObject - currentDist;
 
 			// Adds a correction along the camera-to-object line; an object 1 unit closer than
 			// m_distObject is pushed out at 3.
-			Llll = Llll * 2f + Mathf.Pow(Llll, 2) * Llll.CompareTo(0f);
+			distError = distError * 2f + Mathf.Pow(distError, 2) * distError.CompareTo(0f);
 
-			Vector3 VCLENKAMERS = DC * Llll;
+			Vector3 correction = camToObject * distError;
 
-			P += VCLENKAMERS;
+			velocity += correction;
 
-			m_objecGet.GetComponent<Rigidbody>().velocity = P;
+			m_objecGet.GetComponent<Rigidbody>().velocity = velocity;
 
 
 		}
