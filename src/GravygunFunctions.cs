@@ -436,13 +436,13 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 			magnitude = (magnitude*2) + (Mathf.Pow(magnitude, 2)*magnitude.CompareTo(0));
 			direction = directionNormalized*magnitude;
 
-			float TransObjectNumb = Vector3.Distance (m_Camera.transform.position, PointTransform.position);
-			Vector3 directionThigs = (PointTransform.position - m_Camera.transform.position).normalized;
-			float TransDist = (m_distObject - TransObjectNumb);
-			TransDist = (TransDist*2) + (Mathf.Pow(TransDist, 2)*TransDist.CompareTo(0));
-			Vector3 directionFrom = directionThigs*TransDist;
+			float currentDist = Vector3.Distance (m_Camera.transform.position, PointTransform.position);
+			Vector3 camToPoint = (PointTransform.position - m_Camera.transform.position).normalized;
+			float distError = (m_distObject - currentDist);
+			distError = (distError*2) + (Mathf.Pow(distError, 2)*distError.CompareTo(0));
+			Vector3 correction = camToPoint*distError;
 
-			direction = direction + directionFrom;
+			direction = direction + correction;
 
 			PointTransformRig.velocity = direction;
         }
