@@ -129,7 +129,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 			}
 		}			
 
-        LauchForceUpdate();
+        LaunchForceUpdate();
 
 		//Spin Object
         if (Input.GetKeyDown(KeyCode.LeftControl) && m_Get && m_objecGet != null) {
@@ -555,7 +555,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 		LeftCtrl ();
     }
 
-    private void LauchForceUpdate() {
+    private void LaunchForceUpdate() {
         m_ForgeSlider.value = m_MinLaunchForce;
         if (m_CurrentLaunchForce >= m_MaxLaunchForce && !m_Fired)
         {

@@ -58,7 +58,7 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 
 	public void UpdateGravyGun()
 	{
-		this.LauchForceUpdate();
+		this.LaunchForceUpdate();
 		if (Input.GetKey(KeyCode.Q))
 		{
 			this.DeleteObject();
@@ -347,7 +347,7 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 			this.LeftCtrlb = false;
 			this.laserLine.enabled = false;
 			this.PointTransform.rotation = Quaternion.identity;
-			// If a charge was in progress, it is cancelled so LauchForceUpdate cannot auto-throw a
+			// If a charge was in progress, it is cancelled so LaunchForceUpdate cannot auto-throw a
 			// dropped object.
 			if (!this.Fired)
 			{
@@ -379,7 +379,7 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 		this.LeftCtrl();
 	}
 
-	private void LauchForceUpdate()
+	private void LaunchForceUpdate()
 	{
 		// Once the charge reaches Max, the throw fires by itself, so holding the button never
 		// pushes the force past Max.

@@ -50,7 +50,7 @@ public class WeaponFunction : MonoBehaviour
 	{
 		Debug.DrawLine(m_Camera.transform.position, m_Camera.transform.position + m_Camera.transform.forward * 10f, Color.red);
 		GetObjectTest();
-		LauchForceUpdate();
+		LaunchForceUpdate();
 
 		if (Input.GetKeyDown(KeyCode.Mouse1) && m_Get)
 		{
@@ -191,7 +191,7 @@ public class WeaponFunction : MonoBehaviour
 		}
 	}
 
-	private void LauchForceUpdate()
+	private void LaunchForceUpdate()
 	{
 		m_ForgeSlider.value = m_MinLaunchForce;
 
