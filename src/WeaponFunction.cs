@@ -160,7 +160,7 @@ public class WeaponFunction : MonoBehaviour
 	/// Alternative grab that parents the item to the character and makes it kinematic instead of
 	/// steering its velocity.
 	/// </summary>
-	void GetOjbect()
+	void GetObject()
 
 	{
 		if (Input.GetKeyDown(KeyCode.Mouse0) && !m_Get)
@@ -201,7 +201,7 @@ public class WeaponFunction : MonoBehaviour
 		{
 
 			m_CurrentLaunchForce = m_MaxLaunchForce;
-			ForceObjcet();
+			ForceObject();
 		}
 		else if (GetButton && !m_Fired)
 		{
@@ -226,12 +226,12 @@ public class WeaponFunction : MonoBehaviour
 		{
 			GetButton = false;
 
-			ForceObjcet();
+			ForceObject();
 		}
 	}
 
 
-	private void ForceObjcet()
+	private void ForceObject()
 
 	{
 		// Does nothing unless an object is held. The force value becomes the object's speed along
