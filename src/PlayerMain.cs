@@ -725,7 +725,7 @@ public class PlayerMain : Photon.MonoBehaviour
             }
         }
     }
-    public void ManagerSpawnVechiles(string nameOjbect)
+    public void ManagerSpawnVechiles(string nameObject)
     {
         if (!GameManager.Instance.single)
         {
@@ -741,7 +741,7 @@ public class PlayerMain : Photon.MonoBehaviour
                         {
                             GameManager.Instance.MyVechiles[i] =
                                 PhotonNetwork.Instantiate(
-                                    nameOjbect,
+                                    nameObject,
                                     hit.point + Vector3.up * 3.0f,
                                     s_FreeLookCamPlayer.transform.rotation, 0);
                         }
@@ -758,7 +758,7 @@ public class PlayerMain : Photon.MonoBehaviour
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit, 40f))
                 {
-                    Instantiate(Resources.Load<GameObject>(nameOjbect),
+                    Instantiate(Resources.Load<GameObject>(nameObject),
                         hit.point + Vector3.up * 3.0f, s_FreeLookCamPlayer.transform.rotation);
                 }
             }

@@ -1013,11 +1013,11 @@ public class PlayerSetup : Photon.MonoBehaviour
 
     }
 
-    public void ManagerSpawnVechiles(string nameOjbect)
+    public void ManagerSpawnVechiles(string nameObject)
     {
-        if (PlayerPrefs.HasKey(nameOjbect))
+        if (PlayerPrefs.HasKey(nameObject))
         {
-            if (PlayerPrefs.GetInt(nameOjbect) != 1)
+            if (PlayerPrefs.GetInt(nameObject) != 1)
             {
                 StopCoroutine("DontHaveCar");
                 StartCoroutine("DontHaveCar");
@@ -1044,7 +1044,7 @@ public class PlayerSetup : Photon.MonoBehaviour
                         RaycastHit hit;
                         if (Physics.Raycast(ray, out hit, 40))
                         {
-                            Manager.Instance.m_MyVechiles[i] = PhotonNetwork.Instantiate(nameOjbect, hit.point + Vector3.up * 3, transform.rotation, 0);
+                            Manager.Instance.m_MyVechiles[i] = PhotonNetwork.Instantiate(nameObject, hit.point + Vector3.up * 3, transform.rotation, 0);
                             Manager.Instance.m_MyVechiles[i].GetComponent<ItemsFunctions>().WhenSpawnObject();
                         }
                     }
@@ -1060,14 +1060,14 @@ public class PlayerSetup : Photon.MonoBehaviour
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit, 40))
                 {
-                    GameObject obj = Instantiate(Resources.Load<GameObject>(nameOjbect), hit.point + Vector3.up * 3, transform.rotation);
+                    GameObject obj = Instantiate(Resources.Load<GameObject>(nameObject), hit.point + Vector3.up * 3, transform.rotation);
                     obj.GetComponent<ItemsFunctions>().WhenSpawnObject();
                 }
             }
         }
     }
 
-    public void ManagerSpawnNPCS(string nameOjbect)
+    public void ManagerSpawnNPCS(string nameObject)
     {
         if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
         {
@@ -1079,7 +1079,7 @@ public class PlayerSetup : Photon.MonoBehaviour
                 {
                     if (hit.transform.tag == "Ground")
                     {
-                        PhotonNetwork.Instantiate(nameOjbect, hit.point + Vector3.up * 1.5f, transform.rotation, 0);
+                        PhotonNetwork.Instantiate(nameObject, hit.point + Vector3.up * 1.5f, transform.rotation, 0);
                     }
                 }
             }
@@ -1094,7 +1094,7 @@ public class PlayerSetup : Photon.MonoBehaviour
                 {
                     if (hit.transform.tag == "Ground")
                     {
-                        Instantiate(Resources.Load<GameObject>(nameOjbect), hit.point + Vector3.up * 1.5f, transform.rotation);
+                        Instantiate(Resources.Load<GameObject>(nameObject), hit.point + Vector3.up * 1.5f, transform.rotation);
                     }
                 }
             }
