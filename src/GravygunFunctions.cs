@@ -482,7 +482,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 							StopCoroutine ("IEGetObject");
 							StartCoroutine ("IEGetObject", (itemFunction));
 						} else {
-							itemFunction.GetObject(this.gameObject);
+							itemFunction.GetObject(gameObject);
 							itemFunction.SetObjectKinematick(true);
 							m_RayTransform.SetActive(true);
 						}
@@ -498,7 +498,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 		//Sync item position
 		yield return new WaitForSeconds(0.125f);
 
-		itemFunctions.GetObject(this.gameObject);
+		itemFunctions.GetObject(gameObject);
         itemFunctions.SetObjectKinematick(true);
 		m_RayTransform.SetActive(true);
 	}

@@ -21,7 +21,7 @@ public class PlayerHealthFirst : Health
     }
     void Start()
     {
-        anim = this.PlayerSetup.anim;
+        anim = PlayerSetup.anim;
         if (PlayerSetup.admin && (bool)immortality)
         {
             currentHP = 100000000000000;

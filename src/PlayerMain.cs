@@ -356,13 +356,13 @@ public class PlayerMain : Photon.MonoBehaviour
             else
             {
                 if (SitDownItem == null) { yield break; }
-                this.s_SitDownItem = SitDownItem;
+                s_SitDownItem = SitDownItem;
                 //зацикливание чтоб найти свободное место
                 for (int i = 0; i < SitDownItem.m_maxPlayersSitDown; i++)
                 {
                     if (SitDownItem.m_playerSitDownNow[i] == string.Empty)
                     {
-                        this.s_SitDownItem.myPlace = i;
+                        s_SitDownItem.myPlace = i;
                         break;
                     }
                     if (SitDownItem.m_maxPlayersSitDown - 1 == i)
@@ -377,7 +377,7 @@ public class PlayerMain : Photon.MonoBehaviour
                 }
                 yield return new WaitForSeconds(0.1f);
                 b_InObject = true;
-                SitDownItem.PlayerSitDown(this.gameObject);
+                SitDownItem.PlayerSitDown(gameObject);
                 m_objectSitDown = hit.transform.gameObject;
                 anim.SetInteger("Body_SitdDownType_int", SitDownItem.AnimmationNumber);
                 s_PlayerGravyGun.DropObject(false);
@@ -404,7 +404,7 @@ public class PlayerMain : Photon.MonoBehaviour
                 }
                 yield return new WaitForSeconds(0.1F);
                 WhenSitDownInCar(hit.transform.gameObject, itemFunctions);
-                transport.SitDownOrQuitInCar(true, true, this.gameObject);
+                transport.SitDownOrQuitInCar(true, true, gameObject);
                 s_PlayerGravyGun.DropObject(false);
                 b_ImDriver = true;
             }
@@ -419,7 +419,7 @@ public class PlayerMain : Photon.MonoBehaviour
                 }
                 yield return new WaitForSeconds(0.1F);
                 WhenSitDownInCar(hit.transform.gameObject, itemFunctions);
-                transport.SitDownOrQuitInCar(true, false, this.gameObject);
+                transport.SitDownOrQuitInCar(true, false, gameObject);
                 anim.SetInteger("Body_SitdDownType_int", 1);
                 s_PlayerGravyGun.DropObject(false);
             }
