@@ -9,7 +9,7 @@ public class PlayerHealthFirst : Health
 {
     public ObscuredBool immortality = false;
     private Animator anim;
-    PlayerMain PlayerSetup;
+    PlayerMain s_PlayerMain;
     private CapsuleCollider CapsuleCollider;
     float Timer;
     bool m_Regen;
@@ -17,12 +17,12 @@ public class PlayerHealthFirst : Health
     {
         base.Awake();
         CapsuleCollider = GetComponent<CapsuleCollider>();
-        PlayerSetup = GetComponent<PlayerMain>();
+        s_PlayerMain = GetComponent<PlayerMain>();
     }
     void Start()
     {
-        anim = PlayerSetup.anim;
-        if (PlayerSetup.admin && (bool)immortality)
+        anim = s_PlayerMain.anim;
+        if (s_PlayerMain.admin && (bool)immortality)
         {
             currentHP = 100000000000000;
         }
@@ -77,13 +77,13 @@ public class PlayerHealthFirst : Health
             if (!PhotonNetwork.offlineMode)
                 if (!photonView.isMine) return;
         }
-        PlayerSetup.m_RigidBody.isKinematic = true;
+        s_PlayerMain.m_RigidBody.isKinematic = true;
         Cursor.lockState = CursorLockMode.None;
         Cursor.visible = true;
         int D = UnityEngine.Random.Range(1, 2);
         anim.SetInteger("WeaponState", 0);
         anim.SetBool("Dead_b", true);
-        PlayerSetup.Dead();
+        s_PlayerMain.Dead();
     }
     #region 网络通讯部分
     public void OnPhotonSerializeView(PhotonStream stream, PhotonMessageInfo info)
