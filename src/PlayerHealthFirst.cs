@@ -22,7 +22,7 @@ public class PlayerHealthFirst : Health
     void Start()
     {
         anim = s_PlayerMain.anim;
-        if (s_PlayerMain.admin && (bool)immortality)
+        if (s_PlayerMain.admin && immortality)
         {
             currentHP = 100000000000000;
         }
@@ -35,14 +35,14 @@ public class PlayerHealthFirst : Health
         if (m_Regen)
         {
 
-            if ((float)currentHP < (float)MaxHP)
+            if (currentHP < MaxHP)
             {
                 if (Timer >= 0.1)
                 {
                     Timer = 0.0f;
                     currentHP = currentHP + 1;
-                    if ((float)currentHP > MaxHP) currentHP = MaxHP;
-                    float a = 1 - 0.003921569f * ((float)currentHP + 55.0f);
+                    if (currentHP > MaxHP) currentHP = MaxHP;
+                    float a = 1 - 0.003921569f * (currentHP + 55.0f);
                     PlayerCanvas.Instance.m_ImageBloodEffect.color = new Color(1, 1, 1, a);
                 }
             }
@@ -51,12 +51,12 @@ public class PlayerHealthFirst : Health
     public void ResetHealth()
     {
         currentHP = MaxHP;
-        float a = 1 - 0.003921569f * ((float)currentHP + 55.0f);
+        float a = 1 - 0.003921569f * (currentHP + 55.0f);
         PlayerCanvas.Instance.m_ImageBloodEffect.color = new Color(1, 1, 1, a);
     }
     public override void HealthDamager()
     {
-        float a = 1 - 0.003921569f * ((float)currentHP + 55.0f);
+        float a = 1 - 0.003921569f * (currentHP + 55.0f);
         m_Regen = false;
         PlayerCanvas.Instance.m_ImageBloodEffect.color = new Color(1, 1, 1, a);
         StopCoroutine("StartRegen");
@@ -98,7 +98,7 @@ public class PlayerHealthFirst : Health
         else
         {
             //别人的生命
-            currentHP = (ObscuredFloat)(float)stream.ReceiveNext();
+            currentHP = (float)stream.ReceiveNext();
             //别人的死亡标志
             isDead = (bool)stream.ReceiveNext();
             SetOther();
