@@ -42,8 +42,8 @@ public class PlayerHealthFirst : Health
                     Timer = 0.0f;
                     currentHP = currentHP + 1;
                     if (currentHP > MaxHP) currentHP = MaxHP;
-                    float a = 1 - 0.003921569f * (currentHP + 55.0f);
-                    PlayerCanvas.Instance.m_ImageBloodEffect.color = new Color(1, 1, 1, a);
+                    float alpha = 1 - 0.003921569f * (currentHP + 55.0f);
+                    PlayerCanvas.Instance.m_ImageBloodEffect.color = new Color(1, 1, 1, alpha);
                 }
             }
         }
@@ -51,14 +51,14 @@ public class PlayerHealthFirst : Health
     public void ResetHealth()
     {
         currentHP = MaxHP;
-        float a = 1 - 0.003921569f * (currentHP + 55.0f);
-        PlayerCanvas.Instance.m_ImageBloodEffect.color = new Color(1, 1, 1, a);
+        float alpha = 1 - 0.003921569f * (currentHP + 55.0f);
+        PlayerCanvas.Instance.m_ImageBloodEffect.color = new Color(1, 1, 1, alpha);
     }
     public override void HealthDamager()
     {
-        float a = 1 - 0.003921569f * (currentHP + 55.0f);
+        float alpha = 1 - 0.003921569f * (currentHP + 55.0f);
         m_Regen = false;
-        PlayerCanvas.Instance.m_ImageBloodEffect.color = new Color(1, 1, 1, a);
+        PlayerCanvas.Instance.m_ImageBloodEffect.color = new Color(1, 1, 1, alpha);
         StopCoroutine("StartRegen");
         StartCoroutine("StartRegen");
     }
