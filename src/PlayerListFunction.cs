@@ -33,15 +33,15 @@ public class PlayerListFunction : MonoBehaviour
 
     public void KickPlayerReady()
     {
-        GameObject[] g = GameObject.FindGameObjectsWithTag("Player");
-        foreach (GameObject gg in g)
+        GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+        foreach (GameObject player in players)
         {
-            PlayerMain a = gg.GetComponent<PlayerMain>();
+            PlayerMain playerMain = player.GetComponent<PlayerMain>();
 
-            Debug.Log("Player nane " + a.photonView.owner.NickName);
-            if (PlayerID == a.photonView.owner.ID && gg.gameObject != null && a != null)
+            Debug.Log("Player nane " + playerMain.photonView.owner.NickName);
+            if (PlayerID == playerMain.photonView.owner.ID && player.gameObject != null && playerMain != null)
             {
-                if (a.admin) return;
+                if (playerMain.admin) return;
 
                 KickPlayerR();
                 
