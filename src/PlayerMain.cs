@@ -397,9 +397,9 @@ public class PlayerMain : Photon.MonoBehaviour
             {
                 if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
                 {
-                    PhotonView ItemFunctions = hit.transform.GetComponent<PhotonView>();
-                    if (!ItemFunctions.isMine) { ItemFunctions.RequestOwnership(); }
-                    ItemFunctions.RPC("SitDownVechile", PhotonTargets.All, PhotonNetwork.playerName);
+                    PhotonView vehicleView = hit.transform.GetComponent<PhotonView>();
+                    if (!vehicleView.isMine) { vehicleView.RequestOwnership(); }
+                    vehicleView.RPC("SitDownVechile", PhotonTargets.All, PhotonNetwork.playerName);
                     Debug.Log("SitDownDriver");
                 }
                 yield return new WaitForSeconds(0.1F);
@@ -414,8 +414,8 @@ public class PlayerMain : Photon.MonoBehaviour
                 if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
                 {
 
-                    PhotonView ItemFunctions = hit.transform.GetComponent<PhotonView>();
-                    ItemFunctions.RPC("SitDownVechile", PhotonTargets.All, PhotonNetwork.playerName);
+                    PhotonView vehicleView = hit.transform.GetComponent<PhotonView>();
+                    vehicleView.RPC("SitDownVechile", PhotonTargets.All, PhotonNetwork.playerName);
                 }
                 yield return new WaitForSeconds(0.1F);
                 WhenSitDownInCar(hit.transform.gameObject, itemFunctions);
