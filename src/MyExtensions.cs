@@ -18,15 +18,15 @@ static class MyExtensions
     /// </summary>
     public static T GetComponent2<T>(this GameObject obj) where T : class
     {
-        MonoBehaviour[] _componets = obj.GetComponents<MonoBehaviour>();
-        T _type = null;
-        foreach (MonoBehaviour m in _componets)
+        MonoBehaviour[] components = obj.GetComponents<MonoBehaviour>();
+        T found = null;
+        foreach (MonoBehaviour m in components)
             if (m is T)
             {
-                _type =  m as T;
+                found =  m as T;
                 break;
             }
-        return _type;
+        return found;
     }
 
     /// <summary>
