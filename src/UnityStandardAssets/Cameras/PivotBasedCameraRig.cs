@@ -11,11 +11,6 @@ namespace UnityStandardAssets.Cameras
         protected Vector3 m_LastTargetPosition;
 
 
-        protected PivotBasedCameraRig()
-        {
-        }
-
-
         // Use this for initialization
         protected virtual void Awake()
         {
