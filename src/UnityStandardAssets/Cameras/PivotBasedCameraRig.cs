@@ -18,9 +18,9 @@ namespace UnityStandardAssets.Cameras
             m_Pivot = m_Cam.parent;
         }
 
-        public void SetPivotTransform(Vector3 _transform)
+        public void SetPivotTransform(Vector3 localPosition)
         {
-            m_Pivot.localPosition = _transform;
+            m_Pivot.localPosition = localPosition;
         }
     }
 }
