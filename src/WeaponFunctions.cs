@@ -56,36 +56,36 @@ public class WeaponFunctions : MonoBehaviour
 		m_camera = PlayerMain.Instance.m_MainCamera;
 	}
 
-	virtual public void ChangeWeapon(PlayerMain _playerSetup, int CurrentWeapon)
+	virtual public void ChangeWeapon(PlayerMain player, int CurrentWeapon)
 	{
 		// Casts by underlying value, so PlayerMain.WeaponState must list the same members in the
 		// same order.
-		_playerSetup.s_WeaponState = (PlayerMain.WeaponState)WeaponStatus;
+		player.s_WeaponState = (PlayerMain.WeaponState)WeaponStatus;
 
 		// Switching to a weapon other than the grab or build gun drops any held object. Those two
 		// clear the fire and reload animation flags instead.
 		if (WeaponStatus != WeaponState.GravyGun && WeaponStatus != WeaponState.BuildGun)
 		{
-			_playerSetup.s_PlayerGravyGun.DropObject(false);
+			player.s_PlayerGravyGun.DropObject(false);
 		}
 		else
 		{
-			_playerSetup.anim.SetBool("Fire", false);
-			_playerSetup.anim.SetBool("Reload_b", false);
+			player.anim.SetBool("Fire", false);
+			player.anim.SetBool("Reload_b", false);
 		}
 
-		_playerSetup.m_CurrentWeapon = CurrentWeapon;
+		player.m_CurrentWeapon = CurrentWeapon;
 
-		_playerSetup.s_PlayerShooter.WeaponPlayerFunction = this;
+		player.s_PlayerShooter.WeaponPlayerFunction = this;
 		gameObject.SetActive(true);
 		if (weaponImage.WeaponImageUi != null)
 		{
 			weaponImage.WeaponImageUi.enabled = true;
 		}
 
-		_playerSetup.anim.SetInteger("WeaponState", NumberAnimation);
+		player.anim.SetInteger("WeaponState", NumberAnimation);
 
-		_playerSetup.anim.SetFloat("SpeedFire", animationSpeed);
+		player.anim.SetFloat("SpeedFire", animationSpeed);
 	}
 
 	virtual public void ReloadingWeapon()

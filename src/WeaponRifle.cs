@@ -123,9 +123,9 @@ public class WeaponRifle : WeaponShootOption
 	}
 
 
-	override public void ChangeWeapon(PlayerMain _playerSetup, int CurrentWeapon)
+	override public void ChangeWeapon(PlayerMain player, int CurrentWeapon)
 	{
-		base.ChangeWeapon(_playerSetup, CurrentWeapon);
+		base.ChangeWeapon(player, CurrentWeapon);
 	}
 
 	public override void IsShooting(bool shoting)
