@@ -125,7 +125,7 @@ public class WeaponFunctions : MonoBehaviour
 
 	}
 
-	virtual public void IsShooting(bool shoting)
+	virtual public void IsShooting(bool shooting)
 	{
 
 	}

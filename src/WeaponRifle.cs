@@ -128,9 +128,9 @@ public class WeaponRifle : WeaponShootOption
 		base.ChangeWeapon(player, CurrentWeapon);
 	}
 
-	public override void IsShooting(bool shoting)
+	public override void IsShooting(bool shooting)
 	{
-		if (shoting)
+		if (shooting)
 		{
 			isShooting = true;
 		}
@@ -174,13 +174,13 @@ public class WeaponRifle : WeaponShootOption
 		return (shotDirection + disp).normalized;
 	}
 
-	private Vector3 GetRecoil(Vector3 shotDiretion, int shotNumber)
+	private Vector3 GetRecoil(Vector3 shotDirection, int shotNumber)
 
 	{
 		// Tilts upward by recoil × shotNumber / 100, e.g. recoil 1 on the 5th shot adds 0.05.
 		Vector3 reco = m_camera.up * recoil * shotNumber / 100f;
 
-		return (shotDiretion + reco).normalized;
+		return (shotDirection + reco).normalized;
 	}
 
 	public void SetDispersionCoeff(float coefficient)
