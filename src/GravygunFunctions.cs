@@ -37,7 +37,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
     private bool m_Fired;                             //Was Force applied to object
 
     //ObjSounds
-    private AudioSource audiSource3D;
+    private AudioSource audioSource3D;
     public AudioClip deleteSound;
     public AudioClip forceObjectSound;
 
@@ -81,7 +81,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 	private void AwakePL() {
 		m_gravyRay = m_RayTransform.GetComponent<LineRenderer>();       //Raycast to faster hold object at point
 		m_gravyRay.enabled = true;
-        audiSource3D = GetComponent<AudioSource>();
+        audioSource3D = GetComponent<AudioSource>();
 
         m_Camera = m_PlayerSetup.s_FreeLookCamPlayer.m_Cam;
 
@@ -367,7 +367,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
                                     }
                                     else Destroy(hitDel.transform.gameObject);
 
-                                    audiSource3D.PlayOneShot(deleteSound);
+                                    audioSource3D.PlayOneShot(deleteSound);
                                     delObject = null;
                                     m_delObject = false;
                                     m_Get = false;
@@ -610,7 +610,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
                 m_LeftCtrl = false;
                 m_CurrentLaunchForce = m_MinLaunchForce;
                 m_PlayerSetup.s_FreeLookCamPlayer.m_TurnSpeed = 2f;
-                audiSource3D.PlayOneShot(forceObjectSound);
+                audioSource3D.PlayOneShot(forceObjectSound);
             }
         }
     }
