@@ -55,7 +55,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 	private bool m_ScrolPlus;
     private bool m_ScrolMinus;
 
-    private int ItemLayer;
+    private int ItemAndVechilesMask;
 
     //Point object position without scrolling
     public Transform PointTransform;
@@ -73,7 +73,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 			AwakePL ();
 		}
 
-        ItemLayer = LayerMask.GetMask("Item","Vechiles");             //Mask for create raycast for client
+        ItemAndVechilesMask = LayerMask.GetMask("Item","Vechiles");             //Mask for create raycast for client
 		ItemMask = LayerMask.GetMask("Item");
 		VechilesMask = LayerMask.GetMask ("Vechiles");
     }
@@ -453,7 +453,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 			Ray muzzleRay = new Ray (m_Camera.transform.position, m_Camera.transform.forward);
             RaycastHit hitGet;                             //Raycast to get object/Objects which can be gragget
 
-			if (Physics.Raycast (muzzleRay, out hitGet, 30, ItemLayer)) {
+			if (Physics.Raycast (muzzleRay, out hitGet, 30, ItemAndVechilesMask)) {
                 if (hitGet.transform.tag == "Item" || hitGet.transform.tag == "Car" || hitGet.transform.tag == "Helicopter" || hitGet.transform.tag == "Bike" || hitGet.transform.tag == "Tank") {
                     ItemsFunctions itemFunction = hitGet.transform.gameObject.GetComponent<ItemsFunctions>();
 
