@@ -236,12 +236,12 @@ public class GameManager : Photon.MonoBehaviour
 
     public Vector3 GetRandomPlayerPosition()
     {
-        int num = Random.Range(0, SpawnPosition.Length);
+        int spawnIndex = Random.Range(0, SpawnPosition.Length);
         Vector3 randomPosition = new Vector3(Random.Range(2.5f, 4f) * (Random.Range(0, 2) == 1 ? -1 : 1), 2,
             Random.Range(2.5f, 4f) * (Random.Range(0, 2) == 1 ? -1 : 1));
 
-        Vector3 pos = new Vector3(SpawnPosition[num].transform.position.x + randomPosition.x,
-            SpawnPosition[num].transform.position.y + randomPosition.y, SpawnPosition[num].transform.position.z + randomPosition.z);
+        Vector3 pos = new Vector3(SpawnPosition[spawnIndex].transform.position.x + randomPosition.x,
+            SpawnPosition[spawnIndex].transform.position.y + randomPosition.y, SpawnPosition[spawnIndex].transform.position.z + randomPosition.z);
 
 
         return pos;

@@ -266,8 +266,8 @@ public class Manager : Photon.MonoBehaviour
 
     public Vector3 GetRandomPlayerPositionDM()
     {
-        int rand = UnityEngine.Random.Range(0, SpawnPositionDM.Length);
-        Vector3 position = SpawnPositionDM[rand].transform.position;
+        int spawnIndex = UnityEngine.Random.Range(0, SpawnPositionDM.Length);
+        Vector3 position = SpawnPositionDM[spawnIndex].transform.position;
         return position;
     }
 
