@@ -764,18 +764,18 @@ public class PlayerSetup : Photon.MonoBehaviour
 
         s_ThirdPersonCharacter.enabled = true;
         s_ThirdPesonUserControl.enabled = true;
-        ItemsFunctions itemfuct = m_objectCar.GetComponent<ItemsFunctions>();
+        ItemsFunctions itemFunctions = m_objectCar.GetComponent<ItemsFunctions>();
 
         if (m_ImDriver)
         {
 
-            itemfuct.SitDownOrQuitInCar(false, true, null, currentSkinsPlayer);
+            itemFunctions.SitDownOrQuitInCar(false, true, null, currentSkinsPlayer);
             m_ImDriver = false;
         }
         else
         {
 
-            itemfuct.SitDownOrQuitInCar(false, false, null, currentSkinsPlayer);
+            itemFunctions.SitDownOrQuitInCar(false, false, null, currentSkinsPlayer);
         }
 
         if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
