@@ -452,21 +452,21 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 			RaycastHit raycastHit;
 			if (Physics.Raycast(ray, out raycastHit, 20f))
 			{
-				Transform perent = MyExtensions.GetPerent(raycastHit.transform);
-				if (perent.name == "Bus" || perent.name == "FireBus")
+				Transform root = MyExtensions.GetPerent(raycastHit.transform);
+				if (root.name == "Bus" || root.name == "FireBus")
 				{
 					return;
 				}
-				if (perent.transform.tag == "Item" || perent.transform.tag == "Car" || perent.transform.tag == "Helicopter" || perent.transform.tag == "Bike" || perent.transform.tag == "Tank" || perent.transform.tag == "Turel")
+				if (root.transform.tag == "Item" || root.transform.tag == "Car" || root.transform.tag == "Helicopter" || root.transform.tag == "Bike" || root.transform.tag == "Tank" || root.transform.tag == "Turel")
 				{
-					ItemFunctions itemFunctions = perent.transform.gameObject.GetComponent<ItemFunctions>();
-					if (this.GetObjectOrNo(perent.transform.gameObject, itemFunctions, true))
+					ItemFunctions itemFunctions = root.transform.gameObject.GetComponent<ItemFunctions>();
+					if (this.GetObjectOrNo(root.transform.gameObject, itemFunctions, true))
 					{
 						if (!GameManager.Instance.single && !itemFunctions.photonView.isMine)
 						{
 							itemFunctions.photonView.RequestOwnership();
 						}
-						GameObject delObject = perent.transform.gameObject;
+						GameObject delObject = root.transform.gameObject;
 						this.m_delObject = true;
 						// m_GetObj is set during a delete so the grab path treats the gun as busy.
 						// OnPhotonSerializeView still sends false while m_delObject is set, so
@@ -494,8 +494,8 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 			// Both raycasts are identical, so the second one only repeats a miss.
 			if (Physics.Raycast(rayDel, out RaycastHit, 20f) || Physics.Raycast(rayDel, out RaycastHit, 20f))
 			{
-				Transform perentTransform = MyExtensions.GetPerent(RaycastHit.transform).transform;
-				if (perentTransform.gameObject == delObject && (perentTransform.tag == "Item" || perentTransform.tag == "Car" || perentTransform.tag == "Helicopter" || perentTransform.tag == "Bike" || perentTransform.tag == "Tank" || perentTransform.tag == "Turel") && !this.PlayerMain.s_PlayerHealth.isDead)
+				Transform rootTransform = MyExtensions.GetPerent(RaycastHit.transform).transform;
+				if (rootTransform.gameObject == delObject && (rootTransform.tag == "Item" || rootTransform.tag == "Car" || rootTransform.tag == "Helicopter" || rootTransform.tag == "Bike" || rootTransform.tag == "Tank" || rootTransform.tag == "Turel") && !this.PlayerMain.s_PlayerHealth.isDead)
 				{
 					delyIE++;
 					// The target is deleted only after three consecutive 0.15 s ticks on the same
@@ -505,11 +505,11 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 					{
 						if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
 						{
-							PhotonNetwork.Destroy(perentTransform.gameObject);
+							PhotonNetwork.Destroy(rootTransform.gameObject);
 						}
 						else
 						{
-							UnityEngine.Object.Destroy(perentTransform.gameObject);
+							UnityEngine.Object.Destroy(rootTransform.gameObject);
 						}
 						this.AudioSource.PlayOneShot(this.GravyAudioClips[2]);
 						delObject = null;
