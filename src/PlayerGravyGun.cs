@@ -481,7 +481,7 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 
 	private IEnumerator DeleteIE(GameObject delObject)
 	{
-		int delyIE = 0;
+		int deleteTicks = 0;
 		while (delObject != null && this.m_delObject)
 		{
 			yield return new WaitForSeconds(0.15f);
@@ -497,11 +497,11 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 				Transform rootTransform = MyExtensions.GetPerent(RaycastHit.transform).transform;
 				if (rootTransform.gameObject == delObject && (rootTransform.tag == "Item" || rootTransform.tag == "Car" || rootTransform.tag == "Helicopter" || rootTransform.tag == "Bike" || rootTransform.tag == "Tank" || rootTransform.tag == "Turel") && !this.PlayerMain.s_PlayerHealth.isDead)
 				{
-					delyIE++;
+					deleteTicks++;
 					// The target is deleted only after three consecutive 0.15 s ticks on the same
 					// root object, about 0.45 s of aiming. Looking away or hitting nothing ends
 					// the attempt.
-					if (delyIE == 3)
+					if (deleteTicks == 3)
 					{
 						if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
 						{
