@@ -38,7 +38,7 @@ public class AutoCam : PivotBasedCameraRig {
     /// </summary>
     protected override void FollowTarget(float deltaTime)
 	{
-		if ( (targetRigidbody == null))
+		if (targetRigidbody == null)
 		{
 			return;
 		}

@@ -334,7 +334,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
                         m_delObject = true;
                         m_Get = true;
                         m_CanvasDelObj.fillAmount = 0f;
-                        StartCoroutine("DeleteIE", (delObject));
+                        StartCoroutine("DeleteIE", delObject);
                     }
                 }
             }
@@ -480,7 +480,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 						if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode && !itemFunction.photonView.isMine) {
 							itemFunction.photonView.RequestOwnership();
 							StopCoroutine ("IEGetObject");
-							StartCoroutine ("IEGetObject", (itemFunction));
+							StartCoroutine ("IEGetObject", itemFunction);
 						} else {
 							itemFunction.GetObject(gameObject);
 							itemFunction.SetObjectKinematick(true);

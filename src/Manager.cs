@@ -273,7 +273,7 @@ public class Manager : Photon.MonoBehaviour
 
     public void EnterName()
     {
-        PhotonNetwork.playerName = (_inputField.text);
+        PhotonNetwork.playerName = _inputField.text;
         PlayerPrefs.SetString("NamePlayer", _inputField.text);
     }
     public void ChatMessage(string playerName, string textM)

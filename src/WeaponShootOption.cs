@@ -14,7 +14,7 @@ public class WeaponShootOption : WeaponFunctions
 	/// </summary>
 	public override void ReloadingWeapon()
 	{
-		WeaponSpecific.boletsСurent = (WeaponSpecific.boletsMax);
+		WeaponSpecific.boletsСurent = WeaponSpecific.boletsMax;
 
 		anim.SetBool("Reload_b", false);
 	}
@@ -48,6 +48,6 @@ public class WeaponShootOption : WeaponFunctions
 	public override void RefreshBolets()
 
 	{
-		WeaponSpecific.boletsСurent = (WeaponSpecific.boletsMax);
+		WeaponSpecific.boletsСurent = WeaponSpecific.boletsMax;
 	}
 }

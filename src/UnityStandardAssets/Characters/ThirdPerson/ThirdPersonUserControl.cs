@@ -37,7 +37,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson
 
         void Update()
         {
-            if ((PhotonNetwork.room != null) && (!(PhotonNetwork.offlineMode)) && (!photonView.isMine))
+            if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode && !photonView.isMine)
             {
                 return;
             }
@@ -53,7 +53,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson
         // Fixed update is called in sync with physics
         private void FixedUpdate()
         {
-            if ((PhotonNetwork.room != null) && (!(PhotonNetwork.offlineMode)) && (!photonView.isMine))
+            if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode && !photonView.isMine)
             {
                 return;
             }
