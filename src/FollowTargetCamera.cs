@@ -13,7 +13,7 @@ public class FollowTargetCamera : MonoBehaviour
 	
     private void FixedUpdate()
     {
-        Vector3   HorizontalRotation = Vector3.forward;
+        Vector3   horizontalDirection = Vector3.forward;
         Vector3 newDirection;
         newDirection = Target.rotation*Vector3.forward;
         // Flattened to keep the camera level; a target facing straight up or down keeps the
@@ -21,10 +21,10 @@ public class FollowTargetCamera : MonoBehaviour
         newDirection.y = 0;
         if(newDirection.magnitude>0)
         {
-            HorizontalRotation = newDirection / newDirection.magnitude;
+            horizontalDirection = newDirection / newDirection.magnitude;
         }
         // Force 5 at a 0.02 s step closes 10% of the remaining gap per tick.
         transform.position = Vector3.Lerp(transform.position, Target.position, PositionFolowForce * Time.deltaTime);
-        transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(HorizontalRotation), RotationFolowForce * Time.deltaTime);
+        transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(horizontalDirection), RotationFolowForce * Time.deltaTime);
     }
 }
