@@ -180,7 +180,6 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 			itemFunctions.GetObject(base.gameObject);
 			itemFunctions.SetObjectKinematick(true);
 		}
-		yield break;
 	}
 
 	public GameObject FindObject()
@@ -276,7 +275,6 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 		{
 			this.laserLine.enabled = false;
 		}
-		yield break;
 	}
 
 	private bool GetObjectOrNo(GameObject obj, ItemFunctions itemFunct, bool delete)
@@ -530,7 +528,6 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 			this.objectItemFunction = null;
 			delObject = null;
 		}
-		yield break;
 	}
 
 	public void StopDeleteObject()
