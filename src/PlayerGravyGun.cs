@@ -104,7 +104,7 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 		}
 		if (Input.GetKeyDown(KeyCode.Delete))
 		{
-			GameObject foundObject = this.FindObject();
+			this.FindObject();
 		}
 	}
 

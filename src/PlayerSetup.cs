@@ -965,7 +965,7 @@ public class PlayerSetup : Photon.MonoBehaviour
     {
         if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
         {
-            GameObject m_ObjectSpawn = PhotonNetwork.InstantiateSceneObject(nameObject, objectPos, transform.rotation, 0, null);
+            PhotonNetwork.InstantiateSceneObject(nameObject, objectPos, transform.rotation, 0, null);
             RoomPropertyFunction.AddItemScore();
         }
         else
