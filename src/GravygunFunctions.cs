@@ -37,7 +37,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
     private bool m_Fired;                             //Was Force applied to object
 
     //ObjSounds
-    private AudioSource audiSource3D;
+    private AudioSource audioSource3D;
     public AudioClip deleteSound;
     public AudioClip forceObjectSound;
 
@@ -55,7 +55,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 	private bool m_ScrolPlus;
     private bool m_ScrolMinus;
 
-    private int ItemLayer;
+    private int ItemAndVechilesMask;
 
     //Point object position without scrolling
     public Transform PointTransform;
@@ -73,7 +73,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 			AwakePL ();
 		}
 
-        ItemLayer = LayerMask.GetMask("Item","Vechiles");             //Mask for create raycast for client
+        ItemAndVechilesMask = LayerMask.GetMask("Item","Vechiles");             //Mask for create raycast for client
 		ItemMask = LayerMask.GetMask("Item");
 		VechilesMask = LayerMask.GetMask ("Vechiles");
     }
@@ -81,7 +81,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 	private void AwakePL() {
 		m_gravyRay = m_RayTransform.GetComponent<LineRenderer>();       //Raycast to faster hold object at point
 		m_gravyRay.enabled = true;
-        audiSource3D = GetComponent<AudioSource>();
+        audioSource3D = GetComponent<AudioSource>();
 
         m_Camera = m_PlayerSetup.s_FreeLookCamPlayer.m_Cam;
 
@@ -129,7 +129,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 			}
 		}			
 
-        LauchForceUpdate();
+        LaunchForceUpdate();
 
 		//Spin Object
         if (Input.GetKeyDown(KeyCode.LeftControl) && m_Get && m_objecGet != null) {
@@ -334,7 +334,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
                         m_delObject = true;
                         m_Get = true;
                         m_CanvasDelObj.fillAmount = 0f;
-                        StartCoroutine("DeleteIE", (delObject));
+                        StartCoroutine("DeleteIE", delObject);
                     }
                 }
             }
@@ -367,7 +367,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
                                     }
                                     else Destroy(hitDel.transform.gameObject);
 
-                                    audiSource3D.PlayOneShot(deleteSound);
+                                    audioSource3D.PlayOneShot(deleteSound);
                                     delObject = null;
                                     m_delObject = false;
                                     m_Get = false;
@@ -436,13 +436,13 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 			magnitude = (magnitude*2) + (Mathf.Pow(magnitude, 2)*magnitude.CompareTo(0));
 			direction = directionNormalized*magnitude;
 
-			float TransObjectNumb = Vector3.Distance (m_Camera.transform.position, PointTransform.position);
-			Vector3 directionThigs = (PointTransform.position - m_Camera.transform.position).normalized;
-			float TransDist = (m_distObject - TransObjectNumb);
-			TransDist = (TransDist*2) + (Mathf.Pow(TransDist, 2)*TransDist.CompareTo(0));
-			Vector3 directionFrom = directionThigs*TransDist;
+			float currentDist = Vector3.Distance (m_Camera.transform.position, PointTransform.position);
+			Vector3 camToPoint = (PointTransform.position - m_Camera.transform.position).normalized;
+			float distError = (m_distObject - currentDist);
+			distError = (distError*2) + (Mathf.Pow(distError, 2)*distError.CompareTo(0));
+			Vector3 correction = camToPoint*distError;
 
-			direction = direction + directionFrom;
+			direction = direction + correction;
 
 			PointTransformRig.velocity = direction;
         }
@@ -453,7 +453,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 			Ray muzzleRay = new Ray (m_Camera.transform.position, m_Camera.transform.forward);
             RaycastHit hitGet;                             //Raycast to get object/Objects which can be gragget
 
-			if (Physics.Raycast (muzzleRay, out hitGet, 30, ItemLayer)) {
+			if (Physics.Raycast (muzzleRay, out hitGet, 30, ItemAndVechilesMask)) {
                 if (hitGet.transform.tag == "Item" || hitGet.transform.tag == "Car" || hitGet.transform.tag == "Helicopter" || hitGet.transform.tag == "Bike" || hitGet.transform.tag == "Tank") {
                     ItemsFunctions itemFunction = hitGet.transform.gameObject.GetComponent<ItemsFunctions>();
 
@@ -480,9 +480,9 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 						if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode && !itemFunction.photonView.isMine) {
 							itemFunction.photonView.RequestOwnership();
 							StopCoroutine ("IEGetObject");
-							StartCoroutine ("IEGetObject", (itemFunction));
+							StartCoroutine ("IEGetObject", itemFunction);
 						} else {
-							itemFunction.GetObject(this.gameObject);
+							itemFunction.GetObject(gameObject);
 							itemFunction.SetObjectKinematick(true);
 							m_RayTransform.SetActive(true);
 						}
@@ -498,7 +498,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 		//Sync item position
 		yield return new WaitForSeconds(0.125f);
 
-		itemFunctions.GetObject(this.gameObject);
+		itemFunctions.GetObject(gameObject);
         itemFunctions.SetObjectKinematick(true);
 		m_RayTransform.SetActive(true);
 	}
@@ -555,7 +555,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
 		LeftCtrl ();
     }
 
-    private void LauchForceUpdate() {
+    private void LaunchForceUpdate() {
         m_ForgeSlider.value = m_MinLaunchForce;
         if (m_CurrentLaunchForce >= m_MaxLaunchForce && !m_Fired)
         {
@@ -610,7 +610,7 @@ public class GravygunFunctions : Photon.MonoBehaviour {
                 m_LeftCtrl = false;
                 m_CurrentLaunchForce = m_MinLaunchForce;
                 m_PlayerSetup.s_FreeLookCamPlayer.m_TurnSpeed = 2f;
-                audiSource3D.PlayOneShot(forceObjectSound);
+                audioSource3D.PlayOneShot(forceObjectSound);
             }
         }
     }

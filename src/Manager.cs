@@ -266,14 +266,14 @@ public class Manager : Photon.MonoBehaviour
 
     public Vector3 GetRandomPlayerPositionDM()
     {
-        int rand = UnityEngine.Random.Range(0, SpawnPositionDM.Length);
-        Vector3 position = SpawnPositionDM[rand].transform.position;
+        int spawnIndex = UnityEngine.Random.Range(0, SpawnPositionDM.Length);
+        Vector3 position = SpawnPositionDM[spawnIndex].transform.position;
         return position;
     }
 
     public void EnterName()
     {
-        PhotonNetwork.playerName = (_inputField.text);
+        PhotonNetwork.playerName = _inputField.text;
         PlayerPrefs.SetString("NamePlayer", _inputField.text);
     }
     public void ChatMessage(string playerName, string textM)

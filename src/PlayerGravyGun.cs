@@ -58,7 +58,7 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 
 	public void UpdateGravyGun()
 	{
-		this.LauchForceUpdate();
+		this.LaunchForceUpdate();
 		if (Input.GetKey(KeyCode.Q))
 		{
 			this.DeleteObject();
@@ -104,7 +104,7 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 		}
 		if (Input.GetKeyDown(KeyCode.Delete))
 		{
-			GameObject foundObject = this.FindObject();
+			this.FindObject();
 		}
 	}
 
@@ -180,7 +180,6 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 			itemFunctions.GetObject(base.gameObject);
 			itemFunctions.SetObjectKinematick(true);
 		}
-		yield break;
 	}
 
 	public GameObject FindObject()
@@ -276,7 +275,6 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 		{
 			this.laserLine.enabled = false;
 		}
-		yield break;
 	}
 
 	private bool GetObjectOrNo(GameObject obj, ItemFunctions itemFunct, bool delete)
@@ -347,7 +345,7 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 			this.LeftCtrlb = false;
 			this.laserLine.enabled = false;
 			this.PointTransform.rotation = Quaternion.identity;
-			// If a charge was in progress, it is cancelled so LauchForceUpdate cannot auto-throw a
+			// If a charge was in progress, it is cancelled so LaunchForceUpdate cannot auto-throw a
 			// dropped object.
 			if (!this.Fired)
 			{
@@ -379,7 +377,7 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 		this.LeftCtrl();
 	}
 
-	private void LauchForceUpdate()
+	private void LaunchForceUpdate()
 	{
 		// Once the charge reaches Max, the throw fires by itself, so holding the button never
 		// pushes the force past Max.
@@ -452,21 +450,21 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 			RaycastHit raycastHit;
 			if (Physics.Raycast(ray, out raycastHit, 20f))
 			{
-				Transform perent = MyExtensions.GetPerent(raycastHit.transform);
-				if (perent.name == "Bus" || perent.name == "FireBus")
+				Transform root = MyExtensions.GetPerent(raycastHit.transform);
+				if (root.name == "Bus" || root.name == "FireBus")
 				{
 					return;
 				}
-				if (perent.transform.tag == "Item" || perent.transform.tag == "Car" || perent.transform.tag == "Helicopter" || perent.transform.tag == "Bike" || perent.transform.tag == "Tank" || perent.transform.tag == "Turel")
+				if (root.transform.tag == "Item" || root.transform.tag == "Car" || root.transform.tag == "Helicopter" || root.transform.tag == "Bike" || root.transform.tag == "Tank" || root.transform.tag == "Turel")
 				{
-					ItemFunctions itemFunctions = perent.transform.gameObject.GetComponent<ItemFunctions>();
-					if (this.GetObjectOrNo(perent.transform.gameObject, itemFunctions, true))
+					ItemFunctions itemFunctions = root.transform.gameObject.GetComponent<ItemFunctions>();
+					if (this.GetObjectOrNo(root.transform.gameObject, itemFunctions, true))
 					{
 						if (!GameManager.Instance.single && !itemFunctions.photonView.isMine)
 						{
 							itemFunctions.photonView.RequestOwnership();
 						}
-						GameObject delObject = perent.transform.gameObject;
+						GameObject delObject = root.transform.gameObject;
 						this.m_delObject = true;
 						// m_GetObj is set during a delete so the grab path treats the gun as busy.
 						// OnPhotonSerializeView still sends false while m_delObject is set, so
@@ -481,7 +479,7 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 
 	private IEnumerator DeleteIE(GameObject delObject)
 	{
-		int delyIE = 0;
+		int deleteTicks = 0;
 		while (delObject != null && this.m_delObject)
 		{
 			yield return new WaitForSeconds(0.15f);
@@ -494,22 +492,22 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 			// Both raycasts are identical, so the second one only repeats a miss.
 			if (Physics.Raycast(rayDel, out RaycastHit, 20f) || Physics.Raycast(rayDel, out RaycastHit, 20f))
 			{
-				Transform perentTransform = MyExtensions.GetPerent(RaycastHit.transform).transform;
-				if (perentTransform.gameObject == delObject && (perentTransform.tag == "Item" || perentTransform.tag == "Car" || perentTransform.tag == "Helicopter" || perentTransform.tag == "Bike" || perentTransform.tag == "Tank" || perentTransform.tag == "Turel") && !this.PlayerMain.s_PlayerHealth.isDead)
+				Transform rootTransform = MyExtensions.GetPerent(RaycastHit.transform).transform;
+				if (rootTransform.gameObject == delObject && (rootTransform.tag == "Item" || rootTransform.tag == "Car" || rootTransform.tag == "Helicopter" || rootTransform.tag == "Bike" || rootTransform.tag == "Tank" || rootTransform.tag == "Turel") && !this.PlayerMain.s_PlayerHealth.isDead)
 				{
-					delyIE++;
+					deleteTicks++;
 					// The target is deleted only after three consecutive 0.15 s ticks on the same
 					// root object, about 0.45 s of aiming. Looking away or hitting nothing ends
 					// the attempt.
-					if (delyIE == 3)
+					if (deleteTicks == 3)
 					{
 						if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
 						{
-							PhotonNetwork.Destroy(perentTransform.gameObject);
+							PhotonNetwork.Destroy(rootTransform.gameObject);
 						}
 						else
 						{
-							UnityEngine.Object.Destroy(perentTransform.gameObject);
+							UnityEngine.Object.Destroy(rootTransform.gameObject);
 						}
 						this.AudioSource.PlayOneShot(this.GravyAudioClips[2]);
 						delObject = null;
@@ -530,7 +528,6 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 			this.objectItemFunction = null;
 			delObject = null;
 		}
-		yield break;
 	}
 
 	public void StopDeleteObject()

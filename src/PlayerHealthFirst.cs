@@ -9,7 +9,7 @@ public class PlayerHealthFirst : Health
 {
     public ObscuredBool immortality = false;
     private Animator anim;
-    PlayerMain PlayerSetup;
+    PlayerMain s_PlayerMain;
     private CapsuleCollider CapsuleCollider;
     float Timer;
     bool m_Regen;
@@ -17,12 +17,12 @@ public class PlayerHealthFirst : Health
     {
         base.Awake();
         CapsuleCollider = GetComponent<CapsuleCollider>();
-        PlayerSetup = GetComponent<PlayerMain>();
+        s_PlayerMain = GetComponent<PlayerMain>();
     }
     void Start()
     {
-        anim = this.PlayerSetup.anim;
-        if (PlayerSetup.admin && (bool)immortality)
+        anim = s_PlayerMain.anim;
+        if (s_PlayerMain.admin && immortality)
         {
             currentHP = 100000000000000;
         }
@@ -35,15 +35,15 @@ public class PlayerHealthFirst : Health
         if (m_Regen)
         {
 
-            if ((float)currentHP < (float)MaxHP)
+            if (currentHP < MaxHP)
             {
                 if (Timer >= 0.1)
                 {
                     Timer = 0.0f;
                     currentHP = currentHP + 1;
-                    if ((float)currentHP > MaxHP) currentHP = MaxHP;
-                    float a = 1 - 0.003921569f * ((float)currentHP + 55.0f);
-                    PlayerCanvas.Instance.m_ImageBloodEffect.color = new Color(1, 1, 1, a);
+                    if (currentHP > MaxHP) currentHP = MaxHP;
+                    float alpha = 1 - 0.003921569f * (currentHP + 55.0f);
+                    PlayerCanvas.Instance.m_ImageBloodEffect.color = new Color(1, 1, 1, alpha);
                 }
             }
         }
@@ -51,14 +51,14 @@ public class PlayerHealthFirst : Health
     public void ResetHealth()
     {
         currentHP = MaxHP;
-        float a = 1 - 0.003921569f * ((float)currentHP + 55.0f);
-        PlayerCanvas.Instance.m_ImageBloodEffect.color = new Color(1, 1, 1, a);
+        float alpha = 1 - 0.003921569f * (currentHP + 55.0f);
+        PlayerCanvas.Instance.m_ImageBloodEffect.color = new Color(1, 1, 1, alpha);
     }
     public override void HealthDamager()
     {
-        float a = 1 - 0.003921569f * ((float)currentHP + 55.0f);
+        float alpha = 1 - 0.003921569f * (currentHP + 55.0f);
         m_Regen = false;
-        PlayerCanvas.Instance.m_ImageBloodEffect.color = new Color(1, 1, 1, a);
+        PlayerCanvas.Instance.m_ImageBloodEffect.color = new Color(1, 1, 1, alpha);
         StopCoroutine("StartRegen");
         StartCoroutine("StartRegen");
     }
@@ -77,13 +77,13 @@ public class PlayerHealthFirst : Health
             if (!PhotonNetwork.offlineMode)
                 if (!photonView.isMine) return;
         }
-        PlayerSetup.m_RigidBody.isKinematic = true;
+        s_PlayerMain.m_RigidBody.isKinematic = true;
         Cursor.lockState = CursorLockMode.None;
         Cursor.visible = true;
         int D = UnityEngine.Random.Range(1, 2);
         anim.SetInteger("WeaponState", 0);
         anim.SetBool("Dead_b", true);
-        PlayerSetup.Dead();
+        s_PlayerMain.Dead();
     }
     #region 网络通讯部分
     public void OnPhotonSerializeView(PhotonStream stream, PhotonMessageInfo info)
@@ -98,7 +98,7 @@ public class PlayerHealthFirst : Health
         else
         {
             //别人的生命
-            currentHP = (ObscuredFloat)(float)stream.ReceiveNext();
+            currentHP = (float)stream.ReceiveNext();
             //别人的死亡标志
             isDead = (bool)stream.ReceiveNext();
             SetOther();

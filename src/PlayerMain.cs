@@ -356,13 +356,13 @@ public class PlayerMain : Photon.MonoBehaviour
             else
             {
                 if (SitDownItem == null) { yield break; }
-                this.s_SitDownItem = SitDownItem;
+                s_SitDownItem = SitDownItem;
                 //зацикливание чтоб найти свободное место
                 for (int i = 0; i < SitDownItem.m_maxPlayersSitDown; i++)
                 {
                     if (SitDownItem.m_playerSitDownNow[i] == string.Empty)
                     {
-                        this.s_SitDownItem.myPlace = i;
+                        s_SitDownItem.myPlace = i;
                         break;
                     }
                     if (SitDownItem.m_maxPlayersSitDown - 1 == i)
@@ -377,7 +377,7 @@ public class PlayerMain : Photon.MonoBehaviour
                 }
                 yield return new WaitForSeconds(0.1f);
                 b_InObject = true;
-                SitDownItem.PlayerSitDown(this.gameObject);
+                SitDownItem.PlayerSitDown(gameObject);
                 m_objectSitDown = hit.transform.gameObject;
                 anim.SetInteger("Body_SitdDownType_int", SitDownItem.AnimmationNumber);
                 s_PlayerGravyGun.DropObject(false);
@@ -397,14 +397,14 @@ public class PlayerMain : Photon.MonoBehaviour
             {
                 if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
                 {
-                    PhotonView ItemFunctions = hit.transform.GetComponent<PhotonView>();
-                    if (!ItemFunctions.isMine) { ItemFunctions.RequestOwnership(); }
-                    ItemFunctions.RPC("SitDownVechile", PhotonTargets.All, PhotonNetwork.playerName);
+                    PhotonView vehicleView = hit.transform.GetComponent<PhotonView>();
+                    if (!vehicleView.isMine) { vehicleView.RequestOwnership(); }
+                    vehicleView.RPC("SitDownVechile", PhotonTargets.All, PhotonNetwork.playerName);
                     Debug.Log("SitDownDriver");
                 }
                 yield return new WaitForSeconds(0.1F);
                 WhenSitDownInCar(hit.transform.gameObject, itemFunctions);
-                transport.SitDownOrQuitInCar(true, true, this.gameObject);
+                transport.SitDownOrQuitInCar(true, true, gameObject);
                 s_PlayerGravyGun.DropObject(false);
                 b_ImDriver = true;
             }
@@ -414,12 +414,12 @@ public class PlayerMain : Photon.MonoBehaviour
                 if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
                 {
 
-                    PhotonView ItemFunctions = hit.transform.GetComponent<PhotonView>();
-                    ItemFunctions.RPC("SitDownVechile", PhotonTargets.All, PhotonNetwork.playerName);
+                    PhotonView vehicleView = hit.transform.GetComponent<PhotonView>();
+                    vehicleView.RPC("SitDownVechile", PhotonTargets.All, PhotonNetwork.playerName);
                 }
                 yield return new WaitForSeconds(0.1F);
                 WhenSitDownInCar(hit.transform.gameObject, itemFunctions);
-                transport.SitDownOrQuitInCar(true, false, this.gameObject);
+                transport.SitDownOrQuitInCar(true, false, gameObject);
                 anim.SetInteger("Body_SitdDownType_int", 1);
                 s_PlayerGravyGun.DropObject(false);
             }
@@ -725,7 +725,7 @@ public class PlayerMain : Photon.MonoBehaviour
             }
         }
     }
-    public void ManagerSpawnVechiles(string nameOjbect)
+    public void ManagerSpawnVechiles(string nameObject)
     {
         if (!GameManager.Instance.single)
         {
@@ -741,7 +741,7 @@ public class PlayerMain : Photon.MonoBehaviour
                         {
                             GameManager.Instance.MyVechiles[i] =
                                 PhotonNetwork.Instantiate(
-                                    nameOjbect,
+                                    nameObject,
                                     hit.point + Vector3.up * 3.0f,
                                     s_FreeLookCamPlayer.transform.rotation, 0);
                         }
@@ -758,7 +758,7 @@ public class PlayerMain : Photon.MonoBehaviour
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit, 40f))
                 {
-                    Instantiate(Resources.Load<GameObject>(nameOjbect),
+                    Instantiate(Resources.Load<GameObject>(nameObject),
                         hit.point + Vector3.up * 3.0f, s_FreeLookCamPlayer.transform.rotation);
                 }
             }

@@ -91,7 +91,7 @@ public class PlayerSetup : Photon.MonoBehaviour
     private bool m_ReklamaReload = true;
 
     bool left;
-    bool righ;
+    bool right;
     [HideInInspector]
     public bool fireTankButton;
 
@@ -376,12 +376,12 @@ public class PlayerSetup : Photon.MonoBehaviour
                 x = Mathf.MoveTowards(x, -1, Time.deltaTime * 7);
             }
 
-            if (righ == true)
+            if (right == true)
             {
                 x = Mathf.MoveTowards(x, 1, Time.deltaTime * 7);
             }
 
-            if (left == false && righ == false)
+            if (left == false && right == false)
             {
                 x = Mathf.MoveTowards(x, 0, Time.deltaTime * 9);
             }
@@ -764,18 +764,18 @@ public class PlayerSetup : Photon.MonoBehaviour
 
         s_ThirdPersonCharacter.enabled = true;
         s_ThirdPesonUserControl.enabled = true;
-        ItemsFunctions itemfuct = m_objectCar.GetComponent<ItemsFunctions>();
+        ItemsFunctions itemFunctions = m_objectCar.GetComponent<ItemsFunctions>();
 
         if (m_ImDriver)
         {
 
-            itemfuct.SitDownOrQuitInCar(false, true, null, currentSkinsPlayer);
+            itemFunctions.SitDownOrQuitInCar(false, true, null, currentSkinsPlayer);
             m_ImDriver = false;
         }
         else
         {
 
-            itemfuct.SitDownOrQuitInCar(false, false, null, currentSkinsPlayer);
+            itemFunctions.SitDownOrQuitInCar(false, false, null, currentSkinsPlayer);
         }
 
         if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
@@ -965,7 +965,7 @@ public class PlayerSetup : Photon.MonoBehaviour
     {
         if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
         {
-            GameObject m_ObjectSpawn = PhotonNetwork.InstantiateSceneObject(nameObject, objectPos, transform.rotation, 0, null);
+            PhotonNetwork.InstantiateSceneObject(nameObject, objectPos, transform.rotation, 0, null);
             RoomPropertyFunction.AddItemScore();
         }
         else
@@ -1013,11 +1013,11 @@ public class PlayerSetup : Photon.MonoBehaviour
 
     }
 
-    public void ManagerSpawnVechiles(string nameOjbect)
+    public void ManagerSpawnVechiles(string nameObject)
     {
-        if (PlayerPrefs.HasKey(nameOjbect))
+        if (PlayerPrefs.HasKey(nameObject))
         {
-            if (PlayerPrefs.GetInt(nameOjbect) != 1)
+            if (PlayerPrefs.GetInt(nameObject) != 1)
             {
                 StopCoroutine("DontHaveCar");
                 StartCoroutine("DontHaveCar");
@@ -1044,7 +1044,7 @@ public class PlayerSetup : Photon.MonoBehaviour
                         RaycastHit hit;
                         if (Physics.Raycast(ray, out hit, 40))
                         {
-                            Manager.Instance.m_MyVechiles[i] = PhotonNetwork.Instantiate(nameOjbect, hit.point + Vector3.up * 3, transform.rotation, 0);
+                            Manager.Instance.m_MyVechiles[i] = PhotonNetwork.Instantiate(nameObject, hit.point + Vector3.up * 3, transform.rotation, 0);
                             Manager.Instance.m_MyVechiles[i].GetComponent<ItemsFunctions>().WhenSpawnObject();
                         }
                     }
@@ -1060,14 +1060,14 @@ public class PlayerSetup : Photon.MonoBehaviour
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit, 40))
                 {
-                    GameObject obj = Instantiate(Resources.Load<GameObject>(nameOjbect), hit.point + Vector3.up * 3, transform.rotation);
+                    GameObject obj = Instantiate(Resources.Load<GameObject>(nameObject), hit.point + Vector3.up * 3, transform.rotation);
                     obj.GetComponent<ItemsFunctions>().WhenSpawnObject();
                 }
             }
         }
     }
 
-    public void ManagerSpawnNPCS(string nameOjbect)
+    public void ManagerSpawnNPCS(string nameObject)
     {
         if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
         {
@@ -1079,7 +1079,7 @@ public class PlayerSetup : Photon.MonoBehaviour
                 {
                     if (hit.transform.tag == "Ground")
                     {
-                        PhotonNetwork.Instantiate(nameOjbect, hit.point + Vector3.up * 1.5f, transform.rotation, 0);
+                        PhotonNetwork.Instantiate(nameObject, hit.point + Vector3.up * 1.5f, transform.rotation, 0);
                     }
                 }
             }
@@ -1094,7 +1094,7 @@ public class PlayerSetup : Photon.MonoBehaviour
                 {
                     if (hit.transform.tag == "Ground")
                     {
-                        Instantiate(Resources.Load<GameObject>(nameOjbect), hit.point + Vector3.up * 1.5f, transform.rotation);
+                        Instantiate(Resources.Load<GameObject>(nameObject), hit.point + Vector3.up * 1.5f, transform.rotation);
                     }
                 }
             }
@@ -1271,12 +1271,12 @@ public class PlayerSetup : Photon.MonoBehaviour
 
     public void CarButtonDownRight()
     {
-        righ = true;
+        right = true;
     }
 
     public void CarButtonUpRight()
     {
-        righ = false;
+        right = false;
     }
 
     public void TankButtonFireDown()

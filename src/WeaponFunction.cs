@@ -50,7 +50,7 @@ public class WeaponFunction : MonoBehaviour
 	{
 		Debug.DrawLine(m_Camera.transform.position, m_Camera.transform.position + m_Camera.transform.forward * 10f, Color.red);
 		GetObjectTest();
-		LauchForceUpdate();
+		LaunchForceUpdate();
 
 		if (Input.GetKeyDown(KeyCode.Mouse1) && m_Get)
 		{
@@ -86,35 +86,35 @@ public class WeaponFunction : MonoBehaviour
 		// it still collides.
 		if (m_objecGet != null && m_Get)
 		{
-			Vector3 Target = m_Camera.transform.position + m_Camera.transform.forward * m_distObject;
+			Vector3 targetPos = m_Camera.transform.position + m_Camera.transform.forward * m_distObject;
 
-			Vector3 P = Target - m_objecGet.transform.position;
+			Vector3 velocity = targetPos - m_objecGet.transform.position;
 
-			Vector3 D = P.normalized;
+			Vector3 direction = velocity.normalized;
 
-			float DistanceIN = P.magnitude;
+			float distance = velocity.magnitude;
 
 			// Speed grows faster than distance: 2d + d², e.g. 1 unit off gives 3, 2 units off
 			// gives 8, and 0 gives 0.
-			DistanceIN = DistanceIN * 2f + Mathf.Pow(DistanceIN, 2) * DistanceIN.CompareTo(0f);
+			distance = distance * 2f + Mathf.Pow(distance, 2) * distance.CompareTo(0f);
 
-			P = D * DistanceIN;
+			velocity = direction * distance;
 
-			float DistanceFormCam = Vector3.Distance(m_Camera.transform.position, m_objecGet.transform.position);
+			float currentDist = Vector3.Distance(m_Camera.transform.position, m_objecGet.transform.position);
 
-			Vector3 DC = (m_objecGet.transform.position - m_Camera.transform.position).normalized;
+			Vector3 camToObject = (m_objecGet.transform.position - m_Camera.transform.position).normalized;
 
-			float Llll = m_distObject - DistanceFormCam;
+			float distError = m_distObject - currentDist;
 
 			// Adds a correction along the camera-to-object line; an object 1 unit closer than
 			// m_distObject is pushed out at 3.
-			Llll = Llll * 2f + Mathf.Pow(Llll, 2) * Llll.CompareTo(0f);
+			distError = distError * 2f + Mathf.Pow(distError, 2) * distError.CompareTo(0f);
 
-			Vector3 VCLENKAMERS = DC * Llll;
+			Vector3 correction = camToObject * distError;
 
-			P += VCLENKAMERS;
+			velocity += correction;
 
-			m_objecGet.GetComponent<Rigidbody>().velocity = P;
+			m_objecGet.GetComponent<Rigidbody>().velocity = velocity;
 
 
 		}
@@ -160,7 +160,7 @@ public class WeaponFunction : MonoBehaviour
 	/// Alternative grab that parents the item to the character and makes it kinematic instead of
 	/// steering its velocity.
 	/// </summary>
-	void GetOjbect()
+	void GetObject()
 
 	{
 		if (Input.GetKeyDown(KeyCode.Mouse0) && !m_Get)
@@ -191,7 +191,7 @@ public class WeaponFunction : MonoBehaviour
 		}
 	}
 
-	private void LauchForceUpdate()
+	private void LaunchForceUpdate()
 	{
 		m_ForgeSlider.value = m_MinLaunchForce;
 
@@ -201,7 +201,7 @@ public class WeaponFunction : MonoBehaviour
 		{
 
 			m_CurrentLaunchForce = m_MaxLaunchForce;
-			ForceObjcet();
+			ForceObject();
 		}
 		else if (GetButton && !m_Fired)
 		{
@@ -226,12 +226,12 @@ public class WeaponFunction : MonoBehaviour
 		{
 			GetButton = false;
 
-			ForceObjcet();
+			ForceObject();
 		}
 	}
 
 
-	private void ForceObjcet()
+	private void ForceObject()
 
 	{
 		// Does nothing unless an object is held. The force value becomes the object's speed along

@@ -11,11 +11,6 @@ namespace UnityStandardAssets.Cameras
         protected Vector3 m_LastTargetPosition;
 
 
-        protected PivotBasedCameraRig()
-        {
-        }
-
-
         // Use this for initialization
         protected virtual void Awake()
         {
@@ -23,9 +18,9 @@ namespace UnityStandardAssets.Cameras
             m_Pivot = m_Cam.parent;
         }
 
-        public void SetPivotTransform(Vector3 _transform)
+        public void SetPivotTransform(Vector3 localPosition)
         {
-            m_Pivot.localPosition = _transform;
+            m_Pivot.localPosition = localPosition;
         }
     }
 }
