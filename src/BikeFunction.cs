@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class BikeFunction : Transport, IExplodable {
 
-    private BikeController s_BikeContoller;
+    private BikeController s_BikeController;
     public Biker_Mecanim s_BikerMecanim;
     private BikeSound s_BikeSound;
     [HideInInspector]
@@ -16,7 +16,7 @@ public class BikeFunction : Transport, IExplodable {
     protected override void Awake()
     {
         base.Awake();
-        s_BikeContoller =  GetComponent<BikeController>();
+        s_BikeController =  GetComponent<BikeController>();
         Biker = s_BikerMecanim.gameObject;
         s_BikeSound = GetComponent<BikeSound>();
     }
@@ -35,12 +35,12 @@ public class BikeFunction : Transport, IExplodable {
 
     public void SetWheelsTorque()
     {
-        s_BikeContoller.coll_rearWheel.motorTorque = 0;
+        s_BikeController.coll_rearWheel.motorTorque = 0;
         // Both wheels are braked and unpowered when a rider mounts or leaves, so the bike holds
         // still across the handover.
-        s_BikeContoller.coll_rearWheel.brakeTorque = 1500;
-        s_BikeContoller.coll_frontWheel.motorTorque = 0;
-        s_BikeContoller.coll_frontWheel.brakeTorque = 1500;
+        s_BikeController.coll_rearWheel.brakeTorque = 1500;
+        s_BikeController.coll_frontWheel.motorTorque = 0;
+        s_BikeController.coll_frontWheel.brakeTorque = 1500;
     }
 
     public override void SitDownOrQuitInCar(bool active, bool driver, GameObject owner)
@@ -49,7 +49,7 @@ public class BikeFunction : Transport, IExplodable {
 
         if (driver)
         {
-            s_BikeContoller.enabled = active;
+            s_BikeController.enabled = active;
             s_BikerMecanim.enabled = active;
             s_BikeSound.enabled = active;
             currentSkinsPlayer = GameManager.Instance.currentPlayerskin;
@@ -66,7 +66,7 @@ public class BikeFunction : Transport, IExplodable {
             s_BikerMecanim.gameObject.SetActive(true);
         }
         else{
-            s_BikeContoller.enabled = false;
+            s_BikeController.enabled = false;
             s_BikerMecanim.gameObject.SetActive(false);
         }
 
