@@ -29,14 +29,14 @@ public class ItemsFunctions : Photon.MonoBehaviour
     public float VechilesHP;
 
     private AeroplaneController s_AeroplaneController;
-    private AeroplaneControlSurfaceAnimator s_AeroplaneSufraceAnimator;
+    private AeroplaneControlSurfaceAnimator s_AeroplaneSurfaceAnimator;
     private AeroplaneAudio s_AeroplaneAudio;
-    private AeroplaneUserControl2Axis s_AeroplaneUserContoller2Axis;
+    private AeroplaneUserControl2Axis s_AeroplaneUserControl2Axis;
 
 
     private HelicopterController s_HelicopterController;
 
-    private BikeController s_BikeContoller;
+    private BikeController s_BikeController;
     private Biker_Mecanim s_BikerMecanim;
     private BikeSound s_BikeSound;
     public GameObject Biker;
@@ -94,7 +94,7 @@ public class ItemsFunctions : Photon.MonoBehaviour
             {
                 playerInCar.Add(string.Empty);
             }
-            s_BikeContoller = this.GetComponent<BikeController>();
+            s_BikeController = this.GetComponent<BikeController>();
             s_BikerMecanim = Biker.GetComponent<Biker_Mecanim>();
             s_BikeSound = this.GetComponent<BikeSound>();
         }
@@ -107,8 +107,8 @@ public class ItemsFunctions : Photon.MonoBehaviour
             }
             s_AeroplaneController = this.GetComponent<AeroplaneController>();
             s_AeroplaneAudio = this.GetComponent<AeroplaneAudio>();
-            s_AeroplaneSufraceAnimator = this.GetComponent<AeroplaneControlSurfaceAnimator>();
-            s_AeroplaneUserContoller2Axis = this.GetComponent<AeroplaneUserControl2Axis>();
+            s_AeroplaneSurfaceAnimator = this.GetComponent<AeroplaneControlSurfaceAnimator>();
+            s_AeroplaneUserControl2Axis = this.GetComponent<AeroplaneUserControl2Axis>();
         }
 
         if (this.gameObject.tag == "Helicopter")
@@ -423,8 +423,8 @@ public class ItemsFunctions : Photon.MonoBehaviour
         if (this.gameObject.tag == "Airplane")
         {
             s_AeroplaneController.enabled = active;
-            s_AeroplaneSufraceAnimator.enabled = active;
-            s_AeroplaneUserContoller2Axis.enabled = active;
+            s_AeroplaneSurfaceAnimator.enabled = active;
+            s_AeroplaneUserControl2Axis.enabled = active;
             s_AeroplaneAudio.enabled = active;
         }
 
@@ -437,7 +437,7 @@ public class ItemsFunctions : Photon.MonoBehaviour
 
         if (this.gameObject.tag == "Bike")
         {
-            s_BikeContoller.enabled = active;
+            s_BikeController.enabled = active;
             s_BikeSound.enabled = active;        
             currentSkinsPlayer = numberSkin;
             if (IsIndexInRange(Manager.Instance.m_PlayerMaterial, currentSkinsPlayer))
