@@ -22,7 +22,7 @@ public class ItemsFunctions : Photon.MonoBehaviour
     private CarUserControl s_CarUserControl;
     private GameObject playerOwner;
     private CarAudio s_CarAudio;
-    private Rigidbody m_Rigidibody;
+    private Rigidbody m_Rigidbody;
 
    
     public float maxVechilesHP = 1000f;
@@ -138,7 +138,7 @@ public class ItemsFunctions : Photon.MonoBehaviour
         }
 
 
-        m_Rigidibody = this.GetComponent<Rigidbody>();
+        m_Rigidbody = this.GetComponent<Rigidbody>();
 
         if (this.gameObject.tag == "Item")
         {
@@ -321,22 +321,22 @@ public class ItemsFunctions : Photon.MonoBehaviour
     {
         if (m_ObjectIsKinematic && !m_PlayerInCar)
         {
-            m_Rigidibody.isKinematic = true;
+            m_Rigidbody.isKinematic = true;
         }
         else
         {
-            m_Rigidibody.isKinematic = false;
+            m_Rigidbody.isKinematic = false;
         }
 
             if (Manager.Instance.s_PlayerSetup != null)
             {
             if ((this.gameObject.tag != "Item" && m_PlayerInCar && Manager.Instance.s_PlayerSetup.gameObject != playerOwner) || m_TakeGravyPushkoi)
             {
-                m_Rigidibody.isKinematic = true;
+                m_Rigidbody.isKinematic = true;
             }
             else if (m_ObjectIsKinematic == false)
             {
-                m_Rigidibody.isKinematic = false;
+                m_Rigidbody.isKinematic = false;
             }
             }
 
@@ -344,7 +344,7 @@ public class ItemsFunctions : Photon.MonoBehaviour
         {        
             if (this.gameObject.tag == "Item" && !photonView.isMine)
             {
-                m_Rigidibody.freezeRotation = true;
+                m_Rigidbody.freezeRotation = true;
                 
             }
             if (this.gameObject.tag == "Item")
@@ -365,7 +365,7 @@ public class ItemsFunctions : Photon.MonoBehaviour
     {
         m_Take = true;
         m_TakeGravyPushkoi = true;
-        m_Rigidibody.useGravity = false;
+        m_Rigidbody.useGravity = false;
     }
 
     public void OpenOrClodeDoor(int CloseOpenDr)
@@ -549,7 +549,7 @@ public class ItemsFunctions : Photon.MonoBehaviour
         {
             if (playerOwner != null)
             {
-                playerOwner.GetComponent<PlayerSetup>().OutWithCar(this.gameObject, m_Rigidibody.velocity);
+                playerOwner.GetComponent<PlayerSetup>().OutWithCar(this.gameObject, m_Rigidbody.velocity);
             }
         }
     }
@@ -594,7 +594,7 @@ public class ItemsFunctions : Photon.MonoBehaviour
     {
         m_Take = false;
         m_TakeGravyPushkoi = false;
-        m_Rigidibody.useGravity = true;
+        m_Rigidbody.useGravity = true;
         playerOwner = null;
     }
 
@@ -612,18 +612,18 @@ public class ItemsFunctions : Photon.MonoBehaviour
 
     private void SetOther()
     {
-        m_Rigidibody.isKinematic = m_ObjectIsKinematic;
+        m_Rigidbody.isKinematic = m_ObjectIsKinematic;
         if (m_Door != null)
         {
             m_Door.SetInteger("OperOrCloseDoor", OpenOrCloseDoor);
         }
         if (m_Take)
         {
-            m_Rigidibody.useGravity = false;
+            m_Rigidbody.useGravity = false;
         }
         else
         {
-            m_Rigidibody.useGravity = true;
+            m_Rigidbody.useGravity = true;
         }
 
         if (m_PlayerInCar && this.gameObject.tag == "Bike")
@@ -677,7 +677,7 @@ public class ItemsFunctions : Photon.MonoBehaviour
         {
             m_Take = (bool)stream.ReceiveNext();
             m_ObjectIsKinematic = (bool)stream.ReceiveNext();
-            m_Rigidibody.isKinematic = m_ObjectIsKinematic;
+            m_Rigidbody.isKinematic = m_ObjectIsKinematic;
             if (this.gameObject.tag == "Car" || this.gameObject.tag == "Airplane" || this.gameObject.tag == "Helicopter" || this.gameObject.tag == "Bike" || this.gameObject.tag == "Tank")
             {
                 m_PlayerInCar = (bool)stream.ReceiveNext();
