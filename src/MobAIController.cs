@@ -36,7 +36,7 @@ public class MobAIController : Photon.MonoBehaviour
     public bool m_Damage = false;
     [HideInInspector]
     public bool m_SlowSpeed = false;
-    float TimerNeaerest = 0;
+    float TimerNearest = 0;
 
     [HideInInspector]
     public float m_SpeedMove = 0;
@@ -64,8 +64,8 @@ public class MobAIController : Photon.MonoBehaviour
         {
             return;
         }
-        TimerNeaerest += Time.deltaTime;
-        if (TimerNeaerest >= 5 && !m_Damage)
+        TimerNearest += Time.deltaTime;
+        if (TimerNearest >= 5 && !m_Damage)
         {
             GetNearestPlayerPhoton();
         }
