@@ -5,13 +5,13 @@ public class MobHP : Photon.MonoBehaviour {
 	public float m_maxHP;
 	public float m_currentHP;
 	private Animator anim;
-    private MobAIController m_MobAIContoller;
+    private MobAIController m_MobAIController;
     [HideInInspector]
 	public bool m_Dead;
 
 	void Start () {
-        m_MobAIContoller = GetComponent<MobAIController>();
-        anim = m_MobAIContoller.anim;
+        m_MobAIController = GetComponent<MobAIController>();
+        anim = m_MobAIController.anim;
         if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
         {
             if (photonView.isMine)
