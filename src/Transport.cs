@@ -173,7 +173,7 @@ public class Transport : TransportHealth
 	/// </summary>
 	public void SortPlayer()
 	{
-		string Awler = string.Empty;
+		string nameString = string.Empty;
 
 		for (int i = 0; i < playerInCar.Count; i++)
 		{
@@ -181,11 +181,11 @@ public class Transport : TransportHealth
 			{
 				if (playerInCar[x] == string.Empty)
 				{
-					Awler = playerInCar[x + 1];
+					nameString = playerInCar[x + 1];
 
 					playerInCar[x + 1] = playerInCar[x];
 
-					playerInCar[x] = Awler;
+					playerInCar[x] = nameString;
 				}
 			}
 		}
