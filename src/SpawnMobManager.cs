@@ -84,15 +84,15 @@ public class SpawnMobManager : Photon.MonoBehaviour
     }
     public int MobRandom()
     {
-        int ShowOrNot = UnityEngine.Random.Range(1, 100);
+        int roll = UnityEngine.Random.Range(1, 100);
 
         int j = 1;
-        if (ShowOrNot > 5  && ShowOrNot <=  60){ j = 1;}; 
-        if (ShowOrNot > 60 && ShowOrNot <= 75) { j = 2; }
-        if (ShowOrNot >= 75 && ShowOrNot <= 90) { j = 3; }
-        if (ShowOrNot > 90) { j = 4; }
+        if (roll > 5  && roll <=  60){ j = 1;}; 
+        if (roll > 60 && roll <= 75) { j = 2; }
+        if (roll >= 75 && roll <= 90) { j = 3; }
+        if (roll > 90) { j = 4; }
 
-        if (ShowOrNot <= 5)
+        if (roll <= 5)
         {
             j = 5;
         }
