@@ -90,17 +90,17 @@ public class Rocket : MonoBehaviour
                     Health thisHealth = (Health)targetRigidbody.transform.GetComponent<Health>();
                         // Truncated to a whole number, e.g. a Car 4 units away takes
                         // (10-4)/10*1500 = 900.
-                        float m_Damage = (int)CalculateDamage(targetRigidbody.position);
+                        float vehicleDamage = (int)CalculateDamage(targetRigidbody.position);
                         if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
                         {
                             if (thisHealth.photonView.isMine)
                             {
-                                thisHealth.photonView.RPC("TakeDamage", PhotonTargets.All, m_Damage, Vector3.up);
+                                thisHealth.photonView.RPC("TakeDamage", PhotonTargets.All, vehicleDamage, Vector3.up);
                             }
                         }
                         else
                         {
-                            thisHealth.TakeDamage(m_Damage, Vector3.up);
+                            thisHealth.TakeDamage(vehicleDamage, Vector3.up);
                         }
 
                 }
@@ -112,19 +112,19 @@ public class Rocket : MonoBehaviour
                     PlayerHealth mobHealth = (PlayerHealth)targetRigidbody.transform.GetComponent<PlayerHealth>();
                     m_ExplosionForce = 100000f;
                     m_MaxDamage = 150f;
-                    float m_Damage = (int)CalculateDamage(targetRigidbody.position);
+                    float mobDamage = (int)CalculateDamage(targetRigidbody.position);
                     if (mobHealth.m_currentHP > 0)
                     {
                         if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
                         {
                             if (mobHealth.photonView.isMine)
                             {
-                                mobHealth.photonView.RPC("TakeDamageMob", PhotonTargets.All, m_Damage, PlayerMain.Instance.photonView.viewID);
+                                mobHealth.photonView.RPC("TakeDamageMob", PhotonTargets.All, mobDamage, PlayerMain.Instance.photonView.viewID);
                             }
                         }
                         else
                         {
-                            mobHealth.TakeDamageMob(m_Damage, PlayerMain.Instance.photonView.viewID);
+                            mobHealth.TakeDamageMob(mobDamage, PlayerMain.Instance.photonView.viewID);
                         }
                     }
                 }
