@@ -30,7 +30,7 @@ public class Rocket : MonoBehaviour
         // OnTriggerStay calls in that frame from exploding again.
         if (m_TriggerEnter == false)
         {
-            Collider[] colliders = Physics.OverlapSphere(transform.position, m_ExplosionRadius, (int)m_MaskRocket);
+            Collider[] colliders = Physics.OverlapSphere(transform.position, m_ExplosionRadius, m_MaskRocket);
 
             for (int i = 0; i < colliders.Length; i++)
             {
@@ -87,7 +87,7 @@ public class Rocket : MonoBehaviour
                 // applies the damage once.
                 if (targetRigidbody.tag == "Car" || targetRigidbody.tag == "AirCraft" || targetRigidbody.tag == "Helicopter" || targetRigidbody.tag == "Bike" || targetRigidbody.tag == "Tank" || targetRigidbody.tag == "Turel")
                 {
-                    Health thisHealth = (Health)targetRigidbody.transform.GetComponent<Health>();
+                    Health thisHealth = targetRigidbody.transform.GetComponent<Health>();
                         // Truncated to a whole number, e.g. a Car 4 units away takes
                         // (10-4)/10*1500 = 900.
                         float vehicleDamage = (int)CalculateDamage(targetRigidbody.position);
@@ -109,7 +109,7 @@ public class Rocket : MonoBehaviour
                 // mob's owner sends; offline the damage is applied here.
                 if (targetRigidbody.transform.tag == "Mob")
                 {
-                    PlayerHealth mobHealth = (PlayerHealth)targetRigidbody.transform.GetComponent<PlayerHealth>();
+                    PlayerHealth mobHealth = targetRigidbody.transform.GetComponent<PlayerHealth>();
                     m_ExplosionForce = 100000f;
                     m_MaxDamage = 150f;
                     float mobDamage = (int)CalculateDamage(targetRigidbody.position);

@@ -96,7 +96,7 @@ public class TransportHealth : Health
 
         if (CrashEffect != null)
         {
-            GameObject crashEffect = Instantiate(CrashEffect, transform.position, transform.rotation) as GameObject;
+            GameObject crashEffect = Instantiate(CrashEffect, transform.position, transform.rotation);
             Destroy(crashEffect, 4f);
 
         }
