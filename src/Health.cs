@@ -2,8 +2,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 
 public class Health : Photon.MonoBehaviour {
-    public Health () {}
-
     public ObscuredFloat MaxHP;              //Maxmimum HP
 	public ObscuredFloat currentHP;          //Current HP
     public ObscuredBool isDead;             //Is player dead

@@ -4,8 +4,4 @@ using UnityEngine.UI;
 public class TransoprtNames
 {
     public Text[] slotName;
-
-    public TransoprtNames()
-    {
-    }
 }
