@@ -178,8 +178,7 @@ public class MobAIController : Photon.MonoBehaviour
         //Смотреть на цель после того как будет найдена
         Vector3 dir = (target.position - transform.position).normalized;
         Quaternion lookRot = Quaternion.LookRotation(dir);
-        Quaternion lerp = Quaternion.Lerp(transform.rotation, lookRot, (1) * Time.deltaTime * 5f);
-        transform.rotation = lerp;
+        transform.rotation = Quaternion.Lerp(transform.rotation, lookRot, (1) * Time.deltaTime * 5f);
     }
     private void UpdatePlayers()
     {
