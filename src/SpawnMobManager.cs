@@ -61,8 +61,7 @@ public class SpawnMobManager : Photon.MonoBehaviour
                     if ((PhotonNetwork.room != null) && (!(PhotonNetwork.offlineMode)) )
                     {
                         int SpawnRandom = UnityEngine.Random.Range(0, SpawnPosition.Length);
-                        GameObject G = null;
-                        G = PhotonNetwork.Instantiate(m_mobClass[number-1].mobName, SpawnPosition[SpawnRandom].position, Quaternion.identity, 0);
+                        GameObject G = PhotonNetwork.Instantiate(m_mobClass[number-1].mobName, SpawnPosition[SpawnRandom].position, Quaternion.identity, 0);
                         Monsters.Add(G);
                     }
                     else
