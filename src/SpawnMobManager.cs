@@ -58,7 +58,7 @@ public class SpawnMobManager : Photon.MonoBehaviour
                 if (monserCount < MaxMonster) {
                     int number = MobRandom();
                     yield return new WaitForSeconds(TimeWave);
-                    if ((PhotonNetwork.room != null) && (!(PhotonNetwork.offlineMode)) )
+                    if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
                     {
                         int SpawnRandom = UnityEngine.Random.Range(0, SpawnPosition.Length);
                         GameObject G = PhotonNetwork.Instantiate(m_mobClass[number-1].mobName, SpawnPosition[SpawnRandom].position, Quaternion.identity, 0);

@@ -28,7 +28,7 @@ public class TransportHealth : Health
     IEnumerator DestroyTankWhenDead()
     {
         yield return new WaitForSeconds(5);
-        if ((PhotonNetwork.room != null) && (!(PhotonNetwork.offlineMode)))
+        if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
         {
             PhotonNetwork.Destroy(gameObject);
         }
