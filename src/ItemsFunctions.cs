@@ -59,7 +59,7 @@ public class ItemsFunctions : Photon.MonoBehaviour
 
     private void Awake()
     {
-        if (this.gameObject.tag != "Item")
+        if (gameObject.tag != "Item")
         {
             if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
             {
@@ -74,61 +74,61 @@ public class ItemsFunctions : Photon.MonoBehaviour
             }
         }
 
-        if (this.gameObject.tag == "Car")
+        if (gameObject.tag == "Car")
         {
             for (int i = 0; i < m_maxPlayersInCar; i++)
             {
                 playerInCar.Add(string.Empty);
             }
-            s_CarController = this.GetComponent<CarController>();          
-            s_CarUserControl =this.GetComponent<CarUserControl>();
-            s_CarAudio = this.GetComponent<CarAudio>();
+            s_CarController = GetComponent<CarController>();          
+            s_CarUserControl =GetComponent<CarUserControl>();
+            s_CarAudio = GetComponent<CarAudio>();
 
             StopCoroutine("IESetOther");
             StartCoroutine("IESetOther");
         }
 
-        if (this.gameObject.tag == "Bike")
+        if (gameObject.tag == "Bike")
         {
             for (int i = 0; i < m_maxPlayersInCar; i++)
             {
                 playerInCar.Add(string.Empty);
             }
-            s_BikeController = this.GetComponent<BikeController>();
+            s_BikeController = GetComponent<BikeController>();
             s_BikerMecanim = Biker.GetComponent<Biker_Mecanim>();
-            s_BikeSound = this.GetComponent<BikeSound>();
+            s_BikeSound = GetComponent<BikeSound>();
         }
 
-        if (this.gameObject.tag == "Airplane")
+        if (gameObject.tag == "Airplane")
         {
             for (int i = 0; i < m_maxPlayersInCar; i++)
             {
                 playerInCar.Add(string.Empty);
             }
-            s_AeroplaneController = this.GetComponent<AeroplaneController>();
-            s_AeroplaneAudio = this.GetComponent<AeroplaneAudio>();
-            s_AeroplaneSurfaceAnimator = this.GetComponent<AeroplaneControlSurfaceAnimator>();
-            s_AeroplaneUserControl2Axis = this.GetComponent<AeroplaneUserControl2Axis>();
+            s_AeroplaneController = GetComponent<AeroplaneController>();
+            s_AeroplaneAudio = GetComponent<AeroplaneAudio>();
+            s_AeroplaneSurfaceAnimator = GetComponent<AeroplaneControlSurfaceAnimator>();
+            s_AeroplaneUserControl2Axis = GetComponent<AeroplaneUserControl2Axis>();
         }
 
-        if (this.gameObject.tag == "Helicopter")
+        if (gameObject.tag == "Helicopter")
         {
             for (int i = 0; i < m_maxPlayersInCar; i++)
             {
                 playerInCar.Add(string.Empty);
             }       
-            s_HelicopterController = this.GetComponent<HelicopterController>();
+            s_HelicopterController = GetComponent<HelicopterController>();
         }
 
-        if (this.gameObject.tag == "Tank")
+        if (gameObject.tag == "Tank")
         {
 
             for (int i = 0; i < m_maxPlayersInCar; i++)
             {
                 playerInCar.Add(string.Empty);
             }
-            S_TankController = this.GetComponent<RTCTankController>();
-            s_TankAudio = this.GetComponent<RTCTankAudio>();
+            S_TankController = GetComponent<RTCTankController>();
+            s_TankAudio = GetComponent<RTCTankAudio>();
 
 
 
@@ -138,11 +138,11 @@ public class ItemsFunctions : Photon.MonoBehaviour
         }
 
 
-        m_Rigidbody = this.GetComponent<Rigidbody>();
+        m_Rigidbody = GetComponent<Rigidbody>();
 
-        if (this.gameObject.tag == "Item")
+        if (gameObject.tag == "Item")
         {
-            this.name = m_NameObject;
+            name = m_NameObject;
         }
 
 
@@ -219,7 +219,7 @@ public class ItemsFunctions : Photon.MonoBehaviour
             if (targetRigidbody.tag == "Car" || targetRigidbody.tag == "Airplane" || targetRigidbody.tag == "Helicopter" || targetRigidbody.tag == "Bike" || targetRigidbody.tag == "Tank")
             {
                 targetRigidbody.AddExplosionForce(m_ExplosionForce, transform.position, m_ExplosionRadius);
-                if (targetRigidbody.gameObject == this.gameObject)
+                if (targetRigidbody.gameObject == gameObject)
                 {
                     continue;
                 }
@@ -269,7 +269,7 @@ public class ItemsFunctions : Photon.MonoBehaviour
                 }
             }
         }
-        Instantiate(Item_Explosion, this.transform.position, this.transform.rotation);
+        Instantiate(Item_Explosion, transform.position, transform.rotation);
 
         if (Manager.Instance.s_PlayerSetup != null && Manager.Instance.s_PlayerSetup.m_InCar)
         {
@@ -300,9 +300,9 @@ public class ItemsFunctions : Photon.MonoBehaviour
         yield return new WaitForSeconds(5f);
 
         if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
-            PhotonNetwork.Destroy(this.gameObject);
+            PhotonNetwork.Destroy(gameObject);
         else
-            Destroy(this.gameObject);
+            Destroy(gameObject);
 
     }
 
@@ -330,7 +330,7 @@ public class ItemsFunctions : Photon.MonoBehaviour
 
             if (Manager.Instance.s_PlayerSetup != null)
             {
-            if ((this.gameObject.tag != "Item" && m_PlayerInCar && Manager.Instance.s_PlayerSetup.gameObject != playerOwner) || m_TakeGravyPushkoi)
+            if ((gameObject.tag != "Item" && m_PlayerInCar && Manager.Instance.s_PlayerSetup.gameObject != playerOwner) || m_TakeGravyPushkoi)
             {
                 m_Rigidbody.isKinematic = true;
             }
@@ -342,18 +342,18 @@ public class ItemsFunctions : Photon.MonoBehaviour
 
         if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode && Manager.Instance.s_PlayerSetup != null)
         {        
-            if (this.gameObject.tag == "Item" && !photonView.isMine)
+            if (gameObject.tag == "Item" && !photonView.isMine)
             {
                 m_Rigidbody.freezeRotation = true;
                 
             }
-            if (this.gameObject.tag == "Item")
+            if (gameObject.tag == "Item")
                 return;
-            if (playerInCar[0] == PhotonNetwork.playerName && this.gameObject.tag == "Helicopter" && m_PlayerInCar)
+            if (playerInCar[0] == PhotonNetwork.playerName && gameObject.tag == "Helicopter" && m_PlayerInCar)
             {
                 s_HelicopterController.HelicopterSound.spatialBlend = 0f;
             }
-            else if (this.gameObject.tag == "Helicopter")
+            else if (gameObject.tag == "Helicopter")
             {
                 s_HelicopterController.HelicopterSound.spatialBlend = 1f;
             }
@@ -376,7 +376,7 @@ public class ItemsFunctions : Photon.MonoBehaviour
 
     public void WhenSpawnObject()
     {
-        if (this.gameObject.tag == "Car")
+        if (gameObject.tag == "Car")
         {
             bool isactive = true;
             s_CarController.enabled = isactive;
@@ -386,7 +386,7 @@ public class ItemsFunctions : Photon.MonoBehaviour
             s_CarController.enabled = isactive;
             s_CarUserControl.enabled = isactive;
         }
-        if (this.gameObject.tag == "Helicopter")
+        if (gameObject.tag == "Helicopter")
         {
             bool isactive = true;
             s_HelicopterController.enabled = isactive;
@@ -405,14 +405,14 @@ public class ItemsFunctions : Photon.MonoBehaviour
             m_ObjectIsKinematic = active;
         }
         playerOwner = owner;
-        if (this.gameObject.tag == "Car")
+        if (gameObject.tag == "Car")
         {
             s_CarController.enabled = active;
             s_CarUserControl.enabled = active;
             s_CarAudio.enabled = active;
         }
 
-        if (this.gameObject.tag == "Tank")
+        if (gameObject.tag == "Tank")
         {
 
             S_TankController.enabled = active;
@@ -420,7 +420,7 @@ public class ItemsFunctions : Photon.MonoBehaviour
             s_TankAudio.enabled = active;
         }
 
-        if (this.gameObject.tag == "Airplane")
+        if (gameObject.tag == "Airplane")
         {
             s_AeroplaneController.enabled = active;
             s_AeroplaneSurfaceAnimator.enabled = active;
@@ -428,14 +428,14 @@ public class ItemsFunctions : Photon.MonoBehaviour
             s_AeroplaneAudio.enabled = active;
         }
 
-        if (this.gameObject.tag == "Helicopter")
+        if (gameObject.tag == "Helicopter")
         {
             s_HelicopterController._engineForce = 0;
             s_HelicopterController.EngineForce = 0;
             s_HelicopterController.enabled = active;
         }
 
-        if (this.gameObject.tag == "Bike")
+        if (gameObject.tag == "Bike")
         {
             s_BikeController.enabled = active;
             s_BikeSound.enabled = active;        
@@ -540,27 +540,27 @@ public class ItemsFunctions : Photon.MonoBehaviour
 
     private void OnDisable()
     {
-        if (this.gameObject.tag == "Item" && PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
+        if (gameObject.tag == "Item" && PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
         {
             RoomPropertyFunction.RemoveItemScore();
         }
         
-        if (this.gameObject.tag == "Car" || this.gameObject.tag == "Airplane" || this.gameObject.tag == "Helicopter" || this.gameObject.tag == "Bike" || this.gameObject.tag == "Tank")
+        if (gameObject.tag == "Car" || gameObject.tag == "Airplane" || gameObject.tag == "Helicopter" || gameObject.tag == "Bike" || gameObject.tag == "Tank")
         {
             if (playerOwner != null)
             {
-                playerOwner.GetComponent<PlayerSetup>().OutWithCar(this.gameObject, m_Rigidbody.velocity);
+                playerOwner.GetComponent<PlayerSetup>().OutWithCar(gameObject, m_Rigidbody.velocity);
             }
         }
     }
 
     private void OnPhotonPlayerDisconnected(PhotonPlayer otherPlayer)
     {
-        if (playerInCar.Contains(otherPlayer.name) && this.gameObject.tag == "Car" ||
-            playerInCar.Contains(otherPlayer.name) && this.gameObject.tag == "Airplane" ||
-            playerInCar.Contains(otherPlayer.name) && this.gameObject.tag == "Helicopter" ||
-            playerInCar.Contains(otherPlayer.name) && this.gameObject.tag == "Bike" ||
-            playerInCar.Contains(otherPlayer.name) && this.gameObject.tag == "Tank" 
+        if (playerInCar.Contains(otherPlayer.name) && gameObject.tag == "Car" ||
+            playerInCar.Contains(otherPlayer.name) && gameObject.tag == "Airplane" ||
+            playerInCar.Contains(otherPlayer.name) && gameObject.tag == "Helicopter" ||
+            playerInCar.Contains(otherPlayer.name) && gameObject.tag == "Bike" ||
+            playerInCar.Contains(otherPlayer.name) && gameObject.tag == "Tank" 
             )
         {
             for (int i = 0; i < m_maxPlayersInCar; i++)
@@ -576,9 +576,9 @@ public class ItemsFunctions : Photon.MonoBehaviour
                 }
             }           
         }
-        if (this.gameObject.tag == "Item" || this.gameObject.tag == "Car" || this.gameObject.tag == "Helicopter" || this.gameObject.tag == "Bike" || this.gameObject.tag == "Tank" )
+        if (gameObject.tag == "Item" || gameObject.tag == "Car" || gameObject.tag == "Helicopter" || gameObject.tag == "Bike" || gameObject.tag == "Tank" )
         {
-            if (photonView.isMine && this.gameObject != null)
+            if (photonView.isMine && gameObject != null)
             {
                 m_Take = false;
                 m_PlayerInCar = false;
@@ -626,7 +626,7 @@ public class ItemsFunctions : Photon.MonoBehaviour
             m_Rigidbody.useGravity = true;
         }
 
-        if (m_PlayerInCar && this.gameObject.tag == "Bike")
+        if (m_PlayerInCar && gameObject.tag == "Bike")
         {
             if (IsIndexInRange(Manager.Instance.m_PlayerMaterial, currentSkinsPlayer))
             {
@@ -634,7 +634,7 @@ public class ItemsFunctions : Photon.MonoBehaviour
             }
             Biker.SetActive(true);
         }
-        else if (!m_PlayerInCar && this.gameObject.tag == "Bike")
+        else if (!m_PlayerInCar && gameObject.tag == "Bike")
         {
             Biker.SetActive(false);
         }
@@ -647,16 +647,16 @@ public class ItemsFunctions : Photon.MonoBehaviour
         {
             stream.SendNext(m_Take);
             stream.SendNext(m_ObjectIsKinematic);
-            if (this.gameObject.tag == "Car" || this.gameObject.tag == "Airplane" || this.gameObject.tag == "Helicopter" || this.gameObject.tag == "Bike" || this.gameObject.tag == "Tank")
+            if (gameObject.tag == "Car" || gameObject.tag == "Airplane" || gameObject.tag == "Helicopter" || gameObject.tag == "Bike" || gameObject.tag == "Tank")
             {
                 stream.SendNext(m_PlayerInCar);
                 stream.SendNext(m_Dead);
                 stream.SendNext(VechilesHP);
-                if (this.gameObject.tag == "Helicopter")
+                if (gameObject.tag == "Helicopter")
                 {
                     stream.SendNext(s_HelicopterController.EngineForce);
                 }
-                if (this.gameObject.tag == "Bike")
+                if (gameObject.tag == "Bike")
                 {
                     stream.SendNext(currentSkinsPlayer);
                 }
@@ -678,16 +678,16 @@ public class ItemsFunctions : Photon.MonoBehaviour
             m_Take = (bool)stream.ReceiveNext();
             m_ObjectIsKinematic = (bool)stream.ReceiveNext();
             m_Rigidbody.isKinematic = m_ObjectIsKinematic;
-            if (this.gameObject.tag == "Car" || this.gameObject.tag == "Airplane" || this.gameObject.tag == "Helicopter" || this.gameObject.tag == "Bike" || this.gameObject.tag == "Tank")
+            if (gameObject.tag == "Car" || gameObject.tag == "Airplane" || gameObject.tag == "Helicopter" || gameObject.tag == "Bike" || gameObject.tag == "Tank")
             {
                 m_PlayerInCar = (bool)stream.ReceiveNext();
                 m_Dead = (bool)stream.ReceiveNext();
                 VechilesHP = (float)stream.ReceiveNext();
-                if (this.gameObject.tag == "Helicopter")
+                if (gameObject.tag == "Helicopter")
                 {
                     s_HelicopterController.EngineForce = (float)stream.ReceiveNext();
                 }
-                if (this.gameObject.tag == "Bike")
+                if (gameObject.tag == "Bike")
                 {
                     currentSkinsPlayer = (int)stream.ReceiveNext();
                 }

@@ -145,7 +145,7 @@ public class MobAIController : Photon.MonoBehaviour
     IEnumerator IEAttackZombie()
     {
         yield return new WaitForSeconds(0f);
-        if (m_PlayerHP.currentHP > 0 && Vector3.Distance(this.transform.position, nearPlayer.transform.position) <= (radius_Attack - 0.5f))
+        if (m_PlayerHP.currentHP > 0 && Vector3.Distance(transform.position, nearPlayer.transform.position) <= (radius_Attack - 0.5f))
         {
             if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
             {

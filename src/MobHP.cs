@@ -56,7 +56,7 @@ public class MobHP : Photon.MonoBehaviour {
         else
         {
             // Network mob, receive data
-            this.m_currentHP = (float)stream.ReceiveNext();
+            m_currentHP = (float)stream.ReceiveNext();
         }
     }
 
