@@ -36,7 +36,7 @@ public class MobAIController : Photon.MonoBehaviour
     public bool m_Damage = false;
     [HideInInspector]
     public bool m_SlowSpeed = false;
-    float TimerNeaerest = 0;
+    float TimerNearest = 0;
 
     [HideInInspector]
     public float m_SpeedMove = 0;
@@ -64,8 +64,8 @@ public class MobAIController : Photon.MonoBehaviour
         {
             return;
         }
-        TimerNeaerest += Time.deltaTime;
-        if (TimerNeaerest >= 5 && !m_Damage)
+        TimerNearest += Time.deltaTime;
+        if (TimerNearest >= 5 && !m_Damage)
         {
             GetNearestPlayerPhoton();
         }
@@ -145,7 +145,7 @@ public class MobAIController : Photon.MonoBehaviour
     IEnumerator IEAttackZombie()
     {
         yield return new WaitForSeconds(0f);
-        if (m_PlayerHP.currentHP > 0 && Vector3.Distance(this.transform.position, nearPlayer.transform.position) <= (radius_Attack - 0.5f))
+        if (m_PlayerHP.currentHP > 0 && Vector3.Distance(transform.position, nearPlayer.transform.position) <= (radius_Attack - 0.5f))
         {
             if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
             {
@@ -178,8 +178,7 @@ public class MobAIController : Photon.MonoBehaviour
         //Смотреть на цель после того как будет найдена
         Vector3 dir = (target.position - transform.position).normalized;
         Quaternion lookRot = Quaternion.LookRotation(dir);
-        Quaternion lerp = Quaternion.Lerp(transform.rotation, lookRot, (1) * Time.deltaTime * 5f);
-        transform.rotation = lerp;
+        transform.rotation = Quaternion.Lerp(transform.rotation, lookRot, (1) * Time.deltaTime * 5f);
     }
     private void UpdatePlayers()
     {

@@ -58,11 +58,10 @@ public class SpawnMobManager : Photon.MonoBehaviour
                 if (monserCount < MaxMonster) {
                     int number = MobRandom();
                     yield return new WaitForSeconds(TimeWave);
-                    if ((PhotonNetwork.room != null) && (!(PhotonNetwork.offlineMode)) )
+                    if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
                     {
                         int SpawnRandom = UnityEngine.Random.Range(0, SpawnPosition.Length);
-                        GameObject G = null;
-                        G = PhotonNetwork.Instantiate(m_mobClass[number-1].mobName, SpawnPosition[SpawnRandom].position, Quaternion.identity, 0);
+                        GameObject G = PhotonNetwork.Instantiate(m_mobClass[number-1].mobName, SpawnPosition[SpawnRandom].position, Quaternion.identity, 0);
                         Monsters.Add(G);
                     }
                     else
@@ -84,15 +83,15 @@ public class SpawnMobManager : Photon.MonoBehaviour
     }
     public int MobRandom()
     {
-        int ShowOrNot = UnityEngine.Random.Range(1, 100);
+        int roll = UnityEngine.Random.Range(1, 100);
 
         int j = 1;
-        if (ShowOrNot > 5  && ShowOrNot <=  60){ j = 1;}; 
-        if (ShowOrNot > 60 && ShowOrNot <= 75) { j = 2; }
-        if (ShowOrNot >= 75 && ShowOrNot <= 90) { j = 3; }
-        if (ShowOrNot > 90) { j = 4; }
+        if (roll > 5  && roll <=  60){ j = 1;}; 
+        if (roll > 60 && roll <= 75) { j = 2; }
+        if (roll >= 75 && roll <= 90) { j = 3; }
+        if (roll > 90) { j = 4; }
 
-        if (ShowOrNot <= 5)
+        if (roll <= 5)
         {
             j = 5;
         }

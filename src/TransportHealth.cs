@@ -28,7 +28,7 @@ public class TransportHealth : Health
     IEnumerator DestroyTankWhenDead()
     {
         yield return new WaitForSeconds(5);
-        if ((PhotonNetwork.room != null) && (!(PhotonNetwork.offlineMode)))
+        if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode)
         {
             PhotonNetwork.Destroy(gameObject);
         }
@@ -96,7 +96,7 @@ public class TransportHealth : Health
 
         if (CrashEffect != null)
         {
-            GameObject crashEffect = Instantiate(CrashEffect, transform.position, transform.rotation) as GameObject;
+            GameObject crashEffect = Instantiate(CrashEffect, transform.position, transform.rotation);
             Destroy(crashEffect, 4f);
 
         }
