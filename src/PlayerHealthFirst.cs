@@ -22,7 +22,7 @@ public class PlayerHealthFirst : Health
     void Start()
     {
         anim = s_PlayerMain.anim;
-        if (s_PlayerMain.admin && immortality)
+        if (s_PlayerMain.admin && (bool)immortality)
         {
             currentHP = 100000000000000;
         }
