@@ -8,39 +8,39 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 {
 	private void Awake()
 	{
-		this.PlayerMain = base.GetComponent<PlayerMain>();
+		PlayerMain = GetComponent<PlayerMain>();
 	}
 
 	private void Start()
 	{
 		// PointTransform, its rigidbody and the camera exist only for the local or single-player
 		// owner. Remote copies must not reach code that uses them.
-		if (this.photonView.isMine || GameManager.Instance.single)
+		if (photonView.isMine || GameManager.Instance.single)
 		{
-			this.PointTransform = new GameObject().transform;
-			this.PointTransform.name = "BuldingTranform";
-			this.PointTransform.gameObject.AddComponent<Rigidbody>();
-			this.PointTransformRig = this.PointTransform.gameObject.GetComponent<Rigidbody>();
-			this.PointTransformRig.useGravity = false;
+			PointTransform = new GameObject().transform;
+			PointTransform.name = "BuldingTranform";
+			PointTransform.gameObject.AddComponent<Rigidbody>();
+			PointTransformRig = PointTransform.gameObject.GetComponent<Rigidbody>();
+			PointTransformRig.useGravity = false;
 			// The launch charge rises from Min to Max over MaxChargeTime: (30 - 15) / 0.75 = 20
 			// force units per second.
-			this.ChargeSpeed = (this.MaxLaunchForce - this.MinLaunchForce) / this.MaxChargeTime;
-			this.m_Camera = this.PlayerMain.s_FreeLookCamPlayer.m_Cam.GetComponent<Camera>();
+			ChargeSpeed = (MaxLaunchForce - MinLaunchForce) / MaxChargeTime;
+			m_Camera = PlayerMain.s_FreeLookCamPlayer.m_Cam.GetComponent<Camera>();
 		}
 		// laserLine is set on every copy because remote players draw the beam too.
-		this.laserLine = this.gunEnd.GetComponent<LineRenderer>();
+		laserLine = gunEnd.GetComponent<LineRenderer>();
 	}
 
 	private void Update()
 	{
 		// Remote copies only draw the beam from the synced point and skip input. The lerp factor
 		// of Time.deltaTime·9 moves only part of the way between the last two received points.
-		if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode && !this.photonView.isMine)
+		if (PhotonNetwork.room != null && !PhotonNetwork.offlineMode && !photonView.isMine)
 		{
-			if (this.m_GetObj)
+			if (m_GetObj)
 			{
-				this.laserLine.SetPosition(0, this.gunEnd.position);
-				this.laserLine.SetPosition(1, Vector3.Lerp(this.pointOldPos, this.pointPos, Time.deltaTime * 9f));
+				laserLine.SetPosition(0, gunEnd.position);
+				laserLine.SetPosition(1, Vector3.Lerp(pointOldPos, pointPos, Time.deltaTime * 9f));
 			}
 			return;
 		}
@@ -58,99 +58,99 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 
 	public void UpdateGravyGun()
 	{
-		this.LaunchForceUpdate();
+		LaunchForceUpdate();
 		if (Input.GetKey(KeyCode.Q))
 		{
-			this.DeleteObject();
+			DeleteObject();
 		}
 		if (Input.GetKeyUp(KeyCode.Q))
 		{
-			this.StopDeleteObject();
+			StopDeleteObject();
 		}
-		if (this.LeftCtrlb && this.objectGet)
+		if (LeftCtrlb && objectGet)
 		{
-			this.RotateObject();
+			RotateObject();
 		}
 		// Unless rotate mode is on, a held item yaws with mouse X. LookAngle is smoothed at
 		// 10·deltaTime per frame.
-		if (this.objectGet != null && this.m_GetObj && this.objectGet.tag == "Item" && !this.LeftCtrlb)
+		if (objectGet != null && m_GetObj && objectGet.tag == "Item" && !LeftCtrlb)
 		{
 			float mouseX = CrossPlatformInputManager.GetAxis("Mouse X");
-			this.LookAngle += mouseX * this.PlayerMain.s_FreeLookCamPlayer.m_TurnSpeed;
-			this.PointTransform.rotation = Quaternion.Slerp(this.PointTransform.rotation, Quaternion.Euler(this.PointTransform.eulerAngles.x, this.LookAngle, this.PointTransform.eulerAngles.z), 10f * Time.deltaTime);
+			LookAngle += mouseX * PlayerMain.s_FreeLookCamPlayer.m_TurnSpeed;
+			PointTransform.rotation = Quaternion.Slerp(PointTransform.rotation, Quaternion.Euler(PointTransform.eulerAngles.x, LookAngle, PointTransform.eulerAngles.z), 10f * Time.deltaTime);
 		}
-		if (this.objectGet != null && this.m_GetObj)
+		if (objectGet != null && m_GetObj)
 		{
-			this.laserLine.SetPosition(0, this.gunEnd.position);
-			this.laserLine.SetPosition(1, this.PointTransform.position);
-			this.distObject += Input.mouseScrollDelta.y;
+			laserLine.SetPosition(0, gunEnd.position);
+			laserLine.SetPosition(1, PointTransform.position);
+			distObject += Input.mouseScrollDelta.y;
 			// The hold distance is kept between 1 and 100 units from the camera.
-			this.distObject = Mathf.Clamp(this.distObject, 1f, 100f);
+			distObject = Mathf.Clamp(distObject, 1f, 100f);
 		}
-		if (Input.GetKeyDown(KeyCode.F) && this.m_GetObj && this.objectGet != null)
+		if (Input.GetKeyDown(KeyCode.F) && m_GetObj && objectGet != null)
 		{
-			this.DropObject(true);
-			this.objectItemFunction.SetObjectKinematick(true);
+			DropObject(true);
+			objectItemFunction.SetObjectKinematick(true);
 		}
-		if (this.ScrolPlus && this.m_GetObj && this.objectGet != null)
+		if (ScrolPlus && m_GetObj && objectGet != null)
 		{
-			this.distObject += 10f * Time.deltaTime;
-			this.distObject = Mathf.Clamp(this.distObject, 1f, 100f);
+			distObject += 10f * Time.deltaTime;
+			distObject = Mathf.Clamp(distObject, 1f, 100f);
 		}
-		if (this.ScrolMinus && this.m_GetObj && this.objectGet != null)
+		if (ScrolMinus && m_GetObj && objectGet != null)
 		{
-			this.distObject -= 10f * Time.deltaTime;
-			this.distObject = Mathf.Clamp(this.distObject, 1f, 100f);
+			distObject -= 10f * Time.deltaTime;
+			distObject = Mathf.Clamp(distObject, 1f, 100f);
 		}
 		if (Input.GetKeyDown(KeyCode.Delete))
 		{
-			this.FindObject();
+			FindObject();
 		}
 	}
 
 	private Transform GetPerent(Transform tr)
 	{
-		return (tr.parent != null) ? this.GetPerent(tr.parent) : tr;
+		return (tr.parent != null) ? GetPerent(tr.parent) : tr;
 	}
 
 	private void RotateObject()
 	{
 		// Angular velocity is cleared so manual rotation is not fought by leftover spin. Rotation
 		// axes are the camera's right and up, turned into PointTransform's local space.
-		this.objectRig.angularVelocity = Vector3.zero;
-		Vector3 pitchAxis = this.PointTransform.transform.InverseTransformDirection(this.m_Camera.transform.TransformDirection(Vector3.right)).normalized;
-		this.PointTransform.transform.Rotate(pitchAxis, CrossPlatformInputManager.GetAxisRaw("Mouse Y"));
-		Vector3 yawAxis = this.PointTransform.transform.InverseTransformDirection(this.m_Camera.transform.TransformDirection(Vector3.up)).normalized;
-		this.PointTransform.transform.Rotate(yawAxis, -CrossPlatformInputManager.GetAxisRaw("Mouse X"));
+		objectRig.angularVelocity = Vector3.zero;
+		Vector3 pitchAxis = PointTransform.transform.InverseTransformDirection(m_Camera.transform.TransformDirection(Vector3.right)).normalized;
+		PointTransform.transform.Rotate(pitchAxis, CrossPlatformInputManager.GetAxisRaw("Mouse Y"));
+		Vector3 yawAxis = PointTransform.transform.InverseTransformDirection(m_Camera.transform.TransformDirection(Vector3.up)).normalized;
+		PointTransform.transform.Rotate(yawAxis, -CrossPlatformInputManager.GetAxisRaw("Mouse X"));
 	}
 
 	public void LeftCtrl()
 	{
-		if (!GameManager.Instance.single && !this.photonView.isMine)
+		if (!GameManager.Instance.single && !photonView.isMine)
 		{
 			return;
 		}
-		this.LeftCtrlb = false;
-		if (this.objectGet)
+		LeftCtrlb = false;
+		if (objectGet)
 		{
 			// LookAngle is resynced from the current rotation so the mouse-X yaw does not snap
 			// back after rotate mode ends.
-			this.LookAngle = this.PointTransform.transform.eulerAngles.y;
+			LookAngle = PointTransform.transform.eulerAngles.y;
 		}
-		this.PlayerMain.s_FreeLookCamPlayer.m_TurnSpeed = this.PlayerMain.currentSensivity;
-		this.PlayerMain.s_FreeLookCamPlayer.m_TurnSpeed = this.PlayerMain.currentSensivity;
+		PlayerMain.s_FreeLookCamPlayer.m_TurnSpeed = PlayerMain.currentSensivity;
+		PlayerMain.s_FreeLookCamPlayer.m_TurnSpeed = PlayerMain.currentSensivity;
 	}
 
 	private void FixedUpdate()
 	{
-		if (!GameManager.Instance.single && !this.photonView.isMine)
+		if (!GameManager.Instance.single && !photonView.isMine)
 		{
 			return;
 		}
-		if (this.objectGet != null && this.m_GetObj)
+		if (objectGet != null && m_GetObj)
 		{
-			Vector3 targetPos = this.m_Camera.transform.position + this.m_Camera.transform.forward * this.distObject;
-			Vector3 velocity = targetPos - this.PointTransform.position;
+			Vector3 targetPos = m_Camera.transform.position + m_Camera.transform.forward * distObject;
+			Vector3 velocity = targetPos - PointTransform.position;
 			Vector3 direction = velocity.normalized;
 			float distance = velocity.magnitude;
 			// Speed toward the target is 2d + d², so it grows quadratically with the gap: 1 unit
@@ -158,16 +158,16 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 			// because a magnitude is never negative.
 			distance = distance * 2f + Mathf.Pow(distance, 2f) * distance.CompareTo(0f);
 			velocity = direction * distance;
-			float currentDist = Vector3.Distance(this.m_Camera.transform.position, this.PointTransform.position);
-			Vector3 camToPoint = (this.PointTransform.position - this.m_Camera.transform.position).normalized;
-			float distError = this.distObject - currentDist;
+			float currentDist = Vector3.Distance(m_Camera.transform.position, PointTransform.position);
+			Vector3 camToPoint = (PointTransform.position - m_Camera.transform.position).normalized;
+			float distError = distObject - currentDist;
 			// The same 2e + e² shaping is applied to the radial error along the camera-to-point
 			// line. CompareTo keeps the sign, so a negative error pulls the point inward: -2 gives
 			// -4 + 4·(-1) = -8.
 			distError = distError * 2f + Mathf.Pow(distError, 2f) * distError.CompareTo(0f);
 			Vector3 correction = camToPoint * distError;
 			velocity += correction;
-			this.PointTransformRig.velocity = velocity;
+			PointTransformRig.velocity = velocity;
 		}
 	}
 
@@ -175,9 +175,9 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.4f);
 		// Applied only while that object is still held: one dropped or thrown meanwhile stays free.
-		if (this.objectGet != null && this.objectItemFunction == itemFunctions)
+		if (objectGet != null && objectItemFunction == itemFunctions)
 		{
-			itemFunctions.GetObject(base.gameObject);
+			itemFunctions.GetObject(gameObject);
 			itemFunctions.SetObjectKinematick(true);
 		}
 	}
@@ -185,12 +185,12 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 	public GameObject FindObject()
 	{
 		GameObject result = null;
-		Ray ray = new Ray(this.m_Camera.transform.position, this.m_Camera.transform.forward);
-		base.StartCoroutine(this.ShotEffect());
-		this.laserLine.SetPosition(0, this.gunEnd.position);
-		Vector3 point = this.m_Camera.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0f));
+		Ray ray = new Ray(m_Camera.transform.position, m_Camera.transform.forward);
+		StartCoroutine(ShotEffect());
+		laserLine.SetPosition(0, gunEnd.position);
+		Vector3 point = m_Camera.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0f));
 		RaycastHit raycastHit;
-		if (Physics.Raycast(point, this.m_Camera.transform.forward, out raycastHit, 50f))
+		if (Physics.Raycast(point, m_Camera.transform.forward, out raycastHit, 50f))
 		{
 			result = raycastHit.transform.gameObject;
 		}
@@ -199,16 +199,16 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 
 	public void GetObject()
 	{
-		if (!this.m_GetObj && !this.PlayerMain.s_PlayerHealth.isDead)
+		if (!m_GetObj && !PlayerMain.s_PlayerHealth.isDead)
 		{
-			Ray ray = new Ray(this.m_Camera.transform.position, this.m_Camera.transform.forward);
-			base.StartCoroutine(this.ShotEffect());
-			this.laserLine.SetPosition(0, this.gunEnd.position);
-			Vector3 point = this.m_Camera.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0f));
+			Ray ray = new Ray(m_Camera.transform.position, m_Camera.transform.forward);
+			StartCoroutine(ShotEffect());
+			laserLine.SetPosition(0, gunEnd.position);
+			Vector3 point = m_Camera.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0f));
 			RaycastHit raycastHit;
-			if (Physics.Raycast(point, this.m_Camera.transform.forward, out raycastHit, 50f))
+			if (Physics.Raycast(point, m_Camera.transform.forward, out raycastHit, 50f))
 			{
-				this.laserLine.SetPosition(1, raycastHit.point);
+				laserLine.SetPosition(1, raycastHit.point);
 				// The Bus and FireBus names are excluded before the tag check, so they can never
 				// be grabbed even when their tag matches.
 				if (raycastHit.transform.name == "Bus" || raycastHit.transform.name == "FireBus")
@@ -218,23 +218,23 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 				if (raycastHit.transform.tag == "Item" || raycastHit.transform.tag == "Car" || raycastHit.transform.tag == "Helicopter" || raycastHit.transform.tag == "Bike" || raycastHit.transform.tag == "Tank" || raycastHit.transform.tag == "Ship")
 				{
 					ItemFunctions itemFunctions = raycastHit.transform.gameObject.GetComponent<ItemFunctions>();
-					if (this.GetObjectOrNo(raycastHit.transform.gameObject, itemFunctions, false))
+					if (GetObjectOrNo(raycastHit.transform.gameObject, itemFunctions, false))
 					{
-						this.PointTransform.position = raycastHit.point;
-						this.PointTransform.rotation = base.transform.rotation;
-						this.objectGet = raycastHit.transform.gameObject;
-						this.m_GetObj = true;
-						this.distObject = Vector3.Distance(this.m_Camera.transform.position, raycastHit.point);
-						this.objectRig = raycastHit.transform.GetComponent<Rigidbody>();
-						this.objectRig.isKinematic = true;
+						PointTransform.position = raycastHit.point;
+						PointTransform.rotation = transform.rotation;
+						objectGet = raycastHit.transform.gameObject;
+						m_GetObj = true;
+						distObject = Vector3.Distance(m_Camera.transform.position, raycastHit.point);
+						objectRig = raycastHit.transform.GetComponent<Rigidbody>();
+						objectRig.isKinematic = true;
 						// The target is parented to the kinematic PointTransform so it follows the
 						// point that FixedUpdate drives by velocity.
-						this.objectRig.transform.parent = this.PointTransform.transform;
-						this.LookAngle = this.PointTransform.transform.eulerAngles.y;
-						this.objectItemFunction = itemFunctions;
+						objectRig.transform.parent = PointTransform.transform;
+						LookAngle = PointTransform.transform.eulerAngles.y;
+						objectItemFunction = itemFunctions;
 						if (raycastHit.transform.tag == "Item")
 						{
-							this.objectRig.freezeRotation = true;
+							objectRig.freezeRotation = true;
 						}
 						// Remote-owned objects need an ownership request first. Locally owned or
 						// offline objects are grabbed at once.
@@ -244,12 +244,12 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 							// Ownership transfer is asynchronous. The grab is applied after 0.4 s,
 							// and any pending delayed grab is restarted so only the latest target
 							// is applied.
-							base.StopCoroutine("IEGetObject");
-							base.StartCoroutine("IEGetObject", itemFunctions);
+							StopCoroutine("IEGetObject");
+							StartCoroutine("IEGetObject", itemFunctions);
 						}
 						else
 						{
-							itemFunctions.GetObject(base.gameObject);
+							itemFunctions.GetObject(gameObject);
 							itemFunctions.SetObjectKinematick(true);
 						}
 					}
@@ -257,23 +257,23 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 			}
 			else
 			{
-				this.laserLine.SetPosition(1, point + this.m_Camera.transform.forward * 30f);
+				laserLine.SetPosition(1, point + m_Camera.transform.forward * 30f);
 			}
 		}
-		else if (this.m_GetObj)
+		else if (m_GetObj)
 		{
-			this.DropObject(false);
+			DropObject(false);
 		}
 	}
 
 	private IEnumerator ShotEffect()
 	{
-		this.laserLine.enabled = true;
+		laserLine.enabled = true;
 		yield return new WaitForSeconds(0.1f);
 		// The beam stays on after the 0.1 s flash only while something is held.
-		if (!this.m_GetObj)
+		if (!m_GetObj)
 		{
-			this.laserLine.enabled = false;
+			laserLine.enabled = false;
 		}
 	}
 
@@ -327,125 +327,125 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 
 	public void DropObject(bool isKinematick)
 	{
-		if (this.m_GetObj && this.objectGet != null)
+		if (m_GetObj && objectGet != null)
 		{
-			this.m_GetObj = false;
-			this.objectRig.freezeRotation = false;
-			this.objectRig.constraints = RigidbodyConstraints.None;
+			m_GetObj = false;
+			objectRig.freezeRotation = false;
+			objectRig.constraints = RigidbodyConstraints.None;
 			if (!isKinematick)
 			{
-				this.objectItemFunction.SetObjectKinematick(false);
+				objectItemFunction.SetObjectKinematick(false);
 			}
-			this.objectItemFunction.DropObject();
-			this.objectRig.transform.parent = null;
-			this.objectRig.isKinematic = false;
-			this.objectRig.useGravity = true;
-			this.objectGet = null;
-			this.objectRig = null;
-			this.LeftCtrlb = false;
-			this.laserLine.enabled = false;
-			this.PointTransform.rotation = Quaternion.identity;
+			objectItemFunction.DropObject();
+			objectRig.transform.parent = null;
+			objectRig.isKinematic = false;
+			objectRig.useGravity = true;
+			objectGet = null;
+			objectRig = null;
+			LeftCtrlb = false;
+			laserLine.enabled = false;
+			PointTransform.rotation = Quaternion.identity;
 			// If a charge was in progress, it is cancelled so LaunchForceUpdate cannot auto-throw a
 			// dropped object.
-			if (!this.Fired)
+			if (!Fired)
 			{
-				this.GetButton = false;
-				this.CurrentLaunchForce = this.MinLaunchForce;
-				this.Fired = true;
+				GetButton = false;
+				CurrentLaunchForce = MinLaunchForce;
+				Fired = true;
 			}
 		}
-		else if (this.m_GetObj && this.objectGet == null)
+		else if (m_GetObj && objectGet == null)
 		{
-			if (this.objectRig != null)
+			if (objectRig != null)
 			{
-				this.objectRig.transform.parent = null;
-				this.objectRig.isKinematic = false;
-				this.objectRig.useGravity = true;
+				objectRig.transform.parent = null;
+				objectRig.isKinematic = false;
+				objectRig.useGravity = true;
 			}
-			this.m_GetObj = false;
-			this.objectGet = null;
-			this.objectRig = null;
-			this.LeftCtrlb = false;
-			if (!this.Fired)
+			m_GetObj = false;
+			objectGet = null;
+			objectRig = null;
+			LeftCtrlb = false;
+			if (!Fired)
 			{
-				this.GetButton = false;
-				this.CurrentLaunchForce = this.MinLaunchForce;
-				this.Fired = true;
+				GetButton = false;
+				CurrentLaunchForce = MinLaunchForce;
+				Fired = true;
 			}
 		}
 		// Camera turn speed is restored on every drop because rotate mode sets it to zero.
-		this.LeftCtrl();
+		LeftCtrl();
 	}
 
 	private void LaunchForceUpdate()
 	{
 		// Once the charge reaches Max, the throw fires by itself, so holding the button never
 		// pushes the force past Max.
-		if (this.CurrentLaunchForce >= this.MaxLaunchForce && !this.Fired)
+		if (CurrentLaunchForce >= MaxLaunchForce && !Fired)
 		{
-			this.CurrentLaunchForce = this.MaxLaunchForce;
-			this.ForceObjcet();
+			CurrentLaunchForce = MaxLaunchForce;
+			ForceObjcet();
 		}
-		else if (this.GetButton && !this.Fired)
+		else if (GetButton && !Fired)
 		{
-			this.CurrentLaunchForce += this.ChargeSpeed * Time.deltaTime;
+			CurrentLaunchForce += ChargeSpeed * Time.deltaTime;
 		}
 	}
 
 	public void GetButtonDownFire()
 	{
-		if (this.m_GetObj && this.objectGet != null)
+		if (m_GetObj && objectGet != null)
 		{
-			this.Fired = false;
-			this.GetButton = true;
-			this.CurrentLaunchForce = this.MinLaunchForce;
+			Fired = false;
+			GetButton = true;
+			CurrentLaunchForce = MinLaunchForce;
 		}
 	}
 
 	public void GetButtonUpFire()
 	{
-		if (this.m_GetObj)
+		if (m_GetObj)
 		{
-			this.ForceObjcet();
+			ForceObjcet();
 		}
 	}
 
 	public void ForceObjcet()
 	{
-		if (!this.Fired)
+		if (!Fired)
 		{
-			this.GetButton = false;
+			GetButton = false;
 			// Fired is set before the state is cleared, so both a button release and an auto-fire
 			// at max charge throw only once. A delete in progress sets m_GetObj with nothing held.
-			if (this.m_GetObj && this.objectGet != null)
+			if (m_GetObj && objectGet != null)
 			{
-				this.objectRig.transform.parent = null;
-				this.objectRig.useGravity = true;
-				this.Fired = true;
-				this.m_GetObj = false;
-				this.objectRig.isKinematic = false;
-				this.objectRig.freezeRotation = false;
+				objectRig.transform.parent = null;
+				objectRig.useGravity = true;
+				Fired = true;
+				m_GetObj = false;
+				objectRig.isKinematic = false;
+				objectRig.freezeRotation = false;
 				// Launch speed is 1.5 times the charged force, so it runs from 22.5 up to 45 along
 				// the camera's forward direction.
-				this.objectRig.velocity = this.m_Camera.transform.forward * this.CurrentLaunchForce * 1.5f;
-				this.objectItemFunction.DropObject();
-				this.objectItemFunction.SetObjectKinematick(false);
-				this.objectGet = null;
-				this.objectRig = null;
-				this.LeftCtrlb = false;
-				this.laserLine.enabled = false;
-				this.CurrentLaunchForce = this.MinLaunchForce;
-				this.PlayerMain.s_FreeLookCamPlayer.m_TurnSpeed = this.PlayerMain.currentSensivity;
-				this.AudioSource.PlayOneShot(this.GravyAudioClips[0]);
+				objectRig.velocity = m_Camera.transform.forward * CurrentLaunchForce * 1.5f;
+				objectItemFunction.DropObject();
+				objectItemFunction.SetObjectKinematick(false);
+				objectGet = null;
+				objectRig = null;
+				LeftCtrlb = false;
+				laserLine.enabled = false;
+				CurrentLaunchForce = MinLaunchForce;
+				PlayerMain.s_FreeLookCamPlayer.m_TurnSpeed = PlayerMain.currentSensivity;
+				AudioSource.PlayOneShot(GravyAudioClips[0]);
 			}
 		}
 	}
 
 	public void DeleteObject()
 	{
-		if (!this.m_GetObj && !this.PlayerMain.s_PlayerHealth.isDead)
+		if (!m_GetObj && !PlayerMain.s_PlayerHealth.isDead)
 		{
-			Ray ray = new Ray(this.m_Camera.transform.position, this.m_Camera.transform.forward);
+			Ray ray = new Ray(m_Camera.transform.position, m_Camera.transform.forward);
 			Debug.Log("GetObject1");
 			RaycastHit raycastHit;
 			if (Physics.Raycast(ray, out raycastHit, 20f))
@@ -458,19 +458,19 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 				if (root.transform.tag == "Item" || root.transform.tag == "Car" || root.transform.tag == "Helicopter" || root.transform.tag == "Bike" || root.transform.tag == "Tank" || root.transform.tag == "Turel")
 				{
 					ItemFunctions itemFunctions = root.transform.gameObject.GetComponent<ItemFunctions>();
-					if (this.GetObjectOrNo(root.transform.gameObject, itemFunctions, true))
+					if (GetObjectOrNo(root.transform.gameObject, itemFunctions, true))
 					{
 						if (!GameManager.Instance.single && !itemFunctions.photonView.isMine)
 						{
 							itemFunctions.photonView.RequestOwnership();
 						}
 						GameObject delObject = root.transform.gameObject;
-						this.m_delObject = true;
+						m_delObject = true;
 						// m_GetObj is set during a delete so the grab path treats the gun as busy.
 						// OnPhotonSerializeView still sends false while m_delObject is set, so
 						// remote players see no beam.
-						this.m_GetObj = true;
-						base.StartCoroutine("DeleteIE", delObject);
+						m_GetObj = true;
+						StartCoroutine("DeleteIE", delObject);
 					}
 				}
 			}
@@ -480,20 +480,20 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 	private IEnumerator DeleteIE(GameObject delObject)
 	{
 		int deleteTicks = 0;
-		while (delObject != null && this.m_delObject)
+		while (delObject != null && m_delObject)
 		{
 			yield return new WaitForSeconds(0.15f);
-			if (!this.m_delObject)
+			if (!m_delObject)
 			{
 				yield break;
 			}
-			Ray rayDel = new Ray(this.m_Camera.transform.position, this.m_Camera.transform.forward);
+			Ray rayDel = new Ray(m_Camera.transform.position, m_Camera.transform.forward);
 			RaycastHit RaycastHit;
 			// Both raycasts are identical, so the second one only repeats a miss.
 			if (Physics.Raycast(rayDel, out RaycastHit, 20f) || Physics.Raycast(rayDel, out RaycastHit, 20f))
 			{
 				Transform rootTransform = MyExtensions.GetPerent(RaycastHit.transform).transform;
-				if (rootTransform.gameObject == delObject && (rootTransform.tag == "Item" || rootTransform.tag == "Car" || rootTransform.tag == "Helicopter" || rootTransform.tag == "Bike" || rootTransform.tag == "Tank" || rootTransform.tag == "Turel") && !this.PlayerMain.s_PlayerHealth.isDead)
+				if (rootTransform.gameObject == delObject && (rootTransform.tag == "Item" || rootTransform.tag == "Car" || rootTransform.tag == "Helicopter" || rootTransform.tag == "Bike" || rootTransform.tag == "Tank" || rootTransform.tag == "Turel") && !PlayerMain.s_PlayerHealth.isDead)
 				{
 					deleteTicks++;
 					// The target is deleted only after three consecutive 0.15 s ticks on the same
@@ -509,84 +509,84 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 						{
 							UnityEngine.Object.Destroy(rootTransform.gameObject);
 						}
-						this.AudioSource.PlayOneShot(this.GravyAudioClips[2]);
+						AudioSource.PlayOneShot(GravyAudioClips[2]);
 						delObject = null;
-						this.m_delObject = false;
-						this.m_GetObj = false;
-						this.objectItemFunction = null;
+						m_delObject = false;
+						m_GetObj = false;
+						objectItemFunction = null;
 					}
 					continue;
 				}
 				delObject = null;
-				this.m_delObject = false;
-				this.m_GetObj = false;
-				this.objectItemFunction = null;
+				m_delObject = false;
+				m_GetObj = false;
+				objectItemFunction = null;
 				continue;
 			}
-			this.m_GetObj = false;
-			this.m_delObject = false;
-			this.objectItemFunction = null;
+			m_GetObj = false;
+			m_delObject = false;
+			objectItemFunction = null;
 			delObject = null;
 		}
 	}
 
 	public void StopDeleteObject()
 	{
-		if (this.m_delObject)
+		if (m_delObject)
 		{
-			base.StopCoroutine("DeleteIE");
-			this.m_delObject = false;
-			this.m_GetObj = false;
+			StopCoroutine("DeleteIE");
+			m_delObject = false;
+			m_GetObj = false;
 		}
 	}
 
 	public void ScrollObjectMinusUp()
 	{
-		this.ScrolMinus = false;
+		ScrolMinus = false;
 	}
 
 	public void ScrollObectMinusDown()
 	{
-		this.ScrolMinus = true;
+		ScrolMinus = true;
 	}
 
 	public void ScrollObjectPlusUp()
 	{
-		this.ScrolPlus = false;
+		ScrolPlus = false;
 	}
 
 	public void ScrollObectPlusDown()
 	{
-		this.ScrolPlus = true;
+		ScrolPlus = true;
 	}
 
 	public void RotateObjectDown()
 	{
-		if (!this.LeftCtrlb)
+		if (!LeftCtrlb)
 		{
-			if (this.m_GetObj && this.objectGet != null)
+			if (m_GetObj && objectGet != null)
 			{
 				// Camera turning is frozen so the mouse rotates the object instead.
-				this.PlayerMain.s_FreeLookCamPlayer.m_TurnSpeed = 0f;
-				this.PlayerMain.s_FreeLookCamPlayer.m_TurnSpeed = 0f;
-				this.LeftCtrlb = true;
+				PlayerMain.s_FreeLookCamPlayer.m_TurnSpeed = 0f;
+				PlayerMain.s_FreeLookCamPlayer.m_TurnSpeed = 0f;
+				LeftCtrlb = true;
 			}
 		}
 		else
 		{
-			this.LeftCtrl();
+			LeftCtrl();
 		}
 	}
 
 	public void KinematickObject()
 	{
-		if (this.m_GetObj && this.objectGet != null)
+		if (m_GetObj && objectGet != null)
 		{
-			ItemFunctions itemFunctions = this.objectGet.GetComponent<ItemFunctions>();
+			ItemFunctions itemFunctions = objectGet.GetComponent<ItemFunctions>();
 			// The component is fetched before DropObject because DropObject clears objectGet.
-			this.DropObject(true);
+			DropObject(true);
 			itemFunctions.SetObjectKinematick(true);
-			this.AudioSource.PlayOneShot(this.GravyAudioClips[1]);
+			AudioSource.PlayOneShot(GravyAudioClips[1]);
 		}
 	}
 
@@ -594,37 +594,37 @@ public class PlayerGravyGun : Photon.MonoBehaviour
 	{
 		// Nothing is read or written until the player is ready. Write and read order must match: a
 		// bool, then a Vector3.
-		if (!this.PlayerMain.readySerialise)
+		if (!PlayerMain.readySerialise)
 		{
 			return;
 		}
 		if (stream.isWriting)
 		{
-			if (!this.m_delObject)
+			if (!m_delObject)
 			{
-				stream.SendNext(this.m_GetObj);
+				stream.SendNext(m_GetObj);
 			}
 			else
 			{
 				bool holding = false;
 				stream.SendNext(holding);
 			}
-			Vector3 position = this.PointTransform.position;
+			Vector3 position = PointTransform.position;
 			stream.SendNext(position);
 		}
 		else
 		{
-			this.m_GetObj = (bool)stream.ReceiveNext();
+			m_GetObj = (bool)stream.ReceiveNext();
 			// The previous point is kept as the start of the remote lerp.
-			this.pointOldPos = this.pointPos;
-			this.pointPos = (Vector3)stream.ReceiveNext();
-			if (this.m_GetObj)
+			pointOldPos = pointPos;
+			pointPos = (Vector3)stream.ReceiveNext();
+			if (m_GetObj)
 			{
-				this.laserLine.enabled = true;
+				laserLine.enabled = true;
 			}
 			else
 			{
-				this.laserLine.enabled = false;
+				laserLine.enabled = false;
 			}
 		}
 	}
